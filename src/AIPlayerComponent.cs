@@ -1,0 +1,6 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+[Game]
+public class AIPlayerComponent : IComponent
+{}

@@ -1,0 +1,9 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+[Game]
+[Event(EventTarget.Self)]
+public class AttackAnimationTimeComponent : IComponent
+{
+    public float value;
+}

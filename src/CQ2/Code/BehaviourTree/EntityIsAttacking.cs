@@ -1,0 +1,23 @@
+using BehaviorDesigner.Runtime;
+using BehaviorDesigner.Runtime.Tasks;
+using CQ2.Code;
+using UnityEngine;
+using CatQuest.Data;
+
+namespace CQ2.Code.BehaviourTree
+{
+    [TaskCategory("Cat Quest/Common")]
+    public class EntityIsAttacking : Conditional
+    {
+        public SharedGameEntity entity;
+
+        public override TaskStatus OnUpdate()
+        {
+            if (entity.Value.isAttacking == false)
+            {
+                return TaskStatus.Failure;
+            }
+            return TaskStatus.Success;
+        }
+    }
+}

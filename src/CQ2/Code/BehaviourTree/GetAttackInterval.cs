@@ -1,0 +1,22 @@
+using BehaviorDesigner.Runtime;
+using BehaviorDesigner.Runtime.Tasks;
+using CQ2.Code;
+using UnityEngine;
+using CatQuest.Data;
+
+namespace CQ2.Code.BehaviourTree
+{
+    [TaskCategory("Cat Quest/Entity")]
+    public class GetAttackInterval : Action
+    {
+        public SharedGameEntity entity;
+        public SharedFloat storeIn;
+
+        public override TaskStatus OnUpdate()
+        {
+            GameEntity e = entity.Value;
+            storeIn.Value = e.unit.data.attackInterval;
+            return TaskStatus.Success;
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using BehaviorDesigner.Runtime;
+using BehaviorDesigner.Runtime.Tasks;
+using CQ2.Code;
+using UnityEngine;
+
+namespace CQ2.Code.BehaviourTree
+{
+    [TaskCategory("Cat Quest/Entity")]
+    public class GetSensorRadius : Action
+    {
+        public SharedGameEntity entity;
+        public SharedFloat storeIn;
+        public override TaskStatus OnUpdate()
+        {
+            GameEntity e = entity.Value;
+            storeIn.Value = e.unit.data.sensorRadius;
+            return TaskStatus.Success;
+        }
+    }
+}

@@ -1,0 +1,72 @@
+using HutongGames.PlayMaker;
+using UnityEngine;
+
+namespace CQ2.Scripting.PlayMakerActions
+{
+    /// <summary>
+    /// Hides each QuestObject with a tick and interval effect.
+    /// </summary>
+    [ActionCategory( "CatQuest" )]
+    public class ObjectHideObjects : CQFsmStateAction
+    {
+        [ArrayEditor(typeof( QuestObject ), "QuestObject")]
+        public FsmArray questObjects;
+        /// <summary>
+        /// The tick count is passed through to QuestObject.Hide.
+        /// </summary>
+        [HutongGames.PlayMaker.Tooltip("Use odd numbers only.")]
+        public int ticks = 1;
+        public float interval = 0.5f;
+        public bool nowait = true;
+        public FsmBool removePlayerControl;
+
+        public override void OnEnter ( )
+        {
+            foreach (QuestObject questObject in this.questObjects.objectReferences)
+            {
+                // OnComplete is passed to every object, so it can be called once per object.
+                questObject.Hide(this.ticks, this.interval, this.OnComplete);
+            }
+
+            // With nowait the step finishes at once while the hide effects keep running.
+            if (this.nowait)
+            {
+                this.OnComplete();
+            }
+            else
+            {
+                if (removePlayerControl.Value)
+                {
+                    // The input push and the pause are paired with the pop and the unpause in
+                    // OnComplete.
+                    Contexts.sharedInstance.input.CreateInputStateCommand( InputStateCommand.Push, InputState.None );
+                    Contexts.sharedInstance.gameState.CreatePauseCommand( PauseFlags.Half );
+                }
+            }
+        }
+
+        void OnComplete ( )
+        {
+            // Unwinds the push and pause from OnEnter only on the same condition that applied
+            // them.
+            if (this.nowait == false && removePlayerControl.Value)
+            {
+                Contexts.sharedInstance.input.CreateInputStateCommand( InputStateCommand.Pop, InputState.None );
+                Contexts.sharedInstance.gameState.CreateUnpauseCommand();
+            }
+
+            Finish();
+        }
+
+        /// <summary>
+        /// On load, objects are hidden at once without the effect or any callback.
+        /// </summary>
+        public override void OnLoad ( )
+        {
+            foreach (QuestObject questObject in this.questObjects.objectReferences)
+            {
+                questObject.Hide();
+            }
+        }
+    }
+}

@@ -1,0 +1,111 @@
+using CatQuest.Data;
+using I2.Loc;
+using UnityEngine;
+
+namespace CatQuest.Game.MewGame
+{
+	public static class MewGameConstants
+	{
+		public const string FullRewardFormatString = "{0}, {1}";
+
+		public const string FullRewardFormatString_Japanese = "{0}{1}";
+
+		private static MewGameRewardDatabase Database
+		{
+			get
+			{
+				return BaseDatabase<MewGameRewardDatabase, MewGameRewardItemData>.Instance;
+			}
+		}
+
+		/// <summary>
+		/// Weighted pick: with weights 1, 3, a roll in [0,4) gives 0 for the first item and 1 to 3
+		/// for the second. It returns null only when the table is empty or the weights add up to 0.
+		/// </summary>
+		private static EquipmentItemData SelectItemReward(LootTableItem[] lootTable)
+		{
+			int num = 0;
+			foreach (LootTableItem lootTableItem in lootTable)
+			{
+				num += lootTableItem.weight;
+			}
+			int num2 = Random.Range(0, num);
+			num = 0;
+			foreach (LootTableItem lootTableItem2 in lootTable)
+			{
+				num += lootTableItem2.weight;
+				if (num2 < num)
+				{
+					return lootTableItem2.item;
+				}
+			}
+			return null;
+		}
+
+		private static LootTableItem[] GetPossibleRewards(MewGameReward reward)
+		{
+			MewGameRewardItemData entry = Database.GetEntry(reward.rewardId);
+			// Tiers start at 1 and map onto loots index tier-1, so tier 0, or a tier past
+			// loots.Length, fails here.
+			return entry.loots[reward.rewardTier - 1].possibleRewards;
+		}
+
+		private static int GetRewardLevel(MewGameReward reward)
+		{
+			MewGameRewardItemData entry = Database.GetEntry(reward.rewardId);
+			return entry.loots[reward.rewardTier - 1].level;
+		}
+
+		public static EquipmentItemData RollEquipment(MewGameReward reward)
+		{
+			return SelectItemReward(GetPossibleRewards(reward));
+		}
+
+		/// <summary>
+		/// Counts the set bits in flags, e.g. 0b1011 gives 3 modifiers and so tier 3. This assumes
+		/// that no negative flag values exist; a negative value would make the shift loop forever.
+		/// </summary>
+		public static MewGameReward GetRewardObject(MewGameFlags flags, int mewGamePlusLevel = 0)
+		{
+			int num = 0;
+			for (int num2 = (int)flags; num2 != 0; num2 >>= 1)
+			{
+				if ((num2 & 1) != 0)
+				{
+					num++;
+				}
+			}
+			return GetRewardObject(num, mewGamePlusLevel);
+		}
+
+		public static MewGameReward GetRewardObject(int modCount, int mewGamePlusLevel)
+		{
+			MewGameReward mewGameReward = new MewGameReward();
+			mewGameReward.rewardId = MewGameRewardId.FirstKingSet;
+			mewGameReward.rewardCount = 1;
+			mewGameReward.rewardTier = modCount;
+			mewGameReward.rewardLevel = Formula.MewGamePlusCompletionReward(GetRewardLevel(mewGameReward), mewGamePlusLevel);
+			return mewGameReward;
+		}
+
+		public static string GetRewardLabel(MewGameReward reward)
+		{
+			LootTableItem[] possibleRewards = GetPossibleRewards(reward);
+			string result;
+			// A single possible item is shown by its own name. Several are shown under the cluster
+			// term, so the preview never reveals which item will roll.
+			if (possibleRewards.Length == 1)
+			{
+				string term = possibleRewards[0].item.itemNameTerm;
+				result = string.Format("{0}, {1}", LocalizationHelper.Translate(term), string.Format(ScriptLocalization.Script.LEVEL_FORMAT_PASCALCASE, reward.rewardLevel));
+			}
+			else
+			{
+				string term = Database.GetEntry(reward.rewardId).clusterRewardTerm;
+				string arg = (LocalizationManager.CurrentLanguage != "Japanese") ? "{0}, {1}" : "{0}{1}";
+				result = string.Format(arg, LocalizationHelper.Translate(term), string.Format(ScriptLocalization.Script.LEVEL_FORMAT_PASCALCASE, reward.rewardLevel));
+			}
+			return result;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+[Game, Combat]
+[FlagPrefix("markedFor")]
+[GUI]
+public sealed class CleanupComponent : IComponent { }

@@ -1,0 +1,7 @@
+using Entitas;
+
+[World, Entitas.CodeGeneration.Attributes.Unique]
+public class CloudFaderManagerComponent : IComponent
+{
+    public CloudFaderManager value;
+}

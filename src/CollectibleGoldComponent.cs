@@ -1,0 +1,8 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+/// <summary>
+/// Flag for a collectible that grants gold.
+/// </summary>
+[Game]
+public class CollectibleGoldComponent : IComponent { }

@@ -1,0 +1,8 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+/// <summary>
+/// Flag for a critical hit.
+/// </summary>
+[Combat]
+public sealed class CriticalHitComponent : IComponent { }

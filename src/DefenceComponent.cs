@@ -1,0 +1,9 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+[Game]
+[Event(EventTarget.Self)]
+public sealed class DefenceComponent : IComponent
+{
+    public int value;
+}

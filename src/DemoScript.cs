@@ -1,0 +1,51 @@
+using DG.Tweening;
+using UnityEngine;
+
+public class DemoScript : MonoBehaviour, IQuestCompletedListener
+{
+    [SerializeField] CatQuest.Data.QuestID targetQuestId;
+    [SerializeField] CatQuest.Data.SceneData demoEndSceneData;
+    [SerializeField] CatQuest.Data.CameraTransitionData sceneTransitionData;
+
+    void Start()
+    {
+    }
+    
+    void OnDestroy()
+    {
+        var quest = Contexts.sharedInstance.quest.GetEntityWithQuestID(targetQuestId);
+        if (quest != null && quest.hasQuestCompletedListener)
+        {
+            quest.RemoveQuestCompletedListener(this);
+        }
+    }
+    
+    #region IQuestCompletedListener Members
+    
+    void IQuestCompletedListener.OnQuestCompleted(QuestEntity entity)
+    {
+        entity.RemoveQuestCompletedListener(this);
+        
+        EndDemo();
+    }
+    
+    #endregion
+    
+    void EndDemo()
+    {
+        Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Set, InputState.None);
+        Contexts.sharedInstance.gameState.CreatePauseCommand(PauseFlags.Half);
+
+        DOTween.Sequence()
+            .AppendInterval(2f)
+            .AppendCallback(GoToDemoEndScene);
+    }
+    
+    void GoToDemoEndScene()
+    {
+        Contexts.sharedInstance.audio.StopBGM(0.5f);
+        Contexts.sharedInstance.audio.StopAmbient(0.5f);
+        Contexts.sharedInstance.framework.CreateSceneCommand(SceneCommand.Change, demoEndSceneData,
+            sceneTransitionData);
+    }
+}

@@ -1,0 +1,6 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+[Game]
+[Event(EventTarget.Self)]
+public sealed class DespawnedComponent: IComponent {}

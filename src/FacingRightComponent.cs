@@ -1,0 +1,6 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+[Game]
+[FlagPrefix("Was")]
+public sealed class FacingRightComponent: IComponent {}

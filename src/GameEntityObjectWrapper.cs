@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Unity Object subclass with only an empty constructor.
+/// </summary>
+public class GameEntityObjectWrapper : Object
+{
+    public GameEntityObjectWrapper()
+    {
+    }
+}

@@ -1,0 +1,5 @@
+using CatQuest.Data;
+
+public class KeyIDSerializationSurrogate : BaseSerializationSurrogate<KeyDatabase, KeyID> {
+    protected override KeyDatabase Instance { get { return KeyDatabase.Instance; } }
+}

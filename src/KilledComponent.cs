@@ -1,0 +1,5 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+[Game, Event(EventTarget.Self)]
+public sealed class KilledComponent: IComponent{}

@@ -1,0 +1,8 @@
+/// <summary>
+/// With false passed, Entitas generates neither code nor an index for this.
+/// </summary>
+[Entitas.CodeGeneration.Attributes.DontGenerate(false)]
+public sealed class MenuStateComponent : Entitas.IComponent {
+
+    public MenuState value;
+}

@@ -1,0 +1,8 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+/// <summary>
+/// Flag for entities driven by player input.
+/// </summary>
+[Game]
+public sealed class PlayerControlledComponent : IComponent { }

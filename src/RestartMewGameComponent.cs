@@ -1,0 +1,8 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+[Config, Unique]
+public class RestartMewGameComponent : IComponent
+{
+    public SavedGame savedGame;
+}

@@ -1,0 +1,7 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+[Combat]
+public class SpellCommandComponent : IComponent
+{
+}

@@ -1,0 +1,5 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+[Combat]
+public class SpellRemoveEffectComponent : IComponent {}

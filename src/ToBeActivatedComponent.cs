@@ -1,0 +1,7 @@
+using Entitas;
+
+/// <summary>
+/// Set by GameEntityWrapper when the entity's cell becomes active.
+/// </summary>
+[WorldGrid, Game]
+public class ToBeActivatedComponent : IComponent { }

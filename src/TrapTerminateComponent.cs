@@ -1,0 +1,6 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+[Combat]
+public class TrapTerminateComponent : IComponent
+{}

@@ -1,0 +1,7 @@
+/// <summary>
+/// DontGenerate stops Entitas emitting accessors, and false withholds a component index.
+/// </summary>
+[Entitas.CodeGeneration.Attributes.DontGenerateAttribute(false)]
+public sealed class UnitViewControllerComponent : Entitas.IComponent {
+    public UnitViewController value;
+}

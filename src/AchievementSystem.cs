@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Entitas;
 using UnityEngine.Events;
 using GameStates.Data;
 using QuestSystem.Data;

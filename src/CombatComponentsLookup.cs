@@ -151,7 +151,7 @@ public static class CombatComponentsLookup {
         typeof(SpellOverTimeEffectComponent),
         typeof(SpellPositionComponent),
         typeof(SpellRemoveEffectComponent),
-        typeof(SpellSlotComponent),
+        typeof(CatQuest.SpellSlotComponent),
         typeof(SpellStatModifierComponent),
         typeof(SpellStatusStackComponent),
         typeof(SpellTicksComponent),

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using CatQuest.Data;
 using UnityEngine;
+using Entitas;
 using UnityEngine.U2D;
 
 /// <summary>

@@ -1,3 +1,4 @@
+using CatQuest;
 using CatQuest.Data;
 using Entitas;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using CatQuest;
 public partial class Contexts {
     /// <summary>
     /// Each constant is the name its entity index is registered and looked up under.

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Entitas;
 
 /// <summary>
 /// End screen for the demo that plays its music and sends UI input to its menu.

@@ -1,4 +1,5 @@
 using CatQuest.Data;
+using Entitas;
 using UnityEngine;
 
 /// <summary>

@@ -1,3 +1,4 @@
+using CatQuest;
 /// <summary>
 /// Each game-wide entry lives on its own entity in this context, and each entry is read through a
 /// group that should hold at most one entity. Set creates that entity, Replace updates it or

@@ -1,4 +1,5 @@
 using Com.LuisPedroFonseca;
+using ProCamera2D = Com.LuisPedroFonseca.ProCamera2D;
 using DG.Tweening;
 using Febucci.UI;
 using Rewired;

@@ -2,6 +2,7 @@ using CatQuest.Data;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using Entitas;
 
 static public class SavedGameHelper
 {

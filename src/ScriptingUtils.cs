@@ -6,6 +6,7 @@ using CatQuest.Data;
 using CQ2;
 using DG.Tweening;
 using Com.LuisPedroFonseca.ProCamera2D;
+using UpdateType = DG.Tweening.UpdateType;
 using Rewired;
 
 public class ScriptingUtils

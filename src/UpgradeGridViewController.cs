@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using CatQuest.Data;
 using CatQuest.Ids;
-using CatQuest.System;
 using DG.Tweening;
 using Entitas;
 using Rewired;

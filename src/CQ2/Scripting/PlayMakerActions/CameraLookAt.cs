@@ -2,6 +2,7 @@ using HutongGames.PlayMaker;
 using Com.LuisPedroFonseca.ProCamera2D;
 using CatQuest;
 using DG.Tweening;
+using UpdateType = DG.Tweening.UpdateType;
 using Gardaro.Core;
 using JetBrains.Annotations;
 using UnityEngine;

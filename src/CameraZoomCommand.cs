@@ -1,0 +1,8 @@
+/// <summary>
+/// Camera zoom request.
+/// </summary>
+public enum CameraZoomCommand {
+    In,
+    Out,
+    ZoomIn,
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Command to the game state.
+/// </summary>
+public enum GameStateCommand {
+    Reset,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Listener for the TransitionEnterEnded event, called by TransitionEnterEndedEventSystem.
+/// </summary>
+public interface ITransitionEnterEndedListener {
+
+    void OnTransitionEnterEnded(FrameworkEntity entity);
+}

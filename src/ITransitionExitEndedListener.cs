@@ -1,0 +1,7 @@
+/// <summary>
+/// Listener for the TransitionExitEnded event, called by TransitionExitEndedEventSystem.
+/// </summary>
+public interface ITransitionExitEndedListener {
+
+    void OnTransitionExitEnded(FrameworkEntity entity);
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// Payload of KeyCommandComponent; no value is named by the code.
+/// </summary>
+public enum KeyCommand {
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Which new-game flow the title menu is in.
+/// </summary>
+public enum MenuState {
+    NewGame,
+    NewGamePlus,
+    MewGame,
+    MewGamePlus,
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Command to the projectile system.
+/// </summary>
+public enum ProjectileCommand {
+    Spawn,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Quest lifecycle command.
+/// </summary>
+public enum QuestCommand {
+    Start,
+    Abandon,
+    Complete,
+}

@@ -1,0 +1,189 @@
+// Stand-in for Rewired (device input, headless): the static entry. Always ready, no asset needed:
+// players, a keyboard, a mouse and no joystick (the host may add some). Once a frame it samples
+// the host-set button/axis values of every player and sends the input events.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Rewired {
+    public static class ReInput {
+        internal const int SystemPlayerId = 9999999;
+
+        /// <summary>How long a button must be held before ButtonLongPressed is sent (unscaled seconds).</summary>
+        internal static float longPressSeconds = 0.25f;
+
+        public static PlayerHelper players { get; private set; }
+        public static MappingHelper mapping { get; private set; }
+        public static ControllerHelper controllers { get; private set; }
+        public static UserDataStore userDataStore { get; private set; }
+        public static TimeHelper time { get; private set; }
+
+        public static bool isReady {
+            get { return true; }
+        }
+
+        public static event Action<ControllerStatusChangedEventArgs> ControllerConnectedEvent;
+        public static event Action<ControllerStatusChangedEventArgs> ControllerDisconnectedEvent;
+
+        static ReInput() {
+            players = new PlayerHelper();
+            mapping = new MappingHelper();
+            controllers = new ControllerHelper();
+            userDataStore = new UserDataStore();
+            time = new TimeHelper();
+            EngineLoop.AfterUpdate += Sample;
+        }
+
+        /// <summary>
+        /// Once a frame, after Update (also while paused): takes the host's values as the state
+        /// that the next frame's Update reads, and sends the input events.
+        /// </summary>
+        static void Sample() {
+            float now = Time.unscaledTime;
+            foreach (Player player in players.AllPlayers) player.Sample(now);
+        }
+
+        public class PlayerHelper {
+            readonly List<Player> players = new List<Player>();
+            readonly Player systemPlayer = new Player(SystemPlayerId, "SystemPlayer", true, true);
+            readonly List<Player> allPlayers = new List<Player>();
+
+            internal PlayerHelper() {
+                players.Add(new Player(0, "Player0", true, true));
+                players.Add(new Player(1, "Player1", false, false));
+                allPlayers.Add(systemPlayer);
+                allPlayers.AddRange(players);
+            }
+
+            public int playerCount {
+                get { return players.Count; }
+            }
+
+            public IList<Player> AllPlayers {
+                get { return allPlayers; }
+            }
+
+            /// <summary>The player with that id (0, 1, or SystemPlayerId); null for any other id.</summary>
+            public Player GetPlayer(int playerId) {
+                if (playerId == SystemPlayerId) return systemPlayer;
+                return playerId >= 0 && playerId < players.Count ? players[playerId] : null;
+            }
+
+            public Player GetSystemPlayer() {
+                return systemPlayer;
+            }
+
+            public IList<Player> GetPlayers(bool includeSystemPlayer) {
+                return includeSystemPlayer ? allPlayers : players;
+            }
+        }
+
+        /// <summary>
+        /// Actions and map categories. The game names its actions by id (its own enums); names are
+        /// known only once the host registers them with AddAction, so an unknown name gives null/-1.
+        /// </summary>
+        public class MappingHelper {
+            readonly List<InputAction> actions = new List<InputAction>();
+            readonly Dictionary<string, int> categories = new Dictionary<string, int> { { "World", 1 }, { "UI", 2 } };
+
+            internal InputAction AddAction(int id, string name, int categoryId) {
+                InputAction action = GetAction(id);
+                action.name = name;
+                action.descriptiveName = name;
+                action.categoryId = categoryId;
+                return action;
+            }
+
+            /// <summary>The action with that id; one is made on first use if the host did not register it.</summary>
+            public InputAction GetAction(int actionId) {
+                foreach (InputAction action in actions) {
+                    if (action.id == actionId) return action;
+                }
+                InputAction created = new InputAction { id = actionId, name = string.Empty, descriptiveName = string.Empty };
+                actions.Add(created);
+                return created;
+            }
+
+            public InputAction GetAction(string actionName) {
+                if (string.IsNullOrEmpty(actionName)) return null;
+                foreach (InputAction action in actions) {
+                    if (action.name == actionName) return action;
+                }
+                return null;
+            }
+
+            public int GetActionId(string actionName) {
+                InputAction action = GetAction(actionName);
+                return action != null ? action.id : -1;
+            }
+
+            internal int GetMapCategoryId(string categoryName) {
+                int id;
+                return categoryName != null && categories.TryGetValue(categoryName, out id) ? id : -1;
+            }
+
+            /// <summary>A map of the pad model with that Guid; no pad bindings are known headless, so it is empty.</summary>
+            public JoystickMap GetJoystickMapInstance(Guid hardwareTypeGuid, int categoryId, int layoutId) {
+                return new JoystickMap { controllerType = ControllerType.Joystick, categoryId = categoryId, layoutId = layoutId };
+            }
+        }
+
+        public class ControllerHelper {
+            readonly List<Joystick> joysticks = new List<Joystick>();
+
+            public Keyboard Keyboard { get; private set; }
+            public Mouse Mouse { get; private set; }
+
+            internal ControllerHelper() {
+                Keyboard = new Keyboard();
+                Mouse = new Mouse();
+            }
+
+            public IList<Joystick> Joysticks {
+                get { return joysticks; }
+            }
+
+            /// <summary>Host input: connects a pad and raises ControllerConnectedEvent.</summary>
+            internal Joystick AddJoystick(string name, Guid hardwareTypeGuid) {
+                Joystick joystick = new Joystick(joysticks.Count, name, hardwareTypeGuid);
+                joysticks.Add(joystick);
+                if (ControllerConnectedEvent != null) ControllerConnectedEvent(new ControllerStatusChangedEventArgs(name, joystick.id, ControllerType.Joystick));
+                return joystick;
+            }
+
+            public bool GetAnyButton() {
+                foreach (Player player in players.AllPlayers) {
+                    if (player.GetAnyButton()) return true;
+                }
+                return false;
+            }
+
+            public bool GetAnyButtonDown() {
+                foreach (Player player in players.AllPlayers) {
+                    if (player.GetAnyButtonDown()) return true;
+                }
+                return false;
+            }
+
+            public ControllerType GetLastActiveControllerType() {
+                Controller controller = players.GetPlayer(0).controllers.GetLastActiveController();
+                return controller != null ? controller.type : ControllerType.Keyboard;
+            }
+        }
+
+        /// <summary>Saved bindings: nothing is stored headless.</summary>
+        public class UserDataStore {
+            public void Load() {
+            }
+
+            public void Save() {
+            }
+        }
+
+        public class TimeHelper {
+            public float unscaledTime {
+                get { return Time.unscaledTime; }
+            }
+        }
+    }
+}

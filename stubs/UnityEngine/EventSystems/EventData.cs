@@ -1,0 +1,31 @@
+// Stand-in for the Unity engine (headless): event data passed to the handlers, and raycast results.
+namespace UnityEngine.EventSystems
+{
+    public class BaseEventData
+    {
+        public BaseEventData(EventSystem eventSystem)
+        {
+        }
+    }
+
+    public class PointerEventData : BaseEventData
+    {
+        public enum InputButton
+        {
+            Left = 0,
+            Right = 1,
+            Middle = 2
+        }
+
+        public PointerEventData(EventSystem eventSystem) : base(eventSystem)
+        {
+        }
+
+        public Vector2 position { get; set; }
+        public InputButton button { get; set; }
+    }
+
+    public struct RaycastResult
+    {
+    }
+}

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Entitas;
 using UnityEngine;
+using CatQuest;
 
 /// <summary>
 /// Wakes spawners flagged ToBeActivated and tops them up to currentCount units.

@@ -2,6 +2,7 @@ using System;
 using Sigtrap.Relays;
 using UnityEngine;
 using UnityEngine.Rendering;
+using CatQuest;
 
 [RequireComponent(typeof(UnityEngine.Animation))]
 public class AnimatedQuestObject : MonoBehaviour

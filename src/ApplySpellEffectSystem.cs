@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using CatQuest.Data;
 using Entitas;
 using UnityEngine;
+using CatQuest;
 
 /// <summary>
 /// Applies every pending instant spell effect in one pass. Status mods are deferred to a second

@@ -6,6 +6,7 @@ using Gardaro.Framework.FileSystem;
 using CatQuest.Data;
 using Com.LuisPedroFonseca.ProCamera2D;
 using UnityStandardAssets.ImageEffects;
+using CatQuest;
 
 /// <summary>
 /// Persistent entry object: builds contexts and systems in Awake, drives them every frame, and owns
@@ -332,7 +333,7 @@ public class Bootstrap : MonoBehaviour {
 		else {
 			Platform platform = configContext.platform.value;
 			bool mobile = platform == Platform.iOS || platform == Platform.Android;
-			inputContext.SetInputSystemType(mobile ? InputSystemType.Mobile : InputSystemType.Rewired);
+			inputContext.SetInputSystemType(mobile ? InputSystemType.Touch : InputSystemType.Console);
 		}
 
 		if (forceCamera) {
@@ -442,7 +443,7 @@ public class Bootstrap : MonoBehaviour {
 	}
 
 	void Test_SwapInputSystem() {
-		InputSystemType type = (Contexts.sharedInstance.input.inputSystemType.value == InputSystemType.Rewired) ? InputSystemType.Mobile : InputSystemType.Rewired;
+		InputSystemType type = (Contexts.sharedInstance.input.inputSystemType.value == InputSystemType.Console) ? InputSystemType.Touch : InputSystemType.Console;
 		Contexts.sharedInstance.input.ReplaceInputSystemType(type);
 	}
 

@@ -87,7 +87,7 @@ public class ButtonHint : MonoBehaviour
         var inputContext = Contexts.sharedInstance.input;
         var configContext = Contexts.sharedInstance.config;
 
-        if (inputContext.inputSystemType.value == InputSystemType.Disable || configContext.gameConfig.value.disableButtonHints || isHidden)
+        if (inputContext.inputSystemType.value == InputSystemType.Touch || configContext.gameConfig.value.disableButtonHints || isHidden)
         {
             gamepadHint.Hide();
             pcHint.Hide();
@@ -124,7 +124,7 @@ public class ButtonHint : MonoBehaviour
         var inputContext = Contexts.sharedInstance.input;
         var configContext = Contexts.sharedInstance.config;
 
-        if (inputContext.inputSystemType.value == InputSystemType.Disable || configContext.gameConfig.value.disableButtonHints || isHidden)
+        if (inputContext.inputSystemType.value == InputSystemType.Touch || configContext.gameConfig.value.disableButtonHints || isHidden)
         {
             gamepadHint.Hide();
             pcHint.Hide();

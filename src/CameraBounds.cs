@@ -38,7 +38,7 @@ public class CameraBounds : MonoBehaviour {
         GameEntity player = Contexts.sharedInstance.game.GetEntityWithPlayerId(0);
         GameEntity companion = Contexts.sharedInstance.game.GetEntityWithPlayerId(1);
 
-        if (Contexts.sharedInstance.gameState.hasGameMode && Contexts.sharedInstance.gameState.gameMode.value == GameMode.CoopPVE &&
+        if (Contexts.sharedInstance.gameState.hasGameMode && Contexts.sharedInstance.gameState.gameMode.value == GameMode.SinglePlayer &&
             player != null && player.hasView && companion != null && companion.hasView) {
 
             // Squared length is compared straight to the configured limits, so those limits act as

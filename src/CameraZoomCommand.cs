@@ -4,5 +4,4 @@
 public enum CameraZoomCommand {
     In,
     Out,
-    ZoomIn,
 }

@@ -30,7 +30,7 @@ public class CameraZoomSystem : ReactiveSystem<GUIEntity>
         foreach (var entity in entities)
         {
             // Any value other than ZoomIn zooms out.
-            if (entity.cameraZoomCommand.value == CameraZoomCommand.ZoomIn)
+            if (entity.cameraZoomCommand.value == CameraZoomCommand.In)
             {
                 cameraService.ZoomIn();
             }

@@ -73,7 +73,7 @@ public class CheckpointTrigger : GameTrigger
 		}
 
 		bool p1ControlledEnter = false;
-		if (Contexts.sharedInstance.gameState.gameMode.value == CQ2.GameMode.Single)
+		if (Contexts.sharedInstance.gameState.gameMode.value == GameMode.SinglePlayer)
 		{
 			// In single mode, only player 0 counts. In other modes, any filtered entity counts.
 			p1ControlledEnter = obj.isPlayerControlled && obj.playerId.value == 0;
@@ -113,7 +113,7 @@ public class CheckpointTrigger : GameTrigger
 		}
 
 		bool p1ControlledLeave = false;
-		if (Contexts.sharedInstance.gameState.gameMode.value == CQ2.GameMode.Single)
+		if (Contexts.sharedInstance.gameState.gameMode.value == GameMode.SinglePlayer)
 		{
 			// Single mode removes the trigger once player 0 is no longer inside. Other modes wait
 			// until no triggering entity is left.

@@ -2,6 +2,7 @@ using System;
 using CatQuest.Data;
 using DG.Tweening;
 using UnityEngine;
+using CatQuest;
 using Environment = CQ2.Environment;
 
 /// <summary>

@@ -1,8 +1,10 @@
+using CatQuest.Data;
 using DG.Tweening;
 using Gardaro.Core;
 using System;
 using UnityEngine;
 using UnityEngine.Rendering;
+using CatQuest;
 
 /// <summary>
 /// Pooled chest view. Its animation events invoke callbacks that are given when the chest opens.

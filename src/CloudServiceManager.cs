@@ -7,7 +7,6 @@ using System;
 using Entitas;
 
 #if ENABLE_LOGGING
-using Debug = UnityEngine.Debug;
 #endif
 
 [Serializable]

@@ -4,6 +4,7 @@ using DG.Tweening;
 using Gardaro.Core;
 using UnityEngine;
 using UnityEngine.Rendering;
+using CatQuest;
 
 /// <summary>
 /// A gold or experience orb, pooled and reused. Its collider stays off until its spawn movement

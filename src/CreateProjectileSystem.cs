@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Entitas;
 using UnityEngine;
 using Gardaro.Framework;
+using CatQuest;
 
 /// <summary>
 /// Turns each projectile command entity into a real projectile entity, then destroys the command.

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Entitas;
 using UnityEngine;
+using CatQuest;
 
 /// <summary>
 /// Spawns a pooled view for each new VFX entity at its position.

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using CatQuest;
 
 /// <summary>
 /// Repeatedly deals a percentage of max health to player-controlled units inside the circle, once

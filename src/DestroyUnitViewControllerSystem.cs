@@ -20,7 +20,7 @@ public class DestroyUnitViewControllerSystem : IExecuteSystem {
         group.GetEntities(entities);
 
         foreach (GameEntity e in entities) {
-            e.unitViewController.value.Deactivate();
+            e.unitViewController.value.Deactivate(0f, true);
             e.RemoveUnitViewController();
         }
     }

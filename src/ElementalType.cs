@@ -8,7 +8,5 @@ public enum ElementalType {
     Lightning,
     Arcane,
     Royal,
-    Earth,
     Green,
-    Snow,
 }

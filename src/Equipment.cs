@@ -1,3 +1,4 @@
+using CatQuest;
 [System.Serializable]
 public class Equipment
 {

@@ -152,7 +152,7 @@ public class GameDifficultySelectPanelViewController : BasePanelViewController
     {
         // Mouse and keyboard input clears the selection, so no item glows until hover sets one
         // again.
-        if( Contexts.sharedInstance.input.inputSystemType.value == InputSystemType.MouseAndKeyboard )
+        if( Contexts.sharedInstance.input.inputSystemType.value == InputSystemType.Touch )
         {
             selectionIndex = -1;
         }

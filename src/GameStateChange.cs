@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using CatQuest.Data;
+using CatQuest;
 
 /// <summary>
 /// Each change is an undoable step kept in GameStateUndo; Revert must exactly undo Apply so
@@ -82,7 +83,7 @@ public class GameStateAddRoyalArtChange : GameStateChange
     gameState.ReplaceRoyalArtsFlags (newFlag);
     // Checked here as well as by GameStateChangedSystem, because replacing the flags also triggers
     // that system.
-    AchievementSystem.checkAchievement (AchievementID.RoyalFur);
+    AchievementSystem.checkAchievement.Invoke (AchievementID.RoyalFur);
   }
 
   public override void Revert ()

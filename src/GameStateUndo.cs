@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using CatQuest;
 
 /// <summary>
 /// Log of changes made since the last checkpoint; a reset reverts them newest first and then clears

@@ -70,8 +70,8 @@ public class GameTrigger : MonoBehaviour, IObtainedListener, IObtainedRemovedLis
         if (areKeyListenersAdded)
         {
             var keyEntity           = Contexts.sharedInstance.gameState.GetEntityWithKeyID(requiredKey);
-            keyEntity.RemoveObtainedListener(this, removeComponent:true);
-            keyEntity.RemoveObtainedRemovedListener(this, removeComponent:true);
+            keyEntity.RemoveObtainedListener(this, removeComponentWhenEmpty:true);
+            keyEntity.RemoveObtainedRemovedListener(this, removeComponentWhenEmpty:true);
             areKeyListenersAdded    = false;
         }
     }
@@ -161,17 +161,16 @@ public class GameTrigger : MonoBehaviour, IObtainedListener, IObtainedRemovedLis
 
     void CheckIfTriggerIsUnlocked()
     {
-        // Exactly one of the two quest objects is shown, each fading to full colour and half
-        // scale.
+        // Exactly one of the two quest objects is shown.
         if (ScriptingUtils.IsTriggerUnlocked(this))
         {
-            if (lockedQuestObject  != null) lockedQuestObject.Hide(endValueColor: 1f, endValueScale: .5f);
-            if (unlockedQuestObject != null) unlockedQuestObject.Show(endValueColor: 1f, endValueScale: .5f);
+            if (lockedQuestObject  != null) lockedQuestObject.Hide();
+            if (unlockedQuestObject != null) unlockedQuestObject.Show();
         }
         else
         {
-            if (lockedQuestObject  != null) lockedQuestObject.Show(endValueColor: 1f, endValueScale: .5f);
-            if (unlockedQuestObject != null) unlockedQuestObject.Hide(endValueColor: 1f, endValueScale: .5f);
+            if (lockedQuestObject  != null) lockedQuestObject.Show();
+            if (unlockedQuestObject != null) unlockedQuestObject.Hide();
         }
     }
 

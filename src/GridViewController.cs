@@ -43,7 +43,7 @@ public class GridViewController : InventorySubViewController, IEquippedItemsList
 
     public void Activate()
     {
-        GameContext gameContext                     = Contexts.sharedInstance.gameState;
+        GameStateContext gameContext                = Contexts.sharedInstance.gameState;
 
         gameContext.equippedItemsEntity.AddEquippedItemsListener(this);
         gameContext.equippedSpellsEntity.AddEquippedSpellsListener(this);
@@ -142,7 +142,7 @@ public class GridViewController : InventorySubViewController, IEquippedItemsList
 
     public void Deactivate()
     {
-        GameContext gameContext                     = Contexts.sharedInstance.gameState;
+        GameStateContext gameContext                = Contexts.sharedInstance.gameState;
 
         // Guarded, because removing a listener the entity does not hold is not allowed for these
         // generated components.
@@ -447,9 +447,9 @@ public class GridViewController : InventorySubViewController, IEquippedItemsList
         cellViewController.SetItemImage(sprite, useNativeSize);
         cellViewController.isTwoPlayerMode              = isTwoPlayerMode;
         cellViewController.SetValues(
-            p1Selected                                  : p1SelectionIndex == cellIndex,
-            p2Selected                                  : p2SelectionIndex == cellIndex,
-            owner                                       : owner,
+            isSelectedByP1                              : p1SelectionIndex == cellIndex,
+            isSelectedByP2                              : p2SelectionIndex == cellIndex,
+            itemOwner                                   : owner,
             itemTier                                    : itemTier
         );
         cellViewController.UpdateView();
@@ -761,16 +761,16 @@ public class GridViewController : InventorySubViewController, IEquippedItemsList
         {
             var cellViewController                      = gridCellViewControllers[selectionIndex];
             cellViewController.SetValues(
-                p1Selected                              : p1SelectionIndex == selectionIndex,
-                p2Selected                              : p2SelectionIndex == selectionIndex,
-                owner                                   : cellViewController.itemOwner,
+                isSelectedByP1                          : p1SelectionIndex == selectionIndex,
+                isSelectedByP2                          : p2SelectionIndex == selectionIndex,
+                itemOwner                               : cellViewController.itemOwner,
                 itemTier                                : cellViewController.itemTier
             );
 
             var gameState                               = Contexts.sharedInstance.gameState;
-            // Spell-equip highlighting is driven from the active character's state only in PVE
+            // Spell-equip highlighting is driven from the active character's state only in single-player
             // mode.
-            if (gameState.gameMode.value == GameMode.PVE)
+            if (gameState.gameMode.value == GameMode.SinglePlayer)
             {
                 if (p1CharacterViewController.isActive || p2CharacterViewController.isActive)
                 {
@@ -826,7 +826,7 @@ public class GridViewController : InventorySubViewController, IEquippedItemsList
 
     private void Submit(int playerID)
     {
-        Contexts.sharedInstance.input.CreateInputAction(playerID, UIInputActions.Submit);
+        Contexts.sharedInstance.input.CreateInputAction(playerID, (int)UIInputActions.Submit);
     }
     #endregion
 

@@ -77,7 +77,7 @@ public class HUDController :
 		player1WorldPanel.RegisterPlayerListeners(cat);
 		// In solo play the partner uses the compact AI bars. In two-player mode it gets the full
 		// second world panel instead.
-		if(mode == GameMode.Singleplayer)
+		if(mode == GameMode.SinglePlayer)
 		{
 			dog.AddHealthListener(aiHPBar);
 			dog.AddDefenceListener(aiDefBar);
@@ -141,7 +141,7 @@ public class HUDController :
 		// and the second panel so that only one view tracks it.
 		GameEntity aiEntity = Contexts.sharedInstance.gameState.isPlayer1Cat ? dog : cat;
 
-		if(mode == GameMode.Singleplayer)
+		if(mode == GameMode.SinglePlayer)
 		{
 			player2WorldPanel.UnregisterPlayerListeners(aiEntity);
 			aiEntity.AddHealthListener(aiHPBar);
@@ -161,7 +161,7 @@ public class HUDController :
 
 	public void SetVisiblePlayerPanels()
 	{
-		if(mode == GameMode.Singleplayer)
+		if(mode == GameMode.SinglePlayer)
 		{
 			// Earlier fades are killed first so that a mode change made mid-fade cannot let an old
 			// OnComplete deactivate an object that is now meant to show.
@@ -224,7 +224,7 @@ public class HUDController :
 				player1WorldPanel.UnregisterPlayerListeners(cat);
 				player1WorldPanel.RegisterPlayerListeners(dog);
 
-				if(mode == GameMode.Singleplayer)
+				if(mode == GameMode.SinglePlayer)
 				{
 					dog.RemoveHealthListener(aiHPBar);
 					dog.RemoveDefenceListener(aiDefBar);
@@ -243,7 +243,7 @@ public class HUDController :
 				player1WorldPanel.UnregisterPlayerListeners(dog);
 				player1WorldPanel.RegisterPlayerListeners(cat);
 
-				if(mode == GameMode.Singleplayer)
+				if(mode == GameMode.SinglePlayer)
 				{
 					cat.RemoveHealthListener(aiHPBar);
 					cat.RemoveDefenceListener(aiDefBar);
@@ -301,7 +301,7 @@ public class HUDController :
 			aiSprite = player1Face;
 		}
 
-		if(mode == GameMode.Singleplayer)
+		if(mode == GameMode.SinglePlayer)
 		{
 			playerAIFace.sprite = aiSprite;
 		}
@@ -351,7 +351,7 @@ public class HUDController :
 		});
 	}
 
-	public void SetHUDVisibility(bool show, float duration)
+	public void SetHUDVisibility(bool show, float duration = 0.5f)
 	{
 		inventoryButton.GetComponentInChildren<ButtonHint>(true).UpdateView(-1);
 		

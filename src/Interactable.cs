@@ -12,7 +12,7 @@ public class Interactable : GameTrigger
 	
 	public override void OnAwake()
 	{
-		filterType = GameTrigger.TriggerFilterEnum.Player;
+		filterType = TriggerFilterEnum.Player;
 		
 		//set the layer
 		collider.gameObject.layer = Constants.Layer.Trigger;

@@ -6,6 +6,7 @@ using UnityEngine.UI;
 using Entitas;
 using UnityEngine.EventSystems;
 using I2.Loc;
+using CatQuest;
 
 public class InventoryCharacterViewController : MonoBehaviour
 {
@@ -438,7 +439,7 @@ public class InventoryCharacterViewController : MonoBehaviour
                 return;
             }
         }
-        if(Contexts.sharedInstance.gameState.gameMode.value == GameMode.Solo)
+        if(Contexts.sharedInstance.gameState.gameMode.value == GameMode.SinglePlayer)
         {
             isInSpellEquipMode = false;
             UpdateView();
@@ -479,7 +480,7 @@ public class InventoryCharacterViewController : MonoBehaviour
 
         if (eventData.button == PointerEventData.InputButton.Left)
         {
-            Contexts.sharedInstance.input.CreateInputAction(0, UIInputActions.SwapCharacter);
+            Contexts.sharedInstance.input.CreateInputAction(0, (int)UIInputActions.SwapCharacter);
         }
     }
 
@@ -907,7 +908,7 @@ public class InventoryCharacterViewController : MonoBehaviour
     /// </summary>
     private void SendSubmitInput()
     {
-        Contexts.sharedInstance.input.CreateInputAction(0, UIInputActions.Submit);
+        Contexts.sharedInstance.input.CreateInputAction(0, (int)UIInputActions.Submit);
     }
 
     /// <summary>

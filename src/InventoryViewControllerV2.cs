@@ -824,9 +824,9 @@ public class InventoryViewControllerV2 : ComponentViewController, IUIInputListen
         Vector3 targetPosition = this.leftCharacterViewController.equippedSpellSlotPosition;
         AnimateEquipImageToPosition(leftEquipAnimationImage, startPosition, targetPosition);
 
-        // The same auto-switch for the left panel, limited to GameMode.Normal. It runs after the
+        // The same auto-switch for the left panel, limited to GameMode.SinglePlayer. It runs after the
         // animation has started, so switching does not change the start position already read.
-        if (Contexts.sharedInstance.gameState.gameMode.value == GameMode.Normal)
+        if (Contexts.sharedInstance.gameState.gameMode.value == GameMode.SinglePlayer)
         {
             if (!this.leftCharacterViewController.isActive)
             {

@@ -9,6 +9,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using CatQuest;
 
 /// <summary>
 /// Used by Item Intel and Revelations

@@ -1,6 +1,7 @@
 using Entitas;
 using UnityEngine;
 using CatQuest.Data;
+using CatQuest;
 
 /// <summary>
 /// Levels both players up whenever the experience group gains an entity, from subscribe in
@@ -76,7 +77,7 @@ public sealed class LevelUpSystem : IInitializeSystem, ITearDownSystem
             this.gameStateContext.ReplaceLevel(level);
             this.gameStateContext.ReplaceExperience(experience);
             this.gameStateContext.SavePlayerProgress();
-            AchievementSystem.checkAchievement(AchievementID.Kinghood);
+            AchievementSystem.checkAchievement.Invoke(AchievementID.Kinghood);
         }
     }
 

@@ -89,7 +89,7 @@ public class MainOverworld : MonoBehaviour, ISpawnedListener, ITransitionEnterSt
 
 				// New Game Plus restarts at the scene spawn points instead of the saved
 				// checkpoint.
-				gameStateContext.ReplaceCheckpoint(p1SpawnPoint.position, p2SpawnPoint.position, markAsDirty:true);								
+				gameStateContext.ReplaceCheckpoint(p1SpawnPoint.position, p2SpawnPoint.position, true);								
 				gameStateContext.ClearProgressForNewGamePlus();
 				SavedGameHelper.SavePlayerProgressOnly(gameStateContext);
             }
@@ -109,7 +109,7 @@ public class MainOverworld : MonoBehaviour, ISpawnedListener, ITransitionEnterSt
 				gameStateContext.mewGameInfo.info = mewGameInfo;
 				gameStateContext.isNewGamePlus = isNewGamePlus;
 				gameStateContext.newGamePlusLevel.value = newGamePlusLevel;
-				gameStateContext.ReplaceCheckpoint(p1SpawnPoint.position, p2SpawnPoint.position, markAsDirty:true);
+				gameStateContext.ReplaceCheckpoint(p1SpawnPoint.position, p2SpawnPoint.position, true);
 				if (isNewGamePlus)
 				{
 					gameStateContext.ClearProgressForNewGamePlus();
@@ -129,7 +129,7 @@ public class MainOverworld : MonoBehaviour, ISpawnedListener, ITransitionEnterSt
 				gameStateContext.gameDifficulty.value = gameDifficulty;
 
 				// Save
-				gameStateContext.ReplaceCheckpoint(p1SpawnPoint.position, p2SpawnPoint.position, markAsDirty:true);
+				gameStateContext.ReplaceCheckpoint(p1SpawnPoint.position, p2SpawnPoint.position, true);
 				SavedGameHelper.SavePlayerProgressOnly(gameStateContext);
 			}
 		}
@@ -317,7 +317,7 @@ public class MainOverworld : MonoBehaviour, ISpawnedListener, ITransitionEnterSt
 	void ITransitionEnterStartedListener.OnTransitionEnterStarted(FrameworkEntity entity)
 	{
 		// Listens once; the listener removes itself on the first transition.
-		entity.RemoveTransitionEnterStartedListener(this, removeComponent:true);
+		entity.RemoveTransitionEnterStartedListener(this, removeComponentWhenEmpty:true);
 		audioContext.isSuppressBGM = false;
 
 		var environmentBGM = Contexts.sharedInstance.config.gameConfig.value.sounds.environmentSpecificOverworld;

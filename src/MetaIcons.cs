@@ -58,7 +58,7 @@ public class MetaIcons : MonoBehaviour, ICurrentQuestListener
         DisableBookkeeperMetaIcons();
 
         // Stop updating the meta icons when quests change
-        gameStateContext.currentQuestEntity.RemoveCurrentQuestListener(this, removeComponent:true);
+        gameStateContext.currentQuestEntity.RemoveCurrentQuestListener(this, removeComponentWhenEmpty:true);
 
         // After TearDown, calling OnCurrentQuest would fail on the null context.
         gameStateContext    = null;

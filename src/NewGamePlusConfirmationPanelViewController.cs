@@ -7,6 +7,7 @@ using Gardaro.Localization;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using CatQuest;
 
 /// <summary>
 /// Modal dialog for picking a replay level between minLevel and maxLevel. The result goes back
@@ -340,7 +341,7 @@ public class NewGamePlusConfirmationPanelViewController : BasePanelViewControlle
     /// Takes effect on the next Show, which resets the level to min. Min is expected to be no
     /// greater than max.
     /// </summary>
-    public void SetLevelData(int min, int max)
+    public void SetLevelData(int min, int max = 18)
     {
         this.minLevel = min;
         this.maxLevel = max;

@@ -4,7 +4,7 @@ using System.Text;
 using CatQuest.Data;
 using Gardaro.Framework.FileSystem;
 using UnityEngine;
-using Debug = CQDebug;
+using CatQuest;
 using Object = UnityEngine.Object;
 
 public static class Patcher

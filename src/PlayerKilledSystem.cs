@@ -22,9 +22,9 @@ public sealed class PlayerKilledSystem : ReactiveSystem<GameEntity>
             var cat2 = gameContext.GetEntityWithPlayerId(1);
             var isAIGame = gameStateContext.isMewGame &&
                            gameStateContext.mewGameFlags.value.HasFlag(MewGameFlags.FureverAlone);
-            var isPvpGame = gameStateContext.gameMode.value == GameMode.Combat;
+            var isPvpGame = gameStateContext.gameMode.value == GameMode.TwoPlayer;
 
-            // Both cats need views; player versus player, game over and solo mew games keep their
+            // Both cats need views; two-player, game over and solo mew games keep their
             // ids.
             if (!isPvpGame && !gameStateContext.gameOver.value && player.hasUnitViewController && cat2.hasUnitViewController && !isAIGame)
             {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
+using CatQuest;
 
 /// <summary>
 /// HUD panel for level, HP, mana, defence and experience. It listens to game-state and

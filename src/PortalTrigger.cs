@@ -79,9 +79,9 @@ public class PortalTrigger : GameTrigger
 
         bool onTriggerEnter = false;
         
-        // In Normal mode only player 0 opens the portal; in other modes any entity the player
+        // In single-player mode only player 0 opens the portal; in other modes any entity the player
         // filter lets through does.
-        if (Contexts.sharedInstance.gameState.gameMode.value == GameMode.Normal)
+        if (Contexts.sharedInstance.gameState.gameMode.value == GameMode.SinglePlayer)
             onTriggerEnter = obj.isPlayerControlled && obj.playerId.value == 0;
         else
             onTriggerEnter = true;
@@ -106,9 +106,9 @@ public class PortalTrigger : GameTrigger
 
         bool onTriggerExit = false;
 
-        // Normal mode closes once player 0 has left; other modes wait until every triggering
+        // Single-player mode closes once player 0 has left; other modes wait until every triggering
         // entity has left.
-        if (Contexts.sharedInstance.gameState.gameMode.value == GameMode.Normal)
+        if (Contexts.sharedInstance.gameState.gameMode.value == GameMode.SinglePlayer)
             onTriggerExit = !triggeringEntities.Contains(Contexts.sharedInstance.game.GetEntityWithPlayerId(0));
         else
             onTriggerExit = triggeringEntities.Count == 0;

@@ -6,6 +6,7 @@ using Rewired;
 using UnityEngine.EventSystems;
 using DG.Tweening;
 using Gardaro.Platforms;
+using CatQuest;
 
 public sealed class ProcessConsoleInputSystem : IExecuteSystem
 {

@@ -1,6 +1,7 @@
 using Entitas;
 using UnityEngine;
 using Gardaro.Localization;
+using CatQuest;
 
 /// <summary>
 /// Pays mana for a pending spell command, then starts the spell. If the caster lacks mana, it gives

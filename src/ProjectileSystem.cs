@@ -227,7 +227,7 @@ public class ProcessProjectileAttackSystem : ReactiveSystem<GameEntity>
                 source.facing.value = direction;
             }
 
-            if (firingPattern.type == ProjectileFiringPattern.PatternType.BasicSingle)
+            if (firingPattern.type == ProjectileFiringPattern.PatternType.Direct)
             {
                 // The target point always lies at attack range along the aim, whether or not a
                 // target entity was found.

@@ -4,6 +4,7 @@ using Gardaro.Framework;
 using Gardaro.Core;
 using System;
 using Com.LuisPedroFonseca.ProCamera2D;
+using CatQuest;
 
 [Game]
 public class ProjectileViewController : PoolableMonoBehaviour, IGameActiveListener
@@ -116,7 +117,7 @@ public class ProjectileViewController : PoolableMonoBehaviour, IGameActiveListen
             bool valid = (Utils.HasUnitTypeFilter(entity.unitTypeFilter.value, UnitTypes.Player) && collidedObject.entity.isPlayerControlled) ||
                          (Utils.HasUnitTypeFilter(entity.unitTypeFilter.value, UnitTypes.Monster) && collidedObject.entity.isMonster);
  
-            GameConfig gameConfig           = Contexts.sharedInstance.config.gameConfig.value;
+            GameConfigData gameConfig       = Contexts.sharedInstance.config.gameConfig.value;
             // An AI companion dodges a share of hits, using companionAttackAvoidance as the
             // probability.
             if (collidedObject.entity.isAIPlayer && UnityEngine.Random.value < gameConfig.companionAttackAvoidance)

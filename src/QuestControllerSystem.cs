@@ -59,14 +59,14 @@ public class ProcessQuestCommandSystem : ReactiveSystem<QuestEntity>
                             UnityEngine.Debug.Log($"[GA_DEBUG]: Main Quest Complete: {e.questID.value.title}");
                             
                             if (e.questID.value.name.StartsWith("MainQuest_001", StringComparison.Ordinal))
-                                AchievementSystem.checkAchievement(AchievementID.CatventureBegins);
+                                AchievementSystem.checkAchievement.Invoke(AchievementID.CatventureBegins);
                                 
-                            AchievementSystem.checkAchievement(AchievementID.PawsTogether);
+                            AchievementSystem.checkAchievement.Invoke(AchievementID.PawsTogether);
                         }
                         if (quest.isSideQuest)
                         {
                             UnityEngine.Debug.Log($"[GA_DEBUG]: Side Quest Complete: {e.questID.value.title}");
-                            AchievementSystem.checkAchievement(AchievementID.FurriendOfThePeople);
+                            AchievementSystem.checkAchievement.Invoke(AchievementID.FurriendOfThePeople);
                         }
 
                         // Experience is scaled only in a Mew game with the LevelOne flag;

@@ -1,6 +1,7 @@
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.Rendering;
+using CatQuest;
 
 public class QuestObject : MonoBehaviour
 {

@@ -142,7 +142,7 @@ public class ReconciliationPrompt : BaseViewController, IUIInputListener
     {
         // With mouse input there is no keyboard selection, so the index becomes -1 and both panels
         // show unselected. Otherwise it is clamped to 0 (cloud) or 1 (local).
-        selectionIndex = Contexts.sharedInstance.input.inputSystemType.value == InputSystemType.MOUSE ? -1 : Mathf.Clamp(selectionIndex, 0, 1);
+        selectionIndex = Contexts.sharedInstance.input.inputSystemType.value == InputSystemType.Touch ? -1 : Mathf.Clamp(selectionIndex, 0, 1);
         bool isAuthenticated = AppleNativePlugin.SharedManager<AppleNativePlugin.GameKit.GameKitManager>.Instance.IsAuthenticated();
         this.gameCenterID.text = isAuthenticated ? AppleNativePlugin.SharedManager<AppleNativePlugin.GameKit.GameKitManager>.Instance.GetLocalPlayerDisplayName() : LocalizationHelper.Translate("Script/UNKNOWN");
         this.gameCenterID.isRightToLeftText = !isAuthenticated && LocalizationHelper.IsRightToLeft;

@@ -1,5 +1,6 @@
 using Entitas;
 using UnityEngine;
+using CatQuest;
 
 /// <summary>
 /// Each frame, pushes movement, facing, attack, roll and speed state of active units into their

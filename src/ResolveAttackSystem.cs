@@ -1,6 +1,7 @@
 using Entitas;
 using UnityEngine;
 using CatQuest.Data;
+using CatQuest;
 
 /// <summary>
 /// Resolves melee AttackHits into damage, heals, gold and smash procs. Hit sounds are gathered and

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Entitas;
+using CatQuest;
 
 /// <summary>
 /// Resolves projectile hits into damage, mana regen and smash procs, and collects the hit sounds

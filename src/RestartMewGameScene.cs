@@ -1,4 +1,5 @@
 using UnityEngine;
+using CatQuest;
 
 /// <summary>
 /// Restarts the game mode once the scene transition has finished entering, then moves to the main

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.Rendering;
+using CatQuest;
 
 public class RootGameObject : MonoBehaviour
 {

@@ -60,7 +60,7 @@ public class SaveFileInfoPanel_SavedGame : MonoBehaviour
 
         // With a gamepad the delete button follows slot selection; with mouse input it is always
         // enabled.
-        if (Contexts.sharedInstance.input.inputSystemType.value == InputSystemType.Gamepad)
+        if (Contexts.sharedInstance.input.inputSystemType.value == InputSystemType.Console)
         {
             deleteButton.SetButtonState(isSelected ? ButtonState.Selected : ButtonState.Unselected);
         }

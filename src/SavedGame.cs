@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 using CatQuest.Data;
 using Gardaro.Framework.FileSystem;
 using UnityEngine;
+using CatQuest;
 using Logger = Gardaro.Framework.Logger;
 
 [System.Serializable]

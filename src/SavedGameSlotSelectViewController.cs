@@ -13,6 +13,7 @@ using Gardaro;
 using CatQuest.Game.Inventory.UI;
 using CatQuest.Game.Meowdifier.UI;
 using Gardaro.Localization;
+using CatQuest;
 
 public class SavedGameSlotSelectViewController : BaseViewController, IUIInputListener {
 	public enum ExcludeSlotType {
@@ -330,7 +331,7 @@ public class SavedGameSlotSelectViewController : BaseViewController, IUIInputLis
 	/// clamps the index into the panel range.
 	/// </summary>
 	public void UpdateView() {
-		if (inputContext.inputSystemType.value == InputSystemType.MouseKeyboard) {
+		if (inputContext.inputSystemType.value == InputSystemType.Touch) {
 			selectionIndex = -1;
 		} else {
 			selectionIndex = Mathf.Clamp(selectionIndex, 0, saveFileInfoPanels.Count - 1);

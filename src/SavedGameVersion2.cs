@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using CatQuest.Data;
+using CatQuest;
 
 /// <summary>
 /// Serialized save layout for format version 2. The constructor stamps metadata.version, so files

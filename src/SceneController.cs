@@ -103,7 +103,7 @@ public class SceneController : MonoBehaviour, ITransitionEnterStartedListener, I
                 p2.facing.value = Vector3.left;
             }
 
-            var sceneType = sceneData.sceneName.GetSceneTypeFromName();
+            var sceneType = ScriptingUtils.GetSceneTypeFromName(sceneData.sceneName);
             var env = p1SpawnPoint.position.GetEnvironment(p2SpawnPoint.position, sceneType);
 
             Contexts.sharedInstance.gameState.ReplaceEnvironment(env);
@@ -144,7 +144,7 @@ public class SceneController : MonoBehaviour, ITransitionEnterStartedListener, I
             portalIndex.Add(portal.portalID, portal);
         }
 
-        sceneType = sceneData.sceneName.GetSceneTypeFromName();
+        sceneType = ScriptingUtils.GetSceneTypeFromName(sceneData.sceneName);
 
         if (Contexts.sharedInstance.gameState.hasExitPortal)
         {
@@ -220,7 +220,7 @@ public class SceneController : MonoBehaviour, ITransitionEnterStartedListener, I
 
                 if (environment == CQ2.Environment.Desert)
                 {
-                    AchievementSystem.checkAchievement(AchievementID.TheLupusEmpire);
+                    AchievementSystem.checkAchievement.Invoke(AchievementID.TheLupusEmpire);
                 }
             }
         }
@@ -489,8 +489,8 @@ public class SceneController : MonoBehaviour, ITransitionEnterStartedListener, I
 
     private void SetCompanionCannotMoveFlag(bool on)
     {
-        // Only Normal mode locks the companion during transitions.
-        if (Contexts.sharedInstance.gameState.gameMode.value != GameMode.Normal)
+        // Only single-player mode locks the companion during transitions.
+        if (Contexts.sharedInstance.gameState.gameMode.value != GameMode.SinglePlayer)
             return;
 
         var companion = Contexts.sharedInstance.game.GetEntityWithPlayerId(1);
@@ -541,7 +541,7 @@ public class SceneController : MonoBehaviour, ITransitionEnterStartedListener, I
 
             Contexts.sharedInstance.gameState.SavePlayerProgress();
 
-            AchievementSystem.checkAchievement(AchievementID.DungeonMaster);
+            AchievementSystem.checkAchievement.Invoke(AchievementID.DungeonMaster);
         }   
     }
 
@@ -563,7 +563,7 @@ public class SceneController : MonoBehaviour, ITransitionEnterStartedListener, I
         }
         else
         {
-            var type = sceneData.sceneName.GetSceneTypeFromName();
+            var type = ScriptingUtils.GetSceneTypeFromName(sceneData.sceneName);
             var environment = type.GetEnvironmentForSceneType();
             if (type != SceneType.Overworld)
             {

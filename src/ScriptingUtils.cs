@@ -8,6 +8,7 @@ using DG.Tweening;
 using Com.LuisPedroFonseca.ProCamera2D;
 using UpdateType = DG.Tweening.UpdateType;
 using Rewired;
+using CatQuest;
 
 public class ScriptingUtils
 {

@@ -381,7 +381,7 @@ public class SettingsMenuViewController : InventorySubViewController, IInputHand
 				{
 					// On Switch the mode is not flipped here; the applet is opened with the
 					// current mode's support type.
-					ControllerSupportApplet.ControllerSupportType controllerSupportType = Contexts.sharedInstance.gameState.IsTwoPlayerMode() ? ControllerSupportApplet.ControllerSupportType.TWO_PLAYER : ControllerSupportApplet.ControllerSupportType.ONE_PLAYER;
+					ControllerSupportApplet.ControllerSupportType controllerSupportType = Contexts.sharedInstance.gameState.IsTwoPlayerMode() ? ControllerSupportApplet.ControllerSupportType.TWO_PLAYERS : ControllerSupportApplet.ControllerSupportType.SINGLE_PLAYER;
 					SingletonMonoBehaviour<ControllerSupportApplet>.Instance.ShowApplet(controllerSupportType);
 					return;
 				}
@@ -409,17 +409,17 @@ public class SettingsMenuViewController : InventorySubViewController, IInputHand
 					{
 						// Every Push in this handler is balanced by a Pop in its callback, so the
 						// input state stack returns to where it was.
-						Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Push);
+						Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Push, InputState.None);
 						SingletonMonoBehaviour<ControllerManager>.Instance.ShowControllerWarning(LocalizationHelper.GetControllerWarning(), () =>
 						{
 							Contexts.sharedInstance.gameState.ReplaceGameMode(GameMode.SinglePlayer);
 							UpdateView();
-							Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Pop);
+							Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Pop, InputState.None);
 						});
 					}
 					else if(gameMode == GameMode.SinglePlayer && IsCoopEnabled())
 					{
-						Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Push);
+						Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Push, InputState.None);
 						// Kept so a failed assignment can restore the input type that was in use
 						// before co-op forced console input.
 						InputSystemType currentInputSystemType = Contexts.sharedInstance.input.inputSystemType.value;
@@ -438,7 +438,7 @@ public class SettingsMenuViewController : InventorySubViewController, IInputHand
 								{
 									Debug.Log("Controller assignment succeeded");
 									p2.isPlaying = true;
-									Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Pop);
+									Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Pop, InputState.None);
 									// After the Pop, the state is forced to UI explicitly before
 									// the inventory is toggled.
 									Contexts.sharedInstance.input.inputState.value = InputState.UI;
@@ -451,7 +451,7 @@ public class SettingsMenuViewController : InventorySubViewController, IInputHand
 									p2.isPlaying = false;
 									Contexts.sharedInstance.gameState.ReplaceGameMode(GameMode.SinglePlayer);
 									Contexts.sharedInstance.input.ReplaceInputSystemType(currentInputSystemType);
-									Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Pop);
+									Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Pop, InputState.None);
 								}
 
 								UpdateView();
@@ -786,7 +786,7 @@ public class SettingsMenuViewController : InventorySubViewController, IInputHand
 		Contexts.sharedInstance.gameState.SavePlayerProgress();
 
 		// SavePlayerProgress runs before the input state is set and the scene change is queued.
-		Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Set);
+		Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Set, InputState.None);
 
 		//prevent any immediate input on controller with two players
 		Contexts.sharedInstance.gameState.CreatePauseCommand(PauseFlags.Half);

@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using Sigtrap.Relays;
+using CatQuest;
 
 /// <summary>
 /// Ring of four spell orbs around player 1 that opens after a touch is held on the player, pauses
@@ -397,7 +398,7 @@ IGameOverListener, IEnvironmentListener, ISpellsAttainedListListener, IAnyInputS
         // Assumes at least four orbs and four equipped spell slots; the order must match
         // GetSkillIndexInDirection.
         for (int i = 0; i < 4; i++) {
-            orbs[i].SetSpell(spells[i]);
+            orbs[i].SetSpell(spells[i], 0);
             orbs[i].SetSelected(false);
         }
     }

@@ -255,7 +255,7 @@ public class SocialMediaViewController : BaseViewController, IUIInputListener
     {
         // Keyboard input shows no highlight; other input clamps the index back into range, for
         // example -1 becomes 0.
-        if (inputContext.inputSystemType.value == InputSystemType.Keyboard)
+        if (inputContext.inputSystemType.value == InputSystemType.Touch)
         {
             selectionIndex = -1;
         }

@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.Rendering;
 
 using Com.LuisPedroFonseca.ProCamera2D;
+using CatQuest;
 
 /// <summary>
 /// Gives world and cloud sprites under this object a depth order from their height and tilts them

@@ -3,6 +3,7 @@ using Entitas;
 using Viking.Logic;
 using UnityEngine;
 using Com.LuisPedroFonseca.ProCamera2D;
+using CatQuest;
 
 public class SpawnUnitSystem : ReactiveSystem<GameEntity> {
     FrameworkContext frameworkContext;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Gardaro.Core;
 using Com.LuisPedroFonseca.ProCamera2D;
+using CatQuest;
 
 /// <summary>
 /// Pooled spike trap that damages units on it while live, switching on a timed cycle or on player

@@ -1,7 +1,7 @@
 using Entitas;
 
 /// <summary>
-/// Picks the solo or co-op sprint rules by game mode; every mode other than Solo uses co-op rules.
+/// Picks the solo or co-op sprint rules by game mode; every mode other than SinglePlayer uses co-op rules.
 /// </summary>
 public sealed class SprintSystem : IExecuteSystem
 {
@@ -27,7 +27,7 @@ public sealed class SprintSystem : IExecuteSystem
 
         switch (mode)
         {
-            case GameMode.Solo:
+            case GameMode.SinglePlayer:
                 soloSprintSystem.Execute();
                 break;
 

@@ -31,7 +31,7 @@ public class SwapPlayerSystem : IExecuteSystem {
         }
 
         switch (gameStateContext.gameMode.value) {
-            case GameMode.Normal:
+            case GameMode.SinglePlayer:
                 ExecuteSinglePlayer(p1, p2);
                 break;
         }

@@ -283,7 +283,7 @@ public class TitleSceneGameMenu : MonoBehaviour, IInputHandler
 		// Mouse input uses -1 to mean nothing is highlighted, since hover decides the selection.
 		// Any other input clamps the index into range, so an index left over from a longer list
 		// stays valid. For example, 10 with 8 items becomes 7.
-		selectionIndex = ((inputContext.inputSystemType.value == InputSystemType.Mouse) ? (-1) : Mathf.Clamp(selectionIndex, 0, menuItems.Count - 1));
+		selectionIndex = ((inputContext.inputSystemType.value == InputSystemType.Touch) ? (-1) : Mathf.Clamp(selectionIndex, 0, menuItems.Count - 1));
 		for (int i = 0; i < menuItems.Count; i++)
 		{
 			menuItems[i].SetSelected(selectionIndex == i);
@@ -628,10 +628,9 @@ public class TitleSceneGameMenu : MonoBehaviour, IInputHandler
 			menuItems.Remove(quitMenuItem);
 		}
 		SavedSettings value3 = Contexts.sharedInstance.framework.savedSettings.value;
-		// Without a new game, the key art index is reset to 0. The call saves with savePlayerPrefs
-		// false.
+		// Without a new game, the key art index is reset to 0.
 		value3.keyartIndex = (doesNewGameExist ? value3.keyartIndex : 0);
-		value3.Save(savePlayerPrefs: false);
+		value3.Save();
 	}
 
 	private void Instance_OnReconcileComplete()

@@ -184,7 +184,7 @@ public class TitleSceneGameModeMenu : MonoBehaviour, IInputHandler {
 	public void UpdateView(){
 		// Keyboard/mouse shows no highlight (-1); otherwise the index is clamped so it stays valid
 		// after quit is removed.
-		selectionIndex = inputContext.inputSystemType.value == InputSystemType.KeyboardMouse ? -1: Mathf.Clamp(selectionIndex, 0, menuItems.Count - 1);
+		selectionIndex = inputContext.inputSystemType.value == InputSystemType.Touch ? -1: Mathf.Clamp(selectionIndex, 0, menuItems.Count - 1);
 
 		for(int i=0; i < menuItems.Count; i++){
 			menuItems[i].SetSelected(selectionIndex == i);
@@ -228,7 +228,7 @@ public class TitleSceneGameModeMenu : MonoBehaviour, IInputHandler {
         else if(IsCoopEnabled()) {
 		    // Input state is pushed so the menu ignores input while the assignment UI is open;
 		    // every path of the callback pops it again.
-		    Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Push);
+		    Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Push, InputState.None);
 
 		    ControllerManager.Instance.ShowControllerAssignmentInterface( success => {
 
@@ -247,13 +247,13 @@ public class TitleSceneGameModeMenu : MonoBehaviour, IInputHandler {
 			    }
 			
 			    UpdateView();
-			    Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Pop);
+			    Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Pop, InputState.None);
 		    });
         }
         else {
-            Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Push);
+            Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Push, InputState.None);
             ControllerManager.Instance.ShowControllerWarning( LocalizationHelper.GetControllerWarning( ), () => {
-			    Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Pop);
+			    Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Pop, InputState.None);
 		    });
         }
 	}

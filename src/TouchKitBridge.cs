@@ -485,8 +485,8 @@ public class TouchKitBridge : MonoBehaviour, IKilledListener, IInputStateListene
 		skillUITouchRecognizer.enabled = false;
 		cannotMoveRecognizer.enabled = false;
 
-		// Any input system type other than General leaves all recognizers off.
-		if (inputContext.inputSystemType.value != InputSystemType.General)
+		// Any input system type other than Touch leaves all recognizers off.
+		if (inputContext.inputSystemType.value != InputSystemType.Touch)
 			return;
 
 		switch (inputState)

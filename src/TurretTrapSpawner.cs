@@ -1,4 +1,5 @@
 using UnityEngine;
+using CatQuest;
 
 /// <summary>
 /// Places a pooled turret view and fires projectiles every interval while enabled.
@@ -84,8 +85,8 @@ public class TurretTrapSpawner : MonoBehaviour
             // Launches from the turret's position but at the launch point's depth.
             launchPosition.z = viewController.projectileLaunchPoint.position.z;
 
-			// Ruins turrets shoot snow, other types earth.
-			var elementalType = turretTrapType == TurretTrapType.Ruins ? ElementalType.Snow : ElementalType.Earth;
+			// Ruins turrets shoot ice, other types physical.
+			var elementalType = turretTrapType == TurretTrapType.Ruins ? ElementalType.Ice : ElementalType.Physical;
 
 			Contexts.sharedInstance.game.CreateTurretProjectile(
                 projectileLaunchParams,

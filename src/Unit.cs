@@ -374,7 +374,7 @@ public class UnitAnimationEventHandler : BaseAnimationEventHandler
         GameEntity entity = GetComponentInParent<Unit>().entity;
         if (entity != null)
         {
-            EquipmentItemData itemData = entity.playerCharacter.value.GetEquippedItemOnCharacter(EquipmentPartType.Weapon).equipment.itemData;
+            EquipmentItemData itemData = ScriptingUtils.GetEquippedItemOnCharacter(entity.playerCharacter.value, EquipmentPartType.Weapon).equipment.itemData;
             Contexts.sharedInstance.game.CreateDashProjectileAttack(entity, itemData.projectileLaunchParams);
             PlaySound(entity.unit.data.onAttackHitSFX);
         }

@@ -1,5 +1,6 @@
 using Entitas;
 using UnityEngine;
+using CatQuest;
 
 public static class UnitSpawnerUtils {
   /// <summary>

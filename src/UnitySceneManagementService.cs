@@ -100,7 +100,7 @@ public class UnitySceneManagementService : MonoBehaviour, ISceneManagementServic
         var scene = SceneManager.GetSceneByName(sceneName);
         stack.Push(scene);
         SceneManager.SetActiveScene(scene);
-        frameworkContext.ReplaceSceneType(sceneName.GetSceneTypeFromName());
+        frameworkContext.ReplaceSceneType(ScriptingUtils.GetSceneTypeFromName(sceneName));
 
         ActivateScene(scene);
         Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Pop, InputState.None);
@@ -144,7 +144,7 @@ public class UnitySceneManagementService : MonoBehaviour, ISceneManagementServic
         }
         aoForUnloadScenes.Clear();
         SceneManager.SetActiveScene(sceneToMakeActive);
-        frameworkContext.ReplaceSceneType(sceneName.GetSceneTypeFromName());
+        frameworkContext.ReplaceSceneType(ScriptingUtils.GetSceneTypeFromName(sceneName));
         ActivateScene(sceneToMakeActive);
         done?.Invoke();
     }

@@ -44,7 +44,7 @@ public class UpdateBGMSystem : IExecuteSystem
             // Check Lupus Empire Achievement when the players enter the Desert.
             if (newRegion == CQ2.Environment.Desert)
             {
-                AchievementSystem.checkAchievement(AchievementID.TheLupusEmpire);
+                AchievementSystem.checkAchievement.Invoke(AchievementID.TheLupusEmpire);
             }
 
             // Track to prevent double-stopping.

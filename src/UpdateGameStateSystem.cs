@@ -66,7 +66,7 @@ public class UpdateGameStateSystem : IExecuteSystem
 
         {
             // In one-player mode player 0 is human and player 1 is AI-driven.
-            if (gameMode == GameMode.OnePlayer)
+            if (gameMode == GameMode.SinglePlayer)
             {
                 catGameEntity.isAIPlayer = false;
                 dogGameEntity.isAIPlayer = true;

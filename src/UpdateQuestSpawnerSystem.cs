@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Entitas;
 using System;
 using UnityEngine;
+using CatQuest;
 
 // The plan for Killing all enemies in a room:
 // We add the QuestSpawner component to spawners, which need to be active

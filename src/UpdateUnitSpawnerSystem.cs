@@ -2,6 +2,7 @@ using System;
 using Entitas;
 using Viking.Logic;
 using UnityEngine;
+using CatQuest;
 
 public sealed class UpdateUnitSpawnerSystem : IExecuteSystem {
     GameContext gameContext;

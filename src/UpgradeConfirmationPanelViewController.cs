@@ -7,6 +7,7 @@ using DG.Tweening;
 using I2.Loc;
 using Gardaro.Localization;
 using CatQuest.Data;
+using CatQuest;
 
 /// <summary>
 /// Dialog for buying several upgrade levels of one equipment item or spell at once. Here level is

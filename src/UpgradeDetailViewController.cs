@@ -5,7 +5,7 @@ using Sigtrap.Relays;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using Formula = Utils.Formula;
+using Formula = CatQuest.Formula;
 
 /// <summary>
 /// Detail panel for the selected gear or spell: shows current stats and the gain from one more
@@ -365,8 +365,8 @@ public class UpgradeDetailViewController : MonoBehaviour {
     private void UpgradeEquipmentConfirmationCallback(bool confirmed, int levelsToUpgrade) {
         if (confirmed) {
             var owner = Contexts.sharedInstance.gameState.GetEquipmentOwner(selectedEquipment);
-            if (owner == Owner.Player) {
-                // Player-owned items rumble this panel's player; otherwise the owner itself picks
+            if (owner == Owner.None) {
+                // Unowned items rumble this panel's player; otherwise the owner itself picks
                 // the controller.
                 SingletonMonoBehaviour<VibrationController>.Instance.LightRumble(playerID);
             }
@@ -393,7 +393,7 @@ public class UpgradeDetailViewController : MonoBehaviour {
     private void UpgradeSpellConfirmationCallback(bool confirmed, int levelsToUpgrade) {
         if (confirmed) {
             var owner = Contexts.sharedInstance.gameState.GetSpellOwner(selectedSpell);
-            if (owner == Owner.Player) {
+            if (owner == Owner.None) {
                 SingletonMonoBehaviour<VibrationController>.Instance.LightRumble(playerID);
             }
             else {

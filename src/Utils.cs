@@ -24,7 +24,7 @@ public static class Utils {
   /// <summary>
   /// Unlisted element types give 0, which counts as neutral.
   /// </summary>
-  public static int GetElementalResistance(StatsComponent stats, ElementalType type) {
+  public static int GetElementalResistance(this StatsComponent stats, ElementalType type) {
     int resistance = 0;
 
     switch (type) {
@@ -56,7 +56,7 @@ public static class Utils {
     return resistance;
   }
 
-  public static int GetElementalBuff(StatsComponent stats, ElementalType type) {
+  public static int GetElementalBuff(this StatsComponent stats, ElementalType type) {
     int buff = 0;
 
     switch (type) {
@@ -216,7 +216,7 @@ public static class Utils {
     Com.LuisPedroFonseca.ProCamera2D.ProCamera2D.Instance.GameCamera.fieldOfView = targetFov * UnityEngine.Mathf.Rad2Deg;
   }
 
-  public static int GetMaxHealth(GameEntity entity) {
+  public static int GetMaxHealth(this GameEntity entity) {
     var gameConfigData = Contexts.sharedInstance.config.gameConfig.value;
 
     var allocatedValue = entity.stats.health.Value;
@@ -250,7 +250,7 @@ public static class Utils {
     return UnityEngine.Mathf.Max(maxHealth, 1);
   }
 
-  public static int GetMaxDefence(GameEntity entity) {
+  public static int GetMaxDefence(this GameEntity entity) {
     var allocatedValue = entity.stats.defence.Value;
     // The buff percentage scales defence directly; defence 10 with a +50 buff gives 15.
     int defenceDelta =

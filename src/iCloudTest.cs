@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
-using Debug = UnityEngine.Debug;
 
 /// <summary>
 /// Developer console that tests the cloud key-value store, cloud save files, GZip compression and

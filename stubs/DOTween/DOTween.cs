@@ -96,7 +96,16 @@ namespace DG.Tweening
                 }
                 float dt = type == UpdateType.Fixed ? Time.fixedDeltaTime
                     : t.isIndependentUpdate ? Time.unscaledDeltaTime : Time.deltaTime;
-                t.Advance(dt);
+                // Like the library's safe mode: a tween whose update throws is logged and killed.
+                try
+                {
+                    t.Advance(dt);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogWarning("DOTween: a tween threw and was killed: " + e);
+                    t.Kill();
+                }
             }
         }
     }

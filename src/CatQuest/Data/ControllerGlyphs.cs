@@ -4,6 +4,7 @@ using System.Text;
 using Rewired;
 using Rewired.Data.Mapping;
 using UnityEngine;
+using Action = RewiredConsts.Action;
 
 namespace CatQuest.Data
 {

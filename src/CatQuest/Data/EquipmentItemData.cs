@@ -19,6 +19,7 @@ namespace CatQuest.Data
             public int intValue;
         }
 
+        public string itemNameTerm;
         public Sprite icon;
         public EquipmentPartType partType;
         public WeaponType weaponType;

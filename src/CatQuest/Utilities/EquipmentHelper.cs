@@ -342,8 +342,8 @@ namespace CatQuest.Utilities
                 if (skinData == null)
                     return;
 
-                SkinUtils.SetHelmetSkin(s[(int) EquipmentPartType.Helmet].equipment?.itemData.skinData, skinData, model);
-                SkinUtils.SetArmorSkin(s[(int) EquipmentPartType.Armor].equipment?.itemData.skinData, skinData, model);
+                SkinUtils.SetHelmetSkin(s[(int) EquipmentPartType.Head].equipment?.itemData.skinData, skinData, model);
+                SkinUtils.SetArmorSkin(s[(int) EquipmentPartType.Body].equipment?.itemData.skinData, skinData, model);
                 var weapon = s[(int) EquipmentPartType.Weapon].equipment;
                 SkinUtils.SetWeaponSkin(weapon?.itemData.skinData, skinData, model, weapon != null ? weapon.itemData.isLongWeapon : false);
             }
@@ -355,8 +355,8 @@ namespace CatQuest.Utilities
                 var model = dogEntity.unitViewController.value.model.skin as UnitSkin_Humanoid;
                 var skinData = config.gameConfig.value.spellEquipTester.dogNakedSkin;
 
-                SkinUtils.SetHelmetSkin(s[(int) EquipmentPartType.Helmet].equipment?.itemData.skinData, skinData, model);
-                SkinUtils.SetArmorSkin(s[(int) EquipmentPartType.Armor].equipment?.itemData.skinData, skinData, model);
+                SkinUtils.SetHelmetSkin(s[(int) EquipmentPartType.Head].equipment?.itemData.skinData, skinData, model);
+                SkinUtils.SetArmorSkin(s[(int) EquipmentPartType.Body].equipment?.itemData.skinData, skinData, model);
                 var weapon = s[(int) EquipmentPartType.Weapon].equipment;
                 SkinUtils.SetWeaponSkin(weapon?.itemData.skinData, skinData, model, weapon != null ? weapon.itemData.isLongWeapon : false);
             }

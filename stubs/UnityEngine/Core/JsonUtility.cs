@@ -100,6 +100,8 @@ namespace UnityEngine
 
         // --- reading ---
 
+        static readonly Dictionary<string, ScriptableObject> namedAssets = new Dictionary<string, ScriptableObject>();
+
         static object ReadFields(JsonElement e, object obj, int depth)
         {
             if (e.ValueKind != JsonValueKind.Object || depth > 10) return obj;
@@ -116,7 +118,11 @@ namespace UnityEngine
             if (typeof(Object).IsAssignableFrom(type)) {
                 if (!typeof(ScriptableObject).IsAssignableFrom(type) || type.IsAbstract || v.ValueKind != JsonValueKind.Object
                     || v.TryGetProperty("instanceID", out _)) return current;
+                // An asset named by "m_Name" is one object wherever it is referenced.
+                string assetName = v.TryGetProperty("m_Name", out JsonElement n) ? n.GetString() : null;
+                if (assetName != null && namedAssets.TryGetValue(assetName, out ScriptableObject known) && type.IsInstanceOfType(known)) return known;
                 ScriptableObject so = ScriptableObject.CreateRaw(type);
+                if (assetName != null) { so.name = assetName; namedAssets[assetName] = so; }
                 ReadFields(v, so, depth + 1);
                 so.Wake();
                 return so;

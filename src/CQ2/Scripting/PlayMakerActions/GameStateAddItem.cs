@@ -2,6 +2,7 @@ using UnityEngine;
 using HutongGames.PlayMaker;
 using CQ2.Scripting;
 using CatQuest.Data;
+using CatQuest;
 
 namespace CQ2.Scripting.PlayMakerActions
 {

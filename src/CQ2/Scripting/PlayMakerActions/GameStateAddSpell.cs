@@ -1,6 +1,7 @@
 using HutongGames.PlayMaker;
 using CQ2.Scripting;
 using CatQuest.Data;
+using CatQuest;
 
 namespace CQ2.Scripting.PlayMakerActions
 {

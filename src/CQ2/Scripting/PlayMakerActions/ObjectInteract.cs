@@ -254,7 +254,7 @@ namespace CQ2.Scripting.PlayMakerActions
             this.ActivateInteractable();
 
             // Single player needs no waiting instruction.
-            if (value == GameMode.Single)
+            if (value == GameMode.SinglePlayer)
             {
                 this.HideWaitingEmoji();
             }

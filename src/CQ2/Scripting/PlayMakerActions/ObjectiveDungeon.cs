@@ -1,3 +1,4 @@
+using CatQuest.Data;
 using HutongGames.PlayMaker;
 
 namespace CQ2.Scripting.PlayMakerActions

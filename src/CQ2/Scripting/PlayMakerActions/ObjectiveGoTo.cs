@@ -92,7 +92,7 @@ namespace CQ2.Scripting.PlayMakerActions
 
 			// In one-player mode, only player id 0 counts. In two-player mode, presence is read
 			// from triggeringEntities rather than from the entering entity.
-			if (Contexts.sharedInstance.gameState.gameMode.value == GameMode.OnePlayer
+			if (Contexts.sharedInstance.gameState.gameMode.value == GameMode.SinglePlayer
 			    && triggeringEntity == player1)
 			{
 				ObjectiveCleared();

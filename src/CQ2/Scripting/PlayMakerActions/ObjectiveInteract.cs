@@ -241,7 +241,7 @@ namespace CQ2.Scripting.PlayMakerActions
 			DeactivateInteractable();
 			ActivateInteractable();
 			// Leaving two-player mode hides any waiting prompt that was left showing.
-			if (value == GameMode.OnePlayer) {
+			if (value == GameMode.SinglePlayer) {
 				HideWaitingEmoji();
 			}
 		}

@@ -24,8 +24,8 @@ namespace CQ2.Scripting.PlayMakerActions
         {
             // Both players are fetched without a null check, so this step assumes two player
             // entities.
-            var player1Entity = ScriptingUtils.GetPlayerEntity(PlayerCharacter.Player1);
-            var player2Entity = ScriptingUtils.GetPlayerEntity(PlayerCharacter.Player2);
+            var player1Entity = ScriptingUtils.GetPlayerEntity(PlayerCharacter.Cat);
+            var player2Entity = ScriptingUtils.GetPlayerEntity(PlayerCharacter.Dog);
 
             ScriptingUtils.TeleporterTeleport( player1Entity, this.point.p1.position, this.point.p1facing );
             ScriptingUtils.TeleporterTeleport( player2Entity, this.point.p2.position, this.point.p2facing );

@@ -77,7 +77,7 @@ namespace CatQuest.Game.MewGame
 			savedSlotSelect.SetSelectedCallback(null);
 			Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Pop, InputState.None);
 			Contexts.sharedInstance.input.HideCursor();
-			SavedGameContext currentSavedGame = Contexts.sharedInstance.gameState.savedGame;
+			SavedGameComponent currentSavedGame = Contexts.sharedInstance.gameState.savedGame;
 			// The live game state would overwrite the saved slot when the game is next saved, so
 			// the item is added through a command as well as to the list of the New Game Plus run.
 			if (currentSavedGame.value.IsSameSavedGame(savedGame))

@@ -157,7 +157,7 @@ namespace CatQuest.Game.Meowdifier.UI
         {
             foreach (var buttonHint in buttonHints)
             {
-                buttonHint.UpdateView(playerID: listeningPlayerID);
+                buttonHint.UpdateView(overridePlayerID: listeningPlayerID);
             }
         }
 

@@ -149,7 +149,7 @@ namespace CatQuest.Game.Meowdifier.UI
             {
                 buttonHint.Show();
                 // -1 passes no particular player to the hint.
-                buttonHint.UpdateView(playerID: -1);
+                buttonHint.UpdateView(overridePlayerID: -1);
             }
             else
             {

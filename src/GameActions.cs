@@ -1,0 +1,43 @@
+using Action = RewiredConsts.Action;
+
+/// <summary>
+/// Rewired action ids read by the console input system (numbers from RewiredConsts.Action).
+/// </summary>
+public enum GameActions {
+    GlobalMoveHorizontal = Action.Move_Horizontal,
+    GlobalMoveVertical = Action.Move_Vertical,
+    Attack = Action.Attack,
+    Dash = Action.Dash,
+    Swap = Action.Swap,
+    Spell1 = Action.Spell1,
+    Spell2 = Action.Spell2,
+    Spell3 = Action.Spell3,
+    Spell4 = Action.Spell4,
+    Wheel = Action.Wheel,
+    ButtonInventory = Action.ButtonInventory,
+    ButtonMap = Action.ButtonMap,
+    UISubmit = Action.UISubmit,
+    UIConfirm = Action.UIConfirm,
+    ButtonBack = Action.ButtonBack,
+    ButtonSwap = Action.ButtonSwap,
+    MenuBack = Action.MenuBack,
+    MenuSort = Action.MenuSort,
+    QuickMenu = Action.QuickMenu,
+    SelectCat = Action.SelectCat,
+    SelectDog = Action.SelectDog,
+    SelectPlayer = Action.SelectPlayer,
+    ActivateA = Action.ActivateA,
+    ActivateSpell1 = Action.ActivateSpell1,
+    ActivateSpell2 = Action.ActivateSpell2,
+    ActivateSpell3 = Action.ActivateSpell3,
+    ActivateSpell4 = Action.ActivateSpell4,
+    Consignment = Action.Consignment,
+    GlobalDirectionUp = Action.GlobalDirectionUp,
+    GlobalDirectionDown = Action.GlobalDirectionDown,
+    GlobalDirectionLeft = Action.GlobalDirectionLeft,
+    GlobalDirectionRight = Action.GlobalDirectionRight,
+    GlobalDirection6 = Action.GlobalDirection6,
+    GlobalDirection7 = Action.GlobalDirection7,
+    GlobalDirection8 = Action.GlobalDirection8,
+    GlobalDirection9 = Action.GlobalDirection9,
+}

@@ -1,0 +1,9 @@
+namespace Gardaro.NativePlugins
+{
+    /// <summary>
+    /// Platform game services (achievements, leaderboards) held by NativePluginsRegistry.
+    /// </summary>
+    public class GameServices
+    {
+    }
+}

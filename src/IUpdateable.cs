@@ -1,0 +1,7 @@
+/// <summary>
+/// Ticked once a frame by Bootstrap through DoUpdate.
+/// </summary>
+public interface IUpdateable
+{
+    void DoUpdate();
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Operation on the input-state stack.
+/// </summary>
+public enum InputStateCommand {
+    Set,
+    Push,
+    Pop,
+}

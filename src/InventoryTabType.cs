@@ -1,0 +1,10 @@
+/// <summary>
+/// Inventory screen tabs, in the order of the tab list.
+/// </summary>
+public enum InventoryTabType {
+    Equipments,
+    Spells,
+    RoyalArts,
+    Map,
+    Options,
+}

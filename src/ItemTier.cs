@@ -1,0 +1,8 @@
+/// <summary>
+/// Rarity tier of equipment.
+/// </summary>
+public enum ItemTier {
+    Common,
+    Special,
+    Legendary,
+}

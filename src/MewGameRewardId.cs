@@ -1,0 +1,6 @@
+/// <summary>
+/// Key of a Mew Game reward.
+/// </summary>
+public enum MewGameRewardId {
+    FirstKingSet,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Pause or unpause command.
+/// </summary>
+public enum PauseCommand {
+    Pause,
+    Unpause,
+}

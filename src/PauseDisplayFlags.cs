@@ -1,0 +1,6 @@
+/// <summary>
+/// Display-related pause bits.
+/// </summary>
+[System.Flags]
+public enum PauseDisplayFlags {
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Which hero an entity is.
+/// </summary>
+public enum PlayerCharacter {
+    Cat,
+    Dog,
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Float stat read by PlayerGetFloatStat.
+/// </summary>
+public enum PlayerFloatStatEnum {
+    MoveSpeed,
+    AttackSpeed,
+    AttackRange,
+    ChargeRange,
+}

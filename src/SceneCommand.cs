@@ -1,0 +1,10 @@
+/// <summary>
+/// Scene-stack operation.
+/// </summary>
+public enum SceneCommand {
+    Bootstrap,
+    Change,
+    Push,
+    Pop,
+    Reset,
+}

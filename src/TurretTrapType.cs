@@ -1,0 +1,6 @@
+/// <summary>
+/// Turret trap variant.
+/// </summary>
+public enum TurretTrapType {
+    Ruins,
+}

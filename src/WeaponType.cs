@@ -1,0 +1,7 @@
+/// <summary>
+/// Melee or ranged weapon.
+/// </summary>
+public enum WeaponType {
+    Melee,
+    Ranged,
+}

@@ -57,9 +57,12 @@ public class ConfirmationPanelViewController : BasePanelViewController
         questLevelText.text = level.ToString();
     }
 
-    public void AddConfirmationCallback(System.Action<bool> callback)
+    /// <summary>
+    /// With replaceExisting the callback takes the place of those added before it.
+    /// </summary>
+    public void AddConfirmationCallback(System.Action<bool> callback, bool replaceExisting = false)
     {
-        confirmationCallback += callback;
+        confirmationCallback = replaceExisting ? callback : confirmationCallback + callback;
     }
 
     public override void Show()

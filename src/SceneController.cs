@@ -60,7 +60,7 @@ public class SceneController : MonoBehaviour, ITransitionEnterStartedListener, I
             p1.AddSpawnCommand(1, p1SpawnPoint.position, Vector2.right, 0f);
             p2.AddSpawnCommand(1, p2SpawnPoint.position, Vector2.left, 0f);
 
-            var env = p1SpawnPoint.position.GetEnvironment(p2SpawnPoint.position, SceneType.None);
+            var env = ScriptingUtils.GetEnvironment(p1SpawnPoint.position, p2SpawnPoint.position, SceneType.None);
             Contexts.sharedInstance.gameState.ReplaceEnvironment(env);
 
             Contexts.sharedInstance.framework.cameraService.value.SetBackgroundImage(sceneData.backgroundSprite);
@@ -104,7 +104,7 @@ public class SceneController : MonoBehaviour, ITransitionEnterStartedListener, I
             }
 
             var sceneType = ScriptingUtils.GetSceneTypeFromName(sceneData.sceneName);
-            var env = p1SpawnPoint.position.GetEnvironment(p2SpawnPoint.position, sceneType);
+            var env = ScriptingUtils.GetEnvironment(p1SpawnPoint.position, p2SpawnPoint.position, sceneType);
 
             Contexts.sharedInstance.gameState.ReplaceEnvironment(env);
         }
@@ -153,8 +153,8 @@ public class SceneController : MonoBehaviour, ITransitionEnterStartedListener, I
             // the scene that does.
             if (portalIndex.TryGetValue(Contexts.sharedInstance.gameState.exitPortal.portalID, out exitPortal))
             {
-                p1.TeleportToPortal(exitPortal.p1SpawnPoint.position, Vector2.right);
-                p2.TeleportToPortal(exitPortal.p2SpawnPoint.position, Vector2.left);
+                ScriptingUtils.TeleportToPortal(p1, exitPortal.p1SpawnPoint.position, Vector2.right);
+                ScriptingUtils.TeleportToPortal(p2, exitPortal.p2SpawnPoint.position, Vector2.left);
                 
                 // Clears death, wake and lock flags and forces idle so a player who arrived
                 // mid-action or knocked out can act at once.
@@ -204,7 +204,7 @@ public class SceneController : MonoBehaviour, ITransitionEnterStartedListener, I
 
                 Contexts.sharedInstance.gameState.RemoveExitPortal();
 
-                var environment = exitPortal.p1SpawnPoint.position.GetEnvironment(exitPortal.p2SpawnPoint.position, sceneType);
+                var environment = ScriptingUtils.GetEnvironment(exitPortal.p1SpawnPoint.position, exitPortal.p2SpawnPoint.position, sceneType);
                 Contexts.sharedInstance.gameState.ReplaceEnvironment(environment);
 
                 // These two scenes use the "Zero" lighting instead of their environment's name.
@@ -226,8 +226,8 @@ public class SceneController : MonoBehaviour, ITransitionEnterStartedListener, I
         }
         else if (sceneType == SceneType.Overworld)
         {
-            var environment = Contexts.sharedInstance.gameState.checkpoint.p1position
-                .GetEnvironment(Contexts.sharedInstance.gameState.checkpoint.p2position, sceneType);
+            var environment = ScriptingUtils.GetEnvironment(Contexts.sharedInstance.gameState.checkpoint.p1position,
+                Contexts.sharedInstance.gameState.checkpoint.p2position, sceneType);
 
             Contexts.sharedInstance.gameState.ReplaceEnvironment(environment);
             Contexts.sharedInstance.audio.ReplaceChromaIdleAnimationName(environment.ToString());
@@ -564,7 +564,7 @@ public class SceneController : MonoBehaviour, ITransitionEnterStartedListener, I
         else
         {
             var type = ScriptingUtils.GetSceneTypeFromName(sceneData.sceneName);
-            var environment = type.GetEnvironmentForSceneType();
+            var environment = ScriptingUtils.GetEnvironmentForSceneType(type);
             if (type != SceneType.Overworld)
             {
                 switch (environment)

@@ -175,7 +175,7 @@ public class UpdateCompanionAIStateSystem : IExecuteSystem, ITearDownSystem
             // AI castSpell logic
             if (e.isAIPlayer)
             {
-                var equippedSpells = e.playerCharacter.value.GetEquippedSpellsOnCharacter();
+                var equippedSpells = ScriptingUtils.GetEquippedSpellsOnCharacter(e.playerCharacter.value);
                 {
                     // Slots past the equipped count keep their previous spell.
                     for (int i = 0; i < equippedSpells.Length; i++)

@@ -27,9 +27,9 @@ namespace DG.Tweening
     }
 }
 
-namespace DG.Tweening.Core { }
-namespace DG.Tweening.Core.Enums { }
-namespace DG.Tweening.Plugins.Core { }
-namespace DG.Tweening.Plugins.Core.PathCore { }
-namespace DG.DemiLib { }
-namespace DG.DeExtensions { }
+namespace DG.Tweening.Core { internal static class NamespaceMarker { } }
+namespace DG.Tweening.Core.Enums { internal static class NamespaceMarker { } }
+namespace DG.Tweening.Plugins.Core { internal static class NamespaceMarker { } }
+namespace DG.Tweening.Plugins.Core.PathCore { internal static class NamespaceMarker { } }
+namespace DG.DemiLib { internal static class NamespaceMarker { } }
+namespace DG.DeExtensions { internal static class NamespaceMarker { } }

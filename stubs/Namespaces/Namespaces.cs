@@ -1,5 +1,5 @@
 // Stand-in for outside libraries whose namespaces the game only imports (no type from them is used).
-namespace Pathfinding { }
-namespace RotaryHeart.Lib.SerializableDictionary { }
-namespace Febucci.UI { }
-namespace AOT { }
+namespace Pathfinding { internal static class NamespaceMarker { } }
+namespace RotaryHeart.Lib.SerializableDictionary { internal static class NamespaceMarker { } }
+namespace Febucci.UI { internal static class NamespaceMarker { } }
+namespace AOT { internal static class NamespaceMarker { } }

@@ -107,4 +107,4 @@ namespace Sigtrap.Relays
     }
 }
 
-namespace Sigtrap { }
+namespace Sigtrap { internal static class NamespaceMarker { } }

@@ -64,8 +64,8 @@ namespace Rewired {
     }
 }
 
-namespace Rewired.UI.ControlMapper { }
-namespace Rewired.Data { }
-namespace Rewired.ControllerExtensions { }
-namespace Rewired.Interfaces { }
-namespace Rewired.Utils.Platforms.Windows { }
+namespace Rewired.UI.ControlMapper { internal static class NamespaceMarker { } }
+namespace Rewired.Data { internal static class NamespaceMarker { } }
+namespace Rewired.ControllerExtensions { internal static class NamespaceMarker { } }
+namespace Rewired.Interfaces { internal static class NamespaceMarker { } }
+namespace Rewired.Utils.Platforms.Windows { internal static class NamespaceMarker { } }

@@ -1,11 +1,11 @@
 // Stand-in for the Unity engine (headless): namespaces the game only imports.
-namespace UnityEngine.Assertions { }
-namespace UnityEngine.AI { }
-namespace UnityEngine.Audio { }
-namespace UnityEngine.U2D { }
-namespace UnityEngine.TextCore.LowLevel { }
-namespace UnityEngine.Scripting.APIUpdating { }
-namespace UnityEngine.Rendering.PostProcessing { }
-namespace UnityEngine.Playables { }
-namespace UnityEngine.LowLevel { }
-namespace UnityEditor { }
+namespace UnityEngine.Assertions { internal static class NamespaceMarker { } }
+namespace UnityEngine.AI { internal static class NamespaceMarker { } }
+namespace UnityEngine.Audio { internal static class NamespaceMarker { } }
+namespace UnityEngine.U2D { internal static class NamespaceMarker { } }
+namespace UnityEngine.TextCore.LowLevel { internal static class NamespaceMarker { } }
+namespace UnityEngine.Scripting.APIUpdating { internal static class NamespaceMarker { } }
+namespace UnityEngine.Rendering.PostProcessing { internal static class NamespaceMarker { } }
+namespace UnityEngine.Playables { internal static class NamespaceMarker { } }
+namespace UnityEngine.LowLevel { internal static class NamespaceMarker { } }
+namespace UnityEditor { internal static class NamespaceMarker { } }

@@ -44,7 +44,6 @@ public sealed class EquipItemSystem : ReactiveSystem<GameStateEntity>
         }
 
         gameStateContext.ReplaceEquippedItems(equippedItems.cat, equippedItems.dog);
-        EquipmentHelper.ReSkin();
     }
 
     /// <summary>

@@ -35,7 +35,6 @@ public sealed class UnequipItemSystem : ReactiveSystem<GameStateEntity>
         }
 
         gameStateContext.ReplaceEquippedItems(equippedItems.cat, equippedItems.dog);
-        EquipmentHelper.ReSkin();
     }
 
     protected override bool Filter(GameStateEntity entity)

@@ -1,15 +1,51 @@
 // The start: does the engine's part of launching the game, headless.
 using System;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
 
 namespace Host
 {
     public static class Program
     {
+        /// <summary>
+        /// As the engine at launch: the BeforeSceneLoad methods, the boot scene, the AfterSceneLoad
+        /// methods, then the frame loop for the given number of frames (default 300) at 60 frames a second.
+        /// </summary>
         public static int Main(string[] args)
         {
             int frames = args.Length > 0 ? int.Parse(args[0]) : 300;
-            Console.WriteLine($"host: {frames} frames");
+            Boot();
+            for (int i = 0; i < frames && !Application.quitRequested; i++) {
+                EngineLoop.Step(1f / 60f);
+            }
             return 0;
+        }
+
+        /// <summary>Everything before the first frame: the load methods around the boot scene.</summary>
+        public static void Boot()
+        {
+            SceneManager.SetFirstSceneName("Bootstrap");
+            RunInitializeOnLoadMethods(RuntimeInitializeLoadType.BeforeSceneLoad);
+            BootScene.Load();
+            RunInitializeOnLoadMethods(RuntimeInitializeLoadType.AfterSceneLoad);
+        }
+
+        /// <summary>The game assembly's static [RuntimeInitializeOnLoadMethod] methods of the given load type.</summary>
+        static void RunInitializeOnLoadMethods(RuntimeInitializeLoadType loadType)
+        {
+            const BindingFlags flags = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+            foreach (Type type in typeof(Bootstrap).Assembly.GetTypes()) {
+                foreach (MethodInfo method in type.GetMethods(flags)) {
+                    var attribute = method.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>();
+                    if (attribute == null || attribute.loadType != loadType) continue;
+                    try {
+                        method.Invoke(null, null);
+                    } catch (TargetInvocationException e) {
+                        Debug.LogException(e.InnerException);
+                    }
+                }
+            }
         }
     }
 }

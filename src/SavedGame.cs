@@ -174,7 +174,7 @@ public class SavedGame {
     }
 
     [OnDeserializing]
-    void DeserializeDefaults() {
+    void DeserializeDefaults(StreamingContext context) {
         gameDifficulty = GameDifficulty.Normal;
     }
 }

@@ -128,7 +128,7 @@ public class SavedSettings
     /// keyartIndex.
     /// </summary>
     [System.Runtime.Serialization.OnDeserializing]
-    void DeserializeDefaults()
+    void DeserializeDefaults(System.Runtime.Serialization.StreamingContext context)
     {
         keyartIndex = -1;
     }

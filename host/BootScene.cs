@@ -1,0 +1,239 @@
+// The start: the boot scene's objects, as the engine's boot scene holds them (art blank).
+using System;
+using System.Reflection;
+using BehaviorDesigner.Runtime;
+using CatQuest.Data;
+using Com.LuisPedroFonseca.ProCamera2D;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityStandardAssets.ImageEffects;
+
+namespace Host
+{
+    static class BootScene
+    {
+        /// <summary>
+        /// PreBootStrap (active), the splash (inactive until PreBootStrap shows it) and Bootstrap with its
+        /// services (inactive until the splash turns it on). The roots are built inactive and woken at the
+        /// end, as the engine wakes a scene once all of it is read.
+        /// </summary>
+        public static void Load()
+        {
+            var transition = Asset<CameraTransitionData>("Fade");
+            transition.color = Color.black;
+            transition.duration = 0.5f;
+
+            GameObject bootstrapObject = Root("Bootstrap");
+            GameObject splashObject = Root("SplashScene");
+            GameObject preBootStrapObject = Root("PreBootStrap");
+
+            var splash = Add<SplashScene>(splashObject);
+            Set(splash, "bootstrapGameObject", bootstrapObject);
+            Set(splash, "sceneData", Scene("Prologue"));
+            Set(splash, "transitionData", transition);
+            Set(splash, "languageSelectSceneData", Scene("LanguageSelect"));
+            Set(splash, "splashImage", Add<Image>(UIChild(splashObject, "SplashImage")));
+
+            var preBootStrap = Add<PreBootStrap>(preBootStrapObject);
+            preBootStrap.bootStrap = bootstrapObject;
+            preBootStrap.splashScene = splashObject;
+
+            // The touch bridge sits on Bootstrap's own object, before it, so that it is awake when
+            // Bootstrap's Awake initializes the input systems (which tear it down on desktop).
+            TouchKitBridge touchKitBridge = TouchInput(bootstrapObject);
+            var bootstrap = Add<Bootstrap>(bootstrapObject);
+            // Not bootstrap mode: the open boot scene is adopted and the splash changes to the first scene.
+            bootstrap.bootstrapMode = false;
+            bootstrap.firstScene = Scene("Prologue");
+            bootstrap.transition = transition;
+            bootstrap.config = Config(transition);
+            bootstrap.sceneManagementService = Add<UnitySceneManagementService>(Child(bootstrapObject, "SceneManagementService"));
+            bootstrap.cameraService = CameraService(bootstrapObject);
+            var particles = Add<ParticleSystemService>(Child(bootstrapObject, "ParticleSystemService"));
+            particles.transform = particles.gameObject.transform;
+            particles.followTransform = ProCamera2DOf(bootstrapObject).transform;
+            bootstrap.particleSystemService = particles;
+            Add<UnityGameObjectPoolService>(Child(bootstrapObject, "GameObjectPoolService"));
+            bootstrap.guiBasePrefab = GUIBasePrefab();
+            GameObject worldUI = Child(bootstrapObject, "WorldUI");
+            bootstrap.worldUIViewController = Add<WorldUIViewController>(worldUI);
+            Set(bootstrap.worldUIViewController, "healthBarCanvas", Add<Canvas>(UIChild(worldUI, "HealthBarCanvas")));
+            Set(bootstrap, "rewiredInputManagerPrefab", Resources.Load("Rewired Input Manager"));
+            bootstrap.touchKitBridge = touchKitBridge;
+
+            preBootStrapObject.SetActive(true);
+        }
+
+        static GameConfigData Config(CameraTransitionData transition)
+        {
+            var config = Asset<GameConfigData>("GameConfig");
+            config.Version = "1.0";
+            config.BuildNumber = 1;
+            config.CFBundleVersionOSX = 1;
+            config.graphicsSettings.mobile = Asset<GraphicsSettingsPreset>("Mobile");
+            config.graphicsSettings.console = Asset<GraphicsSettingsPreset>("Console");
+            config.graphicsSettings.tvOS = Asset<GraphicsSettingsPreset>("tvOS");
+            config.graphicsSettings.Switch = Asset<GraphicsSettingsPreset>("Switch");
+            var presets = config.cameraPresets;
+            presets.SmallMobileDevice = Asset<CameraPreset>("SmallMobileDevice");
+            presets.LargeMobileDevice = Asset<CameraPreset>("LargeMobileDevice");
+            presets.NXHandheld = Asset<CameraPreset>("NXHandheld");
+            presets.NXDocked = Asset<CameraPreset>("NXDocked");
+            presets.Console = Asset<CameraPreset>("Console");
+            presets.iPhoneX = Asset<CameraPreset>("iPhoneX");
+            presets.UltraWide = Asset<CameraPreset>("UltraWide");
+            config.cameraTransitions.dungeon = transition;
+            config.cameraTransitions.deathOfBossFadeIn = transition;
+            config.cameraTransitions.deathOfBossFadeOut = transition;
+            config.cameraTransitions.returnToTitle = transition;
+            config.scenes.mainOverworld = Scene("MainOverworld");
+            config.scenes.title = Scene("Title");
+            config.scenes.intro = Scene("Intro");
+            config.panelSystemData = Asset<PanelSystemData>("PanelSystemData");
+            GameObject behaviorTreeController = GameObject.CreatePrefab("BehaviorTreeController");
+            Set(Add<BehaviorTreeController>(behaviorTreeController), "bt", behaviorTreeController.AddComponent<BehaviorTree>());
+            config.behaviorTreeControllerPrefab = behaviorTreeController;
+            config.playerBehaviour = Asset<ExternalBehaviorTree>("PlayerBehaviour");
+            config.companionBehaviour = Asset<ExternalBehaviorTree>("CompanionBehaviour");
+            config.monsterBehaviour = Asset<ExternalBehaviorTree>("MonsterBehaviour");
+            config.npcMoverBehaviour = Asset<ExternalBehaviorTree>("NPCMoverBehaviour");
+            return config;
+        }
+
+        /// <summary>The camera service, the game camera with ProCamera2D, its shake and overlay, and the transition canvas.</summary>
+        static PC2DCameraService CameraService(GameObject parent)
+        {
+            GameObject serviceObject = Child(parent, "CameraService");
+            var service = Add<PC2DCameraService>(serviceObject);
+            GameObject cameraObject = Child(serviceObject, "GameCamera");
+            var camera = Add<Camera>(cameraObject);
+            Add<ProCamera2D>(cameraObject).GameCamera = camera;
+            Add<ProCamera2DShake>(cameraObject);
+            Add<ScreenOverlay>(cameraObject);
+            Set(service, "cameraPanController", Add<CameraPanController>(cameraObject));
+            GameObject canvas = UIChild(serviceObject, "TransitionCanvas");
+            Add<Canvas>(canvas);
+            service.transitionCanvas = Add<CanvasGroup>(canvas);
+            service.transitionImage = Add<Image>(UIChild(canvas, "TransitionImage"));
+            service.loadingIcon = Add<Image>(UIChild(canvas, "LoadingIcon"));
+            service.backgroundImage = Add<Image>(UIChild(serviceObject, "Background"));
+            service.foregroundImage = Add<Image>(UIChild(serviceObject, "Foreground"));
+            Set(service, "waterMask", Add<Image>(UIChild(serviceObject, "WaterMask")));
+            return service;
+        }
+
+        static ProCamera2D ProCamera2DOf(GameObject root) => root.GetComponentInChildren<ProCamera2D>(true);
+
+        /// <summary>The GUI base prefab: its UI camera, canvas, anchors, panels and HUD.</summary>
+        static GameObject GUIBasePrefab()
+        {
+            GameObject prefab = GameObject.CreatePrefab("GUIBase");
+            var guiBase = Add<GUIBase>(prefab);
+            var uiCamera = Add<Camera>(Child(prefab, "UICamera"));
+            Set(guiBase, "camera", uiCamera);
+            GameObject canvas = UIChild(prefab, "MainCanvas");
+            guiBase.mainCanvas = Add<Canvas>(canvas);
+            guiBase.mainCanvas.worldCamera = uiCamera;
+            guiBase.questArrowAnchor = Add<CanvasGroup>(UIChild(canvas, "QuestArrowAnchor")).transform;
+            guiBase.worldButtonAnchor = Add<CanvasGroup>(UIChild(canvas, "WorldButtonAnchor")).transform;
+            guiBase.panelCollection = Add<MasterPanelViewController>(UIChild(canvas, "Panels"));
+            GameObject hud = UIChild(canvas, "HUD");
+            var hudController = Add<HUDController>(hud);
+            hudController.canvasGroup = Add<CanvasGroup>(hud);
+            hudController.inventoryButton = Add<Button>(UIChild(hud, "InventoryButton"));
+            GameObject hint = UIChild(hudController.inventoryButton.gameObject, "ButtonHint");
+            var buttonHint = Add<ButtonHint>(hint);
+            GameObject pc = UIChild(hint, "PC");
+            var pcHint = Add<ButtonHintPC>(pc);
+            pcHint.image = Add<Image>(pc);
+            pcHint.textMesh = Add<TextMeshProUGUI>(UIChild(pc, "Text"));
+            Set(pcHint, "animator", Add<StaticAnimation>(pc));
+            Set(buttonHint, "pcHint", pcHint);
+            GameObject gamepad = UIChild(hint, "Gamepad");
+            var gamepadHint = Add<ButtonHintGamepad>(gamepad);
+            gamepadHint.image = Add<Image>(gamepad);
+            Set(buttonHint, "gamepadHint", gamepadHint);
+            GameObject skill = UIChild(hud, "SkillUI");
+            var skillUI = Add<SkillUI>(skill);
+            skillUI.canvas = Add<Canvas>(skill);
+            Add<Animator>(skill);
+            Set(skillUI, "overlayCanvas", Add<CanvasGroup>(UIChild(skill, "Overlay")));
+            Set(skillUI, "backgroundCanvas", Add<CanvasGroup>(UIChild(skill, "Background")));
+            Set(skillUI, "innerCircle", Add<Image>(UIChild(skill, "InnerCircle")));
+            Set(skillUI, "timerCircle", Add<Image>(UIChild(skill, "TimerCircle")));
+            hudController.skillUI = skillUI;
+            guiBase.hUDController = hudController;
+            return prefab;
+        }
+
+        static TouchKitBridge TouchInput(GameObject bridgeObject)
+        {
+            var bridge = Add<TouchKitBridge>(bridgeObject);
+            bridge.moveTransform = Child(bridgeObject, "Move").transform;
+            bridge.moveMarkerSprite = Add<SpriteRenderer>(Child(bridgeObject, "MoveMarker"));
+            bridge.moveMarkerTransform = bridge.moveMarkerSprite.transform;
+            bridge.targetMarkerSprite = Add<SpriteRenderer>(Child(bridgeObject, "TargetMarker"));
+            bridge.targetMarkerTransform = bridge.targetMarkerSprite.transform;
+            bridge.line1 = Add<LineRenderer>(Child(bridgeObject, "Line1"));
+            bridge.line2 = Add<LineRenderer>(Child(bridgeObject, "Line2"));
+            return bridge;
+        }
+
+        // --- helpers ---
+
+        /// <summary>A scene asset of the game's own SceneDatabase (loaded from Resources).</summary>
+        static SceneData Scene(string sceneName) => SceneDatabase.Instance.entries.Find(s => s.sceneName == sceneName);
+
+        static GameObject Root(string name)
+        {
+            var go = new GameObject(name);
+            go.SetActive(false);
+            return go;
+        }
+
+        static GameObject Child(GameObject parent, string name)
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent.transform, false);
+            return go;
+        }
+
+        static GameObject UIChild(GameObject parent, string name)
+        {
+            GameObject go = Child(parent, name);
+            go.AddComponent<RectTransform>();
+            return go;
+        }
+
+        static T Add<T>(GameObject go) where T : Component => AsRead(go.AddComponent<T>());
+
+        static T Asset<T>(string name) where T : ScriptableObject
+        {
+            T asset = AsRead(ScriptableObject.CreateInstance<T>());
+            asset.name = name;
+            return asset;
+        }
+
+        /// <summary>A game script or asset with its fields as the engine reads them from a file: no null lists, arrays or nested data.</summary>
+        static T AsRead<T>(T obj)
+        {
+            if (obj.GetType().Assembly == typeof(Bootstrap).Assembly) JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(obj), obj);
+            return obj;
+        }
+
+        /// <summary>Sets a serialized field, private ones too, as the scene file does.</summary>
+        static void Set(object target, string field, object value)
+        {
+            const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+            for (Type t = target.GetType(); t != null; t = t.BaseType) {
+                FieldInfo f = t.GetField(field, flags);
+                if (f != null) {
+                    f.SetValue(target, value);
+                    return;
+                }
+            }
+            throw new MissingFieldException(target.GetType().Name, field);
+        }
+    }
+}

@@ -1,0 +1,61 @@
+// Shared test support. The engine stand-in keeps its state in statics, so the tests run one at a time
+// in one process, on one booted game, each on entities and objects of its own.
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    static class Harness
+    {
+        static bool booted;
+
+        /// <summary>Saves, settings and logs go to a folder of this run, not the user's.</summary>
+        [ModuleInitializer]
+        internal static void UseFolderOfThisRun()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
+            Directory.CreateDirectory(folder);
+            Directory.SetCurrentDirectory(folder);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", folder);
+        }
+
+        /// <summary>Starts the program as the host does, once, and runs it until the first scene is in.</summary>
+        public static void Boot()
+        {
+            if (booted) return;
+            booted = true;
+            Host.Program.Boot();
+            RunUntil(() => Contexts.sharedInstance.framework.hasSceneTransition
+                && Contexts.sharedInstance.framework.sceneTransitionEntity.isTransitionEnterEnded
+                && SceneManager.GetActiveScene().name != "Bootstrap");
+        }
+
+        /// <summary>Boots, and starts the game systems as a gameplay scene does.</summary>
+        public static void StartGame()
+        {
+            Boot();
+            if (!Bootstrap.AreGameSystemsStarted()) Bootstrap.StartGameSystems();
+        }
+
+        public static void Frames(int count)
+        {
+            for (int i = 0; i < count; i++) EngineLoop.Step(1f / 60f);
+        }
+
+        /// <summary>Runs frames until the condition holds; false if it does not within the limit.</summary>
+        public static bool RunUntil(Func<bool> condition, int maxFrames = 1200)
+        {
+            for (int i = 0; i < maxFrames; i++) {
+                if (condition()) return true;
+                EngineLoop.Step(1f / 60f);
+            }
+            return condition();
+        }
+    }
+}

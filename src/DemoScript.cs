@@ -9,6 +9,7 @@ public class DemoScript : MonoBehaviour, IQuestCompletedListener
 
     void Start()
     {
+        Contexts.sharedInstance.quest.GetEntityWithQuestID(targetQuestId).AddQuestCompletedListener(this);
     }
     
     void OnDestroy()

@@ -25,6 +25,7 @@ public sealed class LogicSystems : Feature
         Add(new SprintSystem(contexts));
         Add(new UpdateMoveSpeedSystem(contexts));
         Add(new UpdateSprintingMoveSpeedSystem(contexts));
+        Add(new ChargeSystem(contexts));
 
         Add(new ProjectileLogicSystems(contexts));
         Add(new CombatSystems(contexts));

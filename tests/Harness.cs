@@ -15,6 +15,9 @@ namespace Tests
     {
         static bool booted;
 
+        /// <summary>The scene the boot came to, before any test moved on.</summary>
+        public static string FirstScene { get; private set; }
+
         /// <summary>Saves, settings and logs go to a folder of this run, not the user's.</summary>
         [ModuleInitializer]
         internal static void UseFolderOfThisRun()
@@ -34,6 +37,7 @@ namespace Tests
             RunUntil(() => Contexts.sharedInstance.framework.hasSceneTransition
                 && Contexts.sharedInstance.framework.sceneTransitionEntity.isTransitionEnterEnded
                 && SceneManager.GetActiveScene().name != "Bootstrap");
+            FirstScene = SceneManager.GetActiveScene().name;
         }
 
         /// <summary>Boots, and starts the game systems as a gameplay scene does.</summary>

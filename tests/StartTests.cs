@@ -1,4 +1,3 @@
-using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Tests
@@ -11,11 +10,16 @@ namespace Tests
             Harness.Boot();
 
             var framework = Contexts.sharedInstance.framework;
-            Assert.True(framework.hasFileSystemService);
+            Assert.IsType<Gardaro.Framework.FileSystem.StandaloneFileSystem>(framework.fileSystemService.value);
+            // The services of the boot scene reach the framework through Bootstrap's registration systems.
+            Assert.IsType<UnitySceneManagementService>(framework.sceneManagementService.value);
+            Assert.IsType<PC2DCameraService>(framework.cameraService.value);
+            Assert.IsType<ParticleSystemService>(framework.particleSystemService.value);
+            Assert.IsType<UnityTimeService>(framework.timeService.value);
+            Assert.IsType<UnityGameObjectPoolService>(framework.gameObjectPoolService.value);
             Assert.True(framework.hasSavedSettings);
             // No language is saved on a first launch, so the splash picks the language select scene.
-            Assert.Equal("LanguageSelect", SceneManager.GetActiveScene().name);
-            Assert.True(framework.sceneTransitionEntity.isTransitionEnterEnded);
+            Assert.Equal("LanguageSelect", Harness.FirstScene);
         }
     }
 }

@@ -151,6 +151,13 @@ namespace Rewired {
                 return joystick;
             }
 
+            /// <summary>Host input: disconnects a pad and raises ControllerDisconnectedEvent.</summary>
+            internal void RemoveJoystick(Joystick joystick) {
+                if (!joysticks.Remove(joystick)) return;
+                foreach (Player player in players.AllPlayers) player.controllers.Joysticks.Remove(joystick);
+                if (ControllerDisconnectedEvent != null) ControllerDisconnectedEvent(new ControllerStatusChangedEventArgs(joystick.name, joystick.id, ControllerType.Joystick));
+            }
+
             public bool GetAnyButton() {
                 foreach (Player player in players.AllPlayers) {
                     if (player.GetAnyButton()) return true;

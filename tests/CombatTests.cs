@@ -1,0 +1,194 @@
+// Core gameplay (jobs J19-J27): heroes and monsters spawned as a gameplay scene does, driven by the
+// commands that input and the behaviour trees give, through the game's systems and animator states.
+using CatQuest;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class CombatTests
+    {
+        static GameEntity Hero => Contexts.sharedInstance.game.GetEntityWithPlayerId(0);
+
+        /// <summary>J19: the move stick in world input gives the hero a direction and speed; physics moves it.</summary>
+        [Fact]
+        public void HeroWalksWithTheMoveStick()
+        {
+            CombatWorld.SpawnHeroes();
+            GameEntity hero = Hero;
+            float x = hero.position.value.x;
+            var input = Contexts.sharedInstance.input;
+            Rewired.Player player = Rewired.ReInput.players.GetPlayer(0);
+            input.CreateInputStateCommand(InputStateCommand.Push, InputState.World);
+            try {
+                player.SetAxis((int)GameActions.GlobalMoveHorizontal, 1f);
+                Harness.Frames(30);
+                Assert.True(hero.isMoving);
+                Assert.True(hero.position.value.x > x + 0.5f, $"{x} -> {hero.position.value.x}");
+            } finally {
+                player.SetAxis((int)GameActions.GlobalMoveHorizontal, 0f);
+                input.CreateInputStateCommand(InputStateCommand.Pop, InputState.None);
+                Harness.Frames(2);
+            }
+        }
+
+        /// <summary>J20: a roll command plays the Roll state: the hero rolls its distance, cannot be hit meanwhile, then can move again.</summary>
+        [Fact]
+        public void RollCarriesTheHeroAndEnds()
+        {
+            CombatWorld.SpawnHeroes();
+            GameEntity hero = Hero;
+            float y = hero.position.value.y;
+            hero.ReplaceRollCommand(Vector2.up, 2f, Time.time + 0.25f);
+            Assert.True(Harness.RunUntil(() => hero.isRolling, 10));
+            Assert.True(Utils.HasUnitFlag(hero.unitFlags.value, UnitFlags.CannotGetHit));
+            Assert.True(Harness.RunUntil(() => !hero.isRolling, 120));
+            Assert.True(hero.isMovable);
+            Assert.True(hero.position.value.y > y + 1f, $"{y} -> {hero.position.value.y}");
+        }
+
+        /// <summary>J21: a swap command plays both heroes' Swap state, then their player ids and places change.</summary>
+        [Fact]
+        public void SwapHandsControlToTheOtherHero()
+        {
+            CombatWorld.SpawnHeroes();
+            GameEntity first = Hero;
+            bool cat = Contexts.sharedInstance.gameState.isPlayer1Cat;
+            first.ReplaceSwapPlayerCommand(Time.time + 0.25f);
+            Assert.True(Harness.RunUntil(() => Hero != first, 120));
+            Assert.Equal(1, first.playerId.value);
+            Assert.NotEqual(cat, Contexts.sharedInstance.gameState.isPlayer1Cat);
+            Harness.Frames(30);
+            Hero.ReplaceSwapPlayerCommand(Time.time + 0.25f);
+            Assert.True(Harness.RunUntil(() => Hero == first, 120));
+        }
+
+        /// <summary>J21/J26: when the controlled hero dies, control passes to its partner, and the fallen hero is revived over time.</summary>
+        [Fact]
+        public void FallenHeroHandsControlToPartnerAndRevives()
+        {
+            CombatWorld.SpawnHeroes();
+            GameEntity fallen = Hero;
+            Contexts.sharedInstance.combat.CreateDamage(fallen, Utils.GetMaxHealth(fallen), DamageType.Neutral, ElementalType.Physical);
+            Assert.True(Harness.RunUntil(() => fallen.isKilled && Hero != fallen, 60));
+            Assert.False(Hero.isKilled);
+            Assert.True(Harness.RunUntil(() => !fallen.isKilled, 1800), "not revived");
+            Harness.Frames(30);
+        }
+
+        /// <summary>J22: an attack command plays the Attack state, whose swing event makes an attack that lowers the monster's health.</summary>
+        [Fact]
+        public void HeroAttackLowersMonsterHealth()
+        {
+            CombatWorld.SpawnHeroes();
+            GameEntity hero = Hero;
+            GameEntity monster = CombatWorld.SpawnMonster(hero.position.value + new Vector3(0.8f, 0f));
+            int before = monster.health.value;
+
+            hero.ReplaceAttackCommand(Vector2.right, Time.time);
+            Assert.True(Harness.RunUntil(() => monster.health.value < before, 60));
+        }
+
+        /// <summary>J24: a killed monster plays its death, drops gold, and the hero picking it up raises the game's gold.</summary>
+        [Fact]
+        public void KilledMonsterDropsGoldThatTheHeroCollects()
+        {
+            CombatWorld.SpawnHeroes();
+            GameEntity hero = Hero;
+            GameEntity monster = CombatWorld.SpawnMonster(hero.position.value + new Vector3(0.5f, 0f));
+            int gold = Contexts.sharedInstance.gameState.gold.value;
+
+            Contexts.sharedInstance.combat.CreateDamage(monster, monster.health.value, DamageType.Neutral, ElementalType.Physical);
+            Assert.True(Harness.RunUntil(() => !monster.isEnabled || monster.isDespawned, 300), "monster not destroyed");
+            Assert.True(Harness.RunUntil(() => Contexts.sharedInstance.gameState.gold.value > gold, 600));
+        }
+
+        /// <summary>J25: experience past the next level's need raises the level and the heroes' stats; exactly the need does not.</summary>
+        [Theory]
+        [InlineData(1, 1)]
+        [InlineData(0, 0)]
+        public void ExperiencePastTheNeedLevelsUp(int pastTheNeed, int levelsGained)
+        {
+            CombatWorld.SpawnHeroes();
+            var gameState = Contexts.sharedInstance.gameState;
+            int level = gameState.level.value;
+            int maxHealth = Utils.GetMaxHealth(Hero);
+
+            gameState.ReplaceExperience(Formula.GetExpToNextLevel(level) + pastTheNeed);
+            Harness.Frames(2);
+            Assert.Equal(level + levelsGained, gameState.level.value);
+            Assert.Equal(levelsGained > 0, Utils.GetMaxHealth(Hero) > maxHealth);
+            gameState.ReplaceExperience(0);
+        }
+
+        /// <summary>J22 rule: a hero's defence absorbs damage before health; a unit that cannot take damage loses nothing.</summary>
+        [Theory]
+        [InlineData(4, 10, UnitFlags.None, 0, 6)]
+        [InlineData(20, 10, UnitFlags.None, 10, 0)]
+        [InlineData(4, 10, UnitFlags.CannotTakeDamage, 4, 0)]
+        public void DefenceAbsorbsDamageBeforeHealth(int defence, int damage, UnitFlags flags, int defenceLeft, int healthLost)
+        {
+            CombatWorld.SpawnHeroes();
+            GameEntity hero = Hero;
+            hero.ReplaceHealth(Utils.GetMaxHealth(hero));
+            hero.ReplaceDefence(defence);
+            hero.unitFlags.value |= flags;
+            try {
+                Contexts.sharedInstance.combat.CreateDamage(hero, damage, DamageType.Neutral, ElementalType.Physical);
+                Harness.Frames(1);
+                Assert.Equal(defenceLeft, hero.defence.value);
+                Assert.Equal(Utils.GetMaxHealth(hero) - healthLost, hero.health.value);
+            } finally {
+                hero.unitFlags.value &= ~flags;
+                hero.ReplaceHealth(Utils.GetMaxHealth(hero));
+            }
+        }
+
+        /// <summary>J26: both heroes killed (as the F5 cheat does) end the game; the game-over sequence resets and revives them at the checkpoint.</summary>
+        [Fact]
+        public void BothHeroesKilledIsGameOverThenRevivedAtCheckpoint()
+        {
+            var (p1, p2) = CombatWorld.SpawnHeroes();
+            var gameState = Contexts.sharedInstance.gameState;
+            var input = Contexts.sharedInstance.input;
+            InputState inputState = input.inputState.value;
+            try {
+                foreach (GameEntity hero in new[] { p1, p2 })
+                    Contexts.sharedInstance.combat.CreateDamage(hero, Utils.GetMaxHealth(hero), DamageType.Neutral, ElementalType.Physical);
+                Assert.True(Harness.RunUntil(() => gameState.gameOver.value, 300), "no game over");
+                Assert.True(Harness.RunUntil(() => !p1.isKilled && !p2.isKilled && !gameState.gameOver.value, 1200), "not revived");
+                Assert.Equal(gameState.checkpoint.p1position, p1.position.value);
+                Assert.Equal(Utils.GetMaxHealth(p1), p1.health.value);
+            } finally {
+                // A game over that did not come back leaves the heroes standing again for the next tests.
+                foreach (GameEntity hero in new[] { p1, p2 }) {
+                    hero.isKilled = false;
+                    hero.ReplaceHealth(Utils.GetMaxHealth(hero));
+                }
+                gameState.ReplaceGameOver(false);
+                input.CreateInputStateCommand(InputStateCommand.Set, inputState);
+                Harness.Frames(2);
+            }
+        }
+
+        /// <summary>J27: interacting at a checkpoint stores it, saves, and the cat nap heals both heroes.</summary>
+        [Fact]
+        public void CheckpointInteractionSavesAndCatNapHeals()
+        {
+            var (p1, p2) = CombatWorld.SpawnHeroes();
+            var gameState = Contexts.sharedInstance.gameState;
+            CheckpointTrigger checkpoint = CombatWorld.Checkpoint(p1.position.value);
+            try {
+                Contexts.sharedInstance.combat.CreateDamage(p1, 10, DamageType.Neutral, ElementalType.Physical);
+                Harness.Frames(3);
+                Assert.True(p1.health.value < Utils.GetMaxHealth(p1));
+                p1.ReplaceInteractCommand(Time.time + 0.25f);
+                Assert.True(Harness.RunUntil(() => p1.health.value == Utils.GetMaxHealth(p1), 600), "not healed");
+                Assert.Equal(checkpoint.p1SpawnPoint.position, gameState.checkpoint.p1position);
+            } finally {
+                Object.Destroy(checkpoint.gameObject);
+                Harness.Frames(2);
+            }
+        }
+    }
+}

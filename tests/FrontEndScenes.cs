@@ -1,0 +1,173 @@
+// Front-end test support: does the host's part for the scenes the front end loads (their objects,
+// art blank) and feeds input the way the host does.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using CatQuest.Data;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Tests
+{
+    static class FrontEndScenes
+    {
+        static readonly Dictionary<string, Func<GameObject>> builders = new Dictionary<string, Func<GameObject>>();
+
+        static FrontEndScenes()
+        {
+            // As the engine reads a scene file: the objects are in the scene when it is loaded, and
+            // wake once all of them are read.
+            SceneManager.sceneLoaded += (scene, mode) => {
+                if (!builders.TryGetValue(scene.name, out Func<GameObject> build)) return;
+                builders.Remove(scene.name);
+                GameObject root = build();
+                root.MoveToScene(scene.handle);
+                root.SetActive(true);
+            };
+        }
+
+        /// <summary>The next load of the scene holds the root that build returns (built inactive).</summary>
+        public static void OnLoad(string sceneName, Func<GameObject> build) => builders[sceneName] = build;
+
+        /// <summary>The scene's entry in the game's SceneDatabase, or a scene asset of the scene's own (demo scenes have none there).</summary>
+        public static SceneData Scene(string sceneName)
+        {
+            SceneData data = SceneDatabase.Instance.entries.Find(s => s.sceneName == sceneName);
+            if (data != null) return data;
+            data = ScriptableObject.CreateInstance<SceneData>();
+            data.sceneName = data.name = sceneName;
+            return data;
+        }
+
+        public static CameraTransitionData Transition => Contexts.sharedInstance.config.gameConfig.value.cameraTransitions.returnToTitle;
+
+        /// <summary>Runs until the scene transition has ended in the named scene.</summary>
+        public static bool RunUntilIn(string sceneName) => Harness.RunUntil(() =>
+            Contexts.sharedInstance.framework.sceneTransitionEntity.isTransitionEnterEnded
+            && SceneManager.GetActiveScene().name == sceneName);
+
+        /// <summary>Changes scene as the splash and menus do, and runs until it is in.</summary>
+        public static bool GoTo(string sceneName, SceneCommand command = SceneCommand.Change)
+        {
+            // A scene is never loaded over itself: the test first leaves it for a blank one.
+            if (SceneManager.GetActiveScene().name == sceneName) GoTo("Blank");
+            Contexts.sharedInstance.framework.CreateSceneCommand(command, Scene(sceneName), Transition);
+            return RunUntilIn(sceneName);
+        }
+
+        /// <summary>The boot scene's game config holds a sound asset for each of its sounds (art and audio blank).</summary>
+        public static void ConfigSounds()
+        {
+            GameConfigData config = Contexts.sharedInstance.config.gameConfig.value;
+            foreach (object holder in new object[] { config, config.sounds }) {
+                foreach (FieldInfo f in holder.GetType().GetFields()) {
+                    if (f.FieldType == typeof(SoundData) && (SoundData)f.GetValue(holder) == null) {
+                        var sound = ScriptableObject.CreateInstance<SoundData>();
+                        sound.name = f.Name;
+                        f.SetValue(holder, sound);
+                    }
+                }
+            }
+        }
+
+        /// <summary>Presses and releases a Rewired action of player 0, a frame each.</summary>
+        public static void Press(int actionId)
+        {
+            Rewired.Player player = Rewired.ReInput.players.GetPlayer(0);
+            player.SetButton(actionId, true);
+            Harness.Frames(2);
+            player.SetButton(actionId, false);
+            Harness.Frames(2);
+        }
+
+        public static GameObject Root(string name)
+        {
+            var go = new GameObject(name);
+            go.SetActive(false);
+            return go;
+        }
+
+        /// <summary>
+        /// Adds the game's component as the scene holds it: its serialized fields set from values
+        /// (by field name), the rest of its object references filled with blank children, assets and
+        /// objects, as the scene file would hold them.
+        /// </summary>
+        public static T Add<T>(GameObject go, params (string field, object value)[] values) where T : Component =>
+            (T)Add(go, typeof(T), values, 10);
+
+        static Component Add(GameObject go, Type type, (string field, object value)[] values, int depth)
+        {
+            Component c = go.GetComponent(type);
+            if (c == null) {
+                c = go.AddComponent(type);
+                if (type.Assembly == typeof(Bootstrap).Assembly) JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(c), c);
+            }
+            foreach ((string field, object value) in values) Set(c, field, value);
+            Fill(c, depth);
+            return c;
+        }
+
+        public static void Fill(Component target, int depth) => Fill(target, depth, new HashSet<object>());
+
+        static void Fill(Component owner, int depth, HashSet<object> seen)
+        {
+            if (depth <= 0 || !seen.Add(owner)) return;
+            object target = owner;
+            for (Type t = target.GetType(); t != null && t.Assembly == typeof(Bootstrap).Assembly; t = t.BaseType) {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+                    if (f.IsNotSerialized || f.IsInitOnly) continue;
+                    object current = f.GetValue(target);
+                    if (current is Component existing && existing != null && existing.GetType().Assembly == typeof(Bootstrap).Assembly) Fill(existing, depth - 1, seen);
+                    if (current is UnityEngine.Object o ? o != null : current != null) continue;
+                    Type ft = f.FieldType;
+                    if (ft == typeof(GameObject)) {
+                        f.SetValue(target, Child(owner.gameObject, f.Name));
+                    } else if (ft == typeof(Transform) || ft == typeof(RectTransform)) {
+                        f.SetValue(target, Child(owner.gameObject, f.Name).transform);
+                    } else if (typeof(Component).IsAssignableFrom(ft) && Ancestor(owner, ft) is Component parent) {
+                        // A reference up the hierarchy (a menu's scene, a panel's controller).
+                        f.SetValue(target, parent);
+                    } else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract) {
+                        f.SetValue(target, Add(Child(owner.gameObject, f.Name), ft, Array.Empty<(string, object)>(), depth - 1));
+                    } else if (typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract) {
+                        var asset = ScriptableObject.CreateInstance(ft);
+                        asset.name = f.Name;
+                        JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(asset), asset);
+                        f.SetValue(target, asset);
+                    }
+                }
+            }
+        }
+
+        static Component Ancestor(Component c, Type type)
+        {
+            for (Transform t = c.transform; t != null; t = t.parent) {
+                Component found = t.gameObject.GetComponent(type);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        public static GameObject Child(GameObject parent, string name)
+        {
+            var go = new GameObject(name);
+            go.AddComponent<RectTransform>();
+            go.transform.SetParent(parent.transform, false);
+            return go;
+        }
+
+        public static void Set(object target, string field, object value)
+        {
+            const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+            for (Type t = target.GetType(); t != null; t = t.BaseType) {
+                FieldInfo f = t.GetField(field, flags);
+                if (f != null) {
+                    f.SetValue(target, value);
+                    return;
+                }
+            }
+            throw new MissingFieldException(target.GetType().Name, field);
+        }
+    }
+}

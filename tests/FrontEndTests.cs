@@ -1,0 +1,381 @@
+// Start-up, scenes and the front end (jobs J1-J11), each from its own entry point.
+using System.IO;
+using CatQuest.Data;
+using System.Linq;
+using Gardaro.Framework.FileSystem;
+using I2.Loc;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+using static Tests.FrontEndScenes;
+
+namespace Tests
+{
+    public class FrontEndTests
+    {
+        static FrameworkContext Framework => Contexts.sharedInstance.framework;
+
+        // J1
+        [Fact]
+        public void RuntimeInitialisationRegistersTheFileSystemAndKeepsTheInputManagerAcrossLoads()
+        {
+            Harness.Boot();
+
+            var fileSystem = Assert.IsType<StandaloneFileSystem>(Framework.fileSystemService.value);
+            Assert.True(Directory.Exists(fileSystem.GetRootDirectoryPath()));
+            GameObject inputManager = GameObject.Find("Rewired Input Manager(Clone)");
+            Assert.NotNull(inputManager);
+            Assert.Equal("DontDestroyOnLoad", inputManager.scene.name);
+        }
+
+        // J3
+        [Fact]
+        public void StoppingAndStartingTheGameSystemsTearsDownAndRecreatesBothHeroes()
+        {
+            CombatWorld.Build();
+            try {
+                Bootstrap.StopGameSystems();
+                Assert.False(Bootstrap.AreGameSystemsStarted());
+                Assert.Null(Contexts.sharedInstance.game.GetEntityWithPlayerId(0));
+
+                Bootstrap.StartGameSystems();
+                Assert.True(Bootstrap.AreGameSystemsStarted());
+                Assert.Equal(PlayerCharacter.Cat, Contexts.sharedInstance.game.GetEntityWithPlayerId(0).playerCharacter.value);
+                Assert.Equal(PlayerCharacter.Dog, Contexts.sharedInstance.game.GetEntityWithPlayerId(1).playerCharacter.value);
+                Harness.Frames(2);
+            } finally {
+                if (!Bootstrap.AreGameSystemsStarted()) Bootstrap.StartGameSystems();
+                CombatWorld.SpawnHeroes();
+            }
+        }
+
+        // J4
+        [Fact]
+        public void PushLoadsASceneOverTheCurrentOneAndPopReturnsToIt()
+        {
+            Harness.Boot();
+            Assert.True(GoTo("Title"));
+            GameObject titleObject = Root("TitleObject");
+            titleObject.MoveToScene(SceneManager.GetActiveScene().handle);
+            titleObject.SetActive(true);
+
+            Assert.True(GoTo("Cave_001", SceneCommand.Push));
+            Assert.Equal(SceneType.Cave, Framework.sceneType.value);
+            Assert.False(titleObject.activeSelf);
+            Assert.True(SceneManager.GetSceneByName("Title").isLoaded);
+
+            Framework.CreateSceneCommand(SceneCommand.Pop, null, Transition);
+            Assert.True(RunUntilIn("Title"));
+            Assert.True(titleObject.activeSelf);
+            Assert.False(SceneManager.GetSceneByName("Cave_001").IsValid());
+        }
+
+        // J5
+        [Fact]
+        public void ChoosingALanguageSavesItForTheNextLaunchAndGoesToTheTitle()
+        {
+            Harness.Boot();
+            OnLoad("LanguageSelect", LanguageSelectScene);
+            Assert.True(GoTo("LanguageSelect"));
+            Harness.Frames(30);
+
+            try {
+                LanguageSelectListItem japanese = Object.FindObjectsOfType<LanguageSelectListItem>().First(item => item.GetLanguageCode() == "ja");
+                EventSystem.current.Click(Field<Button>(japanese, "button").gameObject);
+
+                Assert.Equal("Japanese", LocalizationManager.CurrentLanguage);
+                Assert.True(RunUntilIn("Title"));
+                // The next launch reads the settings file when the framework starts.
+                Assert.Equal("Japanese", SavedSettings.Load().language);
+            } finally {
+                LocalizationHelper.SetLanguage("English");
+            }
+        }
+
+        static GameObject LanguageSelectScene()
+        {
+            GameObject root = Root("LanguageSelectScene");
+            Add<EventSystem>(Child(root, "EventSystem"));
+            GameObject itemPrefab = GameObject.CreatePrefab("LanguageSelectListItem");
+            Add<LanguageSelectListItem>(itemPrefab);
+            var view = Add<LanguageSelectViewController>(Child(root, "LanguageSelect"), ("listItemPrefab", itemPrefab));
+            view.GetComponentInChildren<ScrollRect>(true).content = Child(root, "Content").GetComponent<RectTransform>();
+            Add<LanguageSelectScene>(root, ("languageSelectViewController", view),
+                ("titleSceneData", Scene("Title")), ("transitionData", Transition));
+            return root;
+        }
+
+        // J6
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void ThePrologueGoesToTheTitleWhenSkippedOrWhenItsAnimationEnds(bool skip)
+        {
+            Harness.Boot();
+            ConfigSounds();
+            CutsceneAnimationEventHandler handler = null;
+            OnLoad("Prologue", () => {
+                GameObject root = Root("Prologue");
+                handler = Add<CutsceneAnimationEventHandler>(Child(root, "Cutscene"));
+                Add<PrologueCutscene>(root, ("cutsceneAnimationEventHandler", handler),
+                    ("titleSceneData", Scene("Title")), ("titleTransitionData", Transition));
+                return root;
+            });
+            Assert.True(GoTo("Prologue"));
+
+            if (skip) Press(Gardaro.Platforms.PS4Utility.GetSubmitActionId());
+            else handler.gameObject.SendMessage("AnimationEvent_OnCutsceneEnd");
+
+            Assert.True(RunUntilIn("Title"));
+        }
+
+        [Fact]
+        public void TheIntroShowsTheSkipHintOnTheFirstPressAndSkipsToTheOverworldOnTheNext()
+        {
+            Harness.Boot();
+            ConfigSounds();
+            CanvasGroup hint = null;
+            OnLoad("Intro", () => {
+                GameObject root = Root("Intro");
+                var intro = Add<IntroCutscene>(root, ("transitionData", Transition));
+                hint = Field<CanvasGroup>(intro, "consoleSkipHint");
+                Add<ButtonHint>(Child(hint.gameObject, "ButtonHint"));
+                return root;
+            });
+            Assert.True(GoTo("Intro"));
+            int submit = Gardaro.Platforms.PS4Utility.GetSubmitActionId();
+
+            Press(submit);
+            Harness.Frames(30);
+            Assert.Equal(1f, hint.alpha);
+            Assert.Equal("Intro", SceneManager.GetActiveScene().name);
+
+            Press(submit);
+            Assert.True(RunUntilIn("MainOverworld"));
+        }
+
+        // J10
+        [Fact]
+        public void TheDemoEndMenuReturnsToTheTitle()
+        {
+            Harness.Boot();
+            OnLoad("DemoEnd", () => {
+                GameObject root = Root("DemoEnd");
+                Add<EventSystem>(Child(root, "EventSystem"));
+                Add<DemoEndScene>(root);
+                return root;
+            });
+            Fill(Contexts.sharedInstance.gUI.gUIBase.value.panelCollection, 3);
+            Assert.True(GoTo("DemoEnd"));
+            Harness.Frames(70);
+            try {
+                var menu = Field<DemoEndSceneMenu>(Object.FindObjectOfType<DemoEndScene>(), "menu");
+                EventSystem.current.Click(Field<Button>(Field<TextMenuItem>(menu, "returnToTitleMenuItem"), "menuItemButton").gameObject);
+                Assert.True(Contexts.sharedInstance.gameState.isReturningToTitle);
+                Assert.True(RunUntilIn("Title"));
+            } finally {
+                Contexts.sharedInstance.gameState.isReturningToTitle = false;
+                Contexts.sharedInstance.gameState.CreateUnpauseCommand();
+                Harness.Frames(1);
+            }
+        }
+
+        // J7 and J8
+        [Fact]
+        public void OnTheTitleAnyButtonThenSoloNewGameInTheFirstSlotStartsTheIntro()
+        {
+            Harness.Boot();
+            ConfigSounds();
+            // The title screen runs with the game systems stopped, as after leaving a gameplay scene.
+            bool started = Bootstrap.AreGameSystemsStarted();
+            if (started) Bootstrap.StopGameSystems();
+            try {
+                // The first slot is empty (a save there would first ask to be overwritten).
+                Framework.fileSystemService.value.Delete(SavedGameHelper.savedGamePaths[0]);
+                OnLoad("Title", TitleScene);
+                Assert.True(GoTo("Title"));
+                Harness.Frames(5);
+                StartANewGameFromTheTitle();
+            } finally {
+                if (started && !Bootstrap.AreGameSystemsStarted()) {
+                    Bootstrap.StartGameSystems();
+                    CombatWorld.SpawnHeroes();
+                }
+            }
+        }
+
+        static void StartANewGameFromTheTitle()
+        {
+            Press(Gardaro.Platforms.PS4Utility.GetSubmitActionId());
+            Object.FindObjectOfType<TitleSceneCanvasAnimator>().gameObject.SendMessage("AnimationEvent_OnMenuBecameVisible");
+            Harness.Frames(30);
+            UIInput(UIInputActions.Submit); // Solo
+            Assert.Equal(GameMode.SinglePlayer, Contexts.sharedInstance.gameState.gameMode.value);
+            Harness.Frames(30);
+
+            var gameMenu = Field<TitleSceneGameMenu>(Field<TitleSceneMenuViewController>(Object.FindObjectOfType<TitleScene>(), "menu"), "gameMenu");
+            EventSystem.current.Click(Field<Button>(Field<TitleSceneMenuItemView>(gameMenu, "newGameMenuItem"), "button").gameObject);
+            Harness.Frames(30);
+            UIInput(UIInputActions.Submit); // the first slot
+            Harness.Frames(30);
+            UIInput(UIInputActions.Submit); // the difficulty
+
+            Assert.Equal(SavedGameHelper.savedGamePaths[0], Contexts.sharedInstance.gameState.savedGame.value.path);
+            Assert.Same(Contexts.sharedInstance.gameState.savedGame.value, SavedGameHelper.localSavedGames[0]);
+            Assert.True(RunUntilIn("Intro"));
+        }
+
+        static T Field<T>(object target, string name) =>
+            (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(target);
+
+        static void UIInput(UIInputActions action)
+        {
+            Contexts.sharedInstance.gUI.gUIBaseEntity.ReplaceUIInput(0, action);
+            Harness.Frames(2);
+        }
+
+        static void Prefab<TView, TItem>(GameObject root) where TView : Component where TItem : Component
+        {
+            GameObject item = GameObject.CreatePrefab(typeof(TItem).Name);
+            Add<TItem>(item);
+            foreach (TView view in root.GetComponentsInChildren<TView>(true)) {
+                Set(view, "listItemPrefab", item);
+                foreach (ScrollRect scroll in view.GetComponentsInChildren<ScrollRect>(true)) scroll.content = Child(scroll.gameObject, "Content").GetComponent<RectTransform>();
+            }
+        }
+
+        static GameObject TitleScene()
+        {
+            GameObject root = Root("TitleScene");
+            Add<EventSystem>(Child(root, "EventSystem"));
+            var title = root.AddComponent<TitleScene>();
+            var menu = Add<TitleSceneMenuViewController>(Child(root, "Menu"), ("titleScene", title));
+            // What the scene's lists and prefabs hold: six save slots, the language and binding list items.
+            foreach (var slots in root.GetComponentsInChildren<SavedGameSlotSelectViewController>(true))
+                Set(slots, "savedGameSlotViews", Enumerable.Range(1, 6)
+                    .Select(i => Add<SaveFileInfoPanel_SavedGame>(Child(slots.gameObject, "Slot" + i))).ToList());
+            Prefab<LanguageSelectViewController, LanguageSelectListItem>(root);
+            Prefab<ButtonBindingsViewController, ButtonBindingsListItem>(root);
+            Add<TitleScene>(root, ("menu", menu), ("introSceneData", Scene("Intro")), ("introTransitionData", Transition), ("transitionData", Transition));
+            return root;
+        }
+
+        // J9, and the end of J11: leaving the overworld stops the game systems.
+        [Fact]
+        public void EnteringTheOverworldStartsTheGameLoadsTheSaveAndSpawnsBothHeroesAtTheCheckpoint()
+        {
+            CombatWorld.Build();
+            ConfigSounds();
+            try {
+                // As on the title screen: the systems are stopped and the chosen save is set.
+                Bootstrap.StopGameSystems();
+                var gameState = Contexts.sharedInstance.gameState;
+                gameState.ReplaceSavedGame(new SavedGame(SavedGameHelper.savedGamePaths[5]));
+                gameState.ReplaceGameDifficulty(GameDifficulty.Normal);
+                MainOverworld overworld = null;
+                OnLoad("MainOverworld", () => {
+                    GameObject root = Root("MainOverworld");
+                    overworld = Add<MainOverworld>(root, ("p1UnitData", CombatWorld.Cat), ("p2UnitData", CombatWorld.Dog));
+                    // This scene's data names no quests.
+                    overworld.firstMainQuest = overworld.newGamePlusFirstMainQuest = overworld.mewGameFirstMainQuest = null;
+                    overworld.lionCave = null;
+                    overworld.p1SpawnPoint.position = new Vector3(3f, 0f);
+                    overworld.p2SpawnPoint.position = new Vector3(4f, 0f);
+                    return root;
+                });
+                Assert.True(GoTo("MainOverworld"));
+
+                Assert.True(Bootstrap.AreGameSystemsStarted());
+                Assert.Equal(SavedGameHelper.savedGamePaths[5], gameState.savedGame.value.path);
+                GameEntity p1 = Contexts.sharedInstance.game.GetEntityWithPlayerId(0);
+                Assert.Same(CombatWorld.Cat, p1.unit.data);
+                Assert.Equal(gameState.checkpoint.p1position, p1.position.value);
+
+                Assert.True(GoTo("Title"));
+                Assert.False(Bootstrap.AreGameSystemsStarted());
+            } finally {
+                if (!Bootstrap.AreGameSystemsStarted()) Bootstrap.StartGameSystems();
+                CombatWorld.SpawnHeroes();
+            }
+        }
+
+        // J10
+        [Fact]
+        public void TheDemoEndsTwoSecondsAfterItsTargetQuestIsCompleted()
+        {
+            CombatWorld.SpawnHeroes();
+            ConfigSounds();
+            QuestID target = QuestDatabase.Instance.entries[0];
+            // The quest entities are there while a gameplay scene runs (its quest runner makes them).
+            QuestEntity quest = Contexts.sharedInstance.quest.GetEntityWithQuestID(target) ?? Contexts.sharedInstance.quest.CreateQuest(target);
+            OnLoad("Demo", () => {
+                GameObject root = Root("Demo");
+                Add<DemoScript>(root, ("targetQuestId", (object)target), ("demoEndSceneData", Scene("DemoEnd")), ("sceneTransitionData", Transition));
+                return root;
+            });
+            Assert.True(GoTo("Demo"));
+            try {
+                quest.isQuestCompleted = true;
+                Harness.Frames(90);
+                Assert.Equal("Demo", SceneManager.GetActiveScene().name);
+                Assert.True(RunUntilIn("DemoEnd"));
+            } finally {
+                quest.isQuestCompleted = false;
+                Contexts.sharedInstance.gameState.CreateUnpauseCommand();
+                Harness.Frames(1);
+            }
+        }
+
+        // Rules of J4: a reset (game over in a pushed scene) pops at once; with nothing pushed it does nothing.
+        [Fact]
+        public void ResetPopsAPushedSceneWithoutATransitionAndIsIgnoredOtherwise()
+        {
+            Harness.Boot();
+            Assert.True(GoTo("Title"));
+            Assert.True(GoTo("Cave_001", SceneCommand.Push));
+
+            Framework.CreateSceneCommand(SceneCommand.Reset, null, null);
+            Assert.False(Framework.sceneTransitionEntity.isTransitionExitStarted);
+            Assert.True(Harness.RunUntil(() => SceneManager.GetActiveScene().name == "Title", 60));
+
+            Framework.CreateSceneCommand(SceneCommand.Reset, null, null);
+            Harness.Frames(30);
+            Assert.Equal("Title", SceneManager.GetActiveScene().name);
+            Assert.True(SceneManager.GetActiveScene().isLoaded);
+        }
+
+        // Error path of J5: a settings file that cannot be read gives its backup copy, or with none the
+        // defaults (no language: the next launch asks for it again).
+        [Theory]
+        [InlineData(true, "Arabic")]
+        [InlineData(false, null)]
+        public void AnUnreadableSettingsFileLoadsItsBackupOrElseTheDefaults(bool backup, string language)
+        {
+            Harness.Boot();
+            IFileSystem fileSystem = Framework.fileSystemService.value;
+            string path = fileSystem.GetFilePath(Constants.Paths.SavedSettings), backupPath = path + ".bak";
+            byte[] saved = File.Exists(path) ? File.ReadAllBytes(path) : null;
+            byte[] savedBackup = File.Exists(backupPath) ? File.ReadAllBytes(backupPath) : null;
+            try {
+                fileSystem.Serialize(Constants.Paths.SavedSettings, new SavedSettings { language = "Arabic" });
+                if (backup) File.Copy(path, backupPath, true);
+                else File.Delete(backupPath);
+                File.WriteAllText(path, "not a settings file");
+
+                SavedSettings settings = SavedSettings.Load();
+                Assert.Equal(language, settings.language);
+            } finally {
+                Restore(path, saved);
+                Restore(backupPath, savedBackup);
+            }
+        }
+
+        static void Restore(string path, byte[] bytes)
+        {
+            if (bytes != null) File.WriteAllBytes(path, bytes);
+            else File.Delete(path);
+        }
+    }
+}

@@ -1,0 +1,408 @@
+// Input jobs: settings and controls (options, remapping, controller assignment) and input (console
+// input to commands, the input-state stack and cursor, console/touch switch, touch controls).
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Rewired;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Tests
+{
+    public class InputTests
+    {
+        static InputContext InputCtx => Contexts.sharedInstance.input;
+
+        /// <summary>Both heroes in play, with the game systems running (a test may have stopped them).</summary>
+        static (GameEntity p1, GameEntity p2) Heroes()
+        {
+            CombatWorld.Build();
+            Harness.StartGame();
+            return CombatWorld.SpawnHeroes();
+        }
+
+        /// <summary>Sets the input state as a scene does and runs a frame so the stack system applies it.</summary>
+        static void SetState(InputState state)
+        {
+            InputCtx.CreateInputStateCommand(InputStateCommand.Set, state);
+            Harness.Frames(1);
+        }
+
+        [Fact]
+        public void J15_AttackButtonOfPlayer0ReachesTheHeroAsInteractThenAttackCommand()
+        {
+            var (p1, _) = Heroes();
+            Player player = ReInput.players.GetPlayer(0);
+            try {
+                SetState(InputState.World);
+                player.SetButton((int)GameActions.Attack, true);
+                Assert.True(Harness.RunUntil(() => p1.hasInteractCommand, 5));
+                // Held: the long press is the attack, toward the facing.
+                Assert.True(Harness.RunUntil(() => p1.hasAttackCommand, 30));
+            } finally {
+                player.SetButton((int)GameActions.Attack, false);
+                Harness.Frames(2);
+                SetState(InputState.None);
+            }
+        }
+
+        [Fact]
+        public void J15_MoveAxesSteerTheHeroOnlyInWorldState()
+        {
+            var (p1, _) = Heroes();
+            Player player = ReInput.players.GetPlayer(0);
+            try {
+                SetState(InputState.World);
+                player.SetAxis((int)GameActions.GlobalMoveHorizontal, 1f);
+                Harness.Frames(3);
+                Assert.Equal(Vector2.right, p1.moveDirection.value);
+                Assert.True(p1.isMoving);
+
+                SetState(InputState.Menu);
+                Harness.Frames(2);
+                Assert.Equal(Vector2.zero, p1.moveDirection.value);
+                Assert.False(p1.isMoving);
+            } finally {
+                player.SetAxis((int)GameActions.GlobalMoveHorizontal, 0f);
+                Harness.Frames(2);
+                SetState(InputState.None);
+            }
+        }
+
+        [Fact]
+        public void J15_PurreMagicMewGameKeepsTheHeldAttackFromAttacking()
+        {
+            var (p1, _) = Heroes();
+            var gameState = Contexts.sharedInstance.gameState;
+            Player player = ReInput.players.GetPlayer(0);
+            bool wasMewGame = gameState.isMewGame;
+            MewGameFlags flags = gameState.mewGameFlags.value;
+            try {
+                gameState.isMewGame = true;
+                gameState.ReplaceMewGameFlags(MewGameFlags.PurreMagic);
+                SetState(InputState.World);
+                player.SetButton((int)GameActions.Attack, true);
+                Harness.Frames(30);
+                Assert.False(p1.hasAttackCommand);
+                Assert.False(p1.isAttacking);
+            } finally {
+                player.SetButton((int)GameActions.Attack, false);
+                Harness.Frames(2);
+                gameState.ReplaceMewGameFlags(flags);
+                gameState.isMewGame = wasMewGame;
+                SetState(InputState.None);
+            }
+        }
+
+        [Fact]
+        public void J16_APressPendingWhenTheModeChangesIsDropped()
+        {
+            var (p1, _) = Heroes();
+            Player player = ReInput.players.GetPlayer(0);
+            try {
+                SetState(InputState.World);
+                player.SetButton((int)GameActions.Attack, true);
+                Harness.Frames(1);
+                // The press is emitted; the menu opens before the frame that would act on it.
+                InputCtx.CreateInputStateCommand(InputStateCommand.Push, InputState.Menu);
+                Harness.Frames(1);
+                Assert.False(p1.hasInteractCommand);
+            } finally {
+                player.SetButton((int)GameActions.Attack, false);
+                Harness.Frames(2);
+                SetState(InputState.None);
+            }
+        }
+
+        [Fact]
+        public void J16_PushedStatesStackAndPopReturnsToTheOneBelow()
+        {
+            Harness.Boot();
+            var maps = ReInput.players.GetPlayer(0).controllers.maps;
+            ControllerMap worldMap = maps.GetMap(ControllerType.Keyboard, 0, "World", "Default");
+            ControllerMap uiMap = maps.GetMap(ControllerType.Keyboard, 0, "UI", "Default");
+            try {
+                SetState(InputState.None);
+                InputCtx.CreateInputStateCommand(InputStateCommand.Push, InputState.World);
+                InputCtx.CreateInputStateCommand(InputStateCommand.Push, InputState.Menu);
+                Harness.Frames(1);
+                Assert.Equal(InputState.Menu, InputCtx.inputState.value);
+                Assert.False(worldMap.enabled);
+                Assert.True(uiMap.enabled);
+
+                InputCtx.CreateInputStateCommand(InputStateCommand.Pop, InputState.None);
+                Harness.Frames(1);
+                Assert.Equal(InputState.World, InputCtx.inputState.value);
+                // Player 0's keyboard maps follow the state: World maps on, UI maps off.
+                Assert.True(worldMap.enabled);
+                Assert.False(uiMap.enabled);
+            } finally {
+                SetState(InputState.None);
+            }
+        }
+
+        [Fact]
+        public void J16_SetReplacesTheWholeStackAndPoppingPastTheBottomKeepsTheMode()
+        {
+            Harness.Boot();
+            try {
+                InputCtx.CreateInputStateCommand(InputStateCommand.Push, InputState.World);
+                InputCtx.CreateInputStateCommand(InputStateCommand.Push, InputState.Menu);
+                InputCtx.CreateInputStateCommand(InputStateCommand.Set, InputState.UI);
+                Harness.Frames(1);
+                Assert.Equal(InputState.UI, InputCtx.inputState.value);
+
+                // Set left UI alone on the stack: popping it does not go back to Menu or World.
+                InputCtx.CreateInputStateCommand(InputStateCommand.Pop, InputState.None);
+                Harness.Frames(1);
+                Assert.Equal(InputState.UI, InputCtx.inputState.value);
+            } finally {
+                SetState(InputState.None);
+            }
+        }
+
+        [Fact]
+        public void J16_ShowAndHideCursorFreeAndLockTheMouse()
+        {
+            Harness.Boot();
+            bool before = Cursor.visible;
+            try {
+                InputCtx.HideCursor();
+                Harness.Frames(1);
+                Assert.False(Cursor.visible);
+                Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
+
+                InputCtx.ShowCursor();
+                Harness.Frames(1);
+                Assert.True(Cursor.visible);
+                Assert.Equal(CursorLockMode.None, Cursor.lockState);
+            } finally {
+                InputCtx.ReplaceCursor(before);
+                Harness.Frames(1);
+            }
+        }
+
+        [Fact]
+        public void J17_SwitchingToTouchAndBackSwapsTheInputFeatureAndThePlayerBehaviour()
+        {
+            var (p1, _) = Heroes();
+            try {
+                InputCtx.ReplaceInputSystemType(InputSystemType.Touch);
+                Harness.Frames(1);
+                Assert.Same(InputCtx.inputSystem.touch, InputCtx.activeInputSystem.value);
+                Assert.False(ReInput.controllers.Keyboard.enabled);
+                Assert.True(Cursor.visible);
+                Assert.True(p1.hasAIBehavior);
+
+                InputCtx.ReplaceInputSystemType(InputSystemType.Console);
+                Harness.Frames(1);
+                Assert.Same(InputCtx.inputSystem.console, InputCtx.activeInputSystem.value);
+                Assert.True(ReInput.controllers.Keyboard.enabled);
+                Assert.False(Cursor.visible);
+                Assert.False(p1.hasAIBehavior);
+            } finally {
+                if (InputCtx.inputSystemType.value != InputSystemType.Console) {
+                    InputCtx.ReplaceInputSystemType(InputSystemType.Console);
+                    Harness.Frames(1);
+                }
+            }
+        }
+
+        /// <summary>Holds a button of player 0 past the long press, then lets it go.</summary>
+        static void Hold(GameActions action)
+        {
+            Player player = ReInput.players.GetPlayer(0);
+            player.SetButton((int)action, true);
+            Harness.Frames(20);
+            player.SetButton((int)action, false);
+            Harness.Frames(2);
+        }
+
+        static T Field<T>(object target, string name) =>
+            (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+
+        [Fact]
+        public void J12_OptionsMenuStepsTheMusicVolumeAndSavesItOnClose()
+        {
+            // Heroes in play: the direction holds of the pad arrive as menu moves of player 0.
+            Heroes();
+            SavedSettings settings = Contexts.sharedInstance.framework.savedSettings.value;
+            float before = settings.bgmVolume;
+            settings.bgmVolume = 0.5f;
+            GameObject root = FrontEndScenes.Root("GameOptions");
+            var options = FrontEndScenes.Add<GameOptionsViewController>(root);
+            root.SetActive(true);
+            bool closed = false;
+            try {
+                options.OnClose.AddListener(() => closed = true);
+                options.Show();
+                SetState(InputState.UI);
+                var bgm = Field<SliderMenuItem>(options, "bgmVolumeSlider");
+                for (int i = 0; i < 12 && !Field<bool>(bgm, "isSelected"); i++) Hold(GameActions.GlobalDirectionUp);
+                Hold(GameActions.GlobalDirectionRight);
+                Assert.Equal(0.6f, Contexts.sharedInstance.audio.bGMVolume.value, 3);
+
+                Hold(GameActions.UIConfirm);
+                Assert.True(closed);
+                Assert.Equal(0.6f, SavedSettings.Load().bgmVolume, 3);
+            } finally {
+                Object.Destroy(root);
+                Contexts.sharedInstance.audio.ReplaceBGMVolume(before);
+                settings.Save();
+                SetState(InputState.None);
+            }
+        }
+
+        [Fact]
+        public void J13_RemapPromptRefusesAReservedKeyThenBindsTheNextKeyToTheAction()
+        {
+            using var remap = new RemapPrompt();
+            remap.Show(GameActions.Attack, "Attack", AxisRange.Positive);
+            RemapPrompt.Key(KeyCode.Return);
+            Assert.False(remap.Bound(GameActions.Attack, KeyCode.Return, Pole.Positive));
+            Assert.False(remap.Done);
+
+            // Once the refusal has played, the prompt listens again.
+            Harness.Frames(90);
+            RemapPrompt.Key(KeyCode.K);
+            Assert.True(remap.Bound(GameActions.Attack, KeyCode.K, Pole.Positive));
+            Assert.True(remap.Done);
+        }
+
+        /// <summary>Reserved keys take no other action; an arrow may go back to its own direction; Escape cancels.</summary>
+        [Theory]
+        [InlineData(KeyCode.LeftArrow, GameActions.GlobalMoveHorizontal, "Move Horizontal", AxisRange.Negative, true, true)]
+        [InlineData(KeyCode.LeftArrow, GameActions.GlobalMoveHorizontal, "Move Horizontal", AxisRange.Positive, false, false)]
+        [InlineData(KeyCode.Escape, GameActions.Attack, "Attack", AxisRange.Positive, false, true)]
+        public void J13_ReservedKeysAndEscapeInTheRemapPrompt(KeyCode key, GameActions action, string name, AxisRange range, bool bound, bool closed)
+        {
+            using var remap = new RemapPrompt();
+            remap.Show(action, name, range);
+            RemapPrompt.Key(key);
+            Assert.Equal(bound, remap.Bound(action, key, range == AxisRange.Negative ? Pole.Negative : Pole.Positive));
+            Assert.Equal(closed, remap.Done);
+        }
+
+        [Fact]
+        public void J14_SubmitOnTheKeyboardClaimsTheFirstFreeSlotForKeyboardAndMouse()
+        {
+            Harness.Boot();
+            GameObject root = FrontEndScenes.Root("ControllerSelect");
+            var widgets = new List<ControllerSelectWidget> {
+                FrontEndScenes.Add<ControllerSelectWidget>(FrontEndScenes.Child(root, "Player1")),
+                FrontEndScenes.Add<ControllerSelectWidget>(FrontEndScenes.Child(root, "Player2")),
+            };
+            var view = FrontEndScenes.Add<ControllerSelectViewController>(root, ("controllerSelectWidgets", widgets));
+            root.SetActive(true);
+            Player system = ReInput.players.GetSystemPlayer();
+            try {
+                view.Initialize(2);
+                view.Show();
+                system.SetButton((int)ActionId.SubmitUI, true);
+                Harness.Frames(2);
+                Assert.Equal(ControllerSelectControllerType.KeyboardAndMouse, widgets[0].controllerType);
+                Assert.Equal(ControllerSelectControllerType.None, widgets[1].controllerType);
+                Assert.True(ReInput.players.GetPlayer(0).controllers.excludeFromControllerAutoAssignment);
+            } finally {
+                system.SetButton((int)ActionId.SubmitUI, false);
+                Object.Destroy(root);
+                Harness.Frames(1);
+            }
+        }
+
+        /// <summary>Title ▸ Co-op: with two pads player 2 joins; with fewer the warning shows and the game stays solo.</summary>
+        [Theory]
+        [InlineData(2, true)]
+        [InlineData(1, false)]
+        public void J14_CoopLetsPlayer2JoinOnlyWithTwoControllers(int pads, bool joined)
+        {
+            Heroes();
+            var gameState = Contexts.sharedInstance.gameState;
+            GameMode before = gameState.gameMode.value;
+            Player player2 = ReInput.players.GetPlayer(1);
+            bool wasPlaying = player2.isPlaying;
+            var joysticks = new List<Joystick>();
+            GameObject root = FrontEndScenes.Root("GameModeMenu");
+            var menu = FrontEndScenes.Add<TitleSceneGameModeMenu>(root);
+            root.SetActive(true);
+            bool gameMenuShown = false;
+            try {
+                for (int i = 0; i < pads; i++) joysticks.Add(ReInput.controllers.AddJoystick("Pad" + i, Guid.Empty));
+                SetState(InputState.UI);
+                menu.Initialize(() => gameMenuShown = true);
+                menu.Show();
+                // As the title menu hands on the UI input: down to Co-op, then submit.
+                menu.HandleInput(0, UIInputActions.Down);
+                menu.HandleInput(0, UIInputActions.Submit);
+                Harness.Frames(1);
+                Assert.Equal(joined, player2.isPlaying);
+                Assert.Equal(joined, gameMenuShown);
+                Assert.Equal(joined ? GameMode.TwoPlayer : before, gameState.gameMode.value);
+                Assert.Equal(InputState.UI, InputCtx.inputState.value);
+            } finally {
+                menu.TearDown();
+                foreach (Joystick joystick in joysticks) ReInput.controllers.RemoveJoystick(joystick);
+                player2.isPlaying = wasPlaying;
+                gameState.ReplaceGameMode(before);
+                Object.Destroy(root);
+                SetState(InputState.None);
+            }
+        }
+
+        static void Tap(Vector2 screenPoint)
+        {
+            TouchKit.SetTouch(0, screenPoint, TouchPhase.Began);
+            Harness.Frames(1);
+            TouchKit.SetTouch(0, screenPoint, TouchPhase.Ended);
+            Harness.Frames(1);
+        }
+
+        /// <summary>Touches outside World state or on the screen's top bar do not steer.</summary>
+        [Theory]
+        [InlineData(InputState.Menu, 0.5f)]
+        [InlineData(InputState.World, 0.99f)]
+        public void J18_TouchesOutsideWorldOrOnTheBarSetNoMoveTarget(InputState state, float heightFraction)
+        {
+            Heroes();
+            try {
+                InputCtx.ReplaceInputSystemType(InputSystemType.Touch);
+                SetState(state);
+                TouchKit.SetTouch(0, new Vector2(Screen.width / 2f, Screen.height * heightFraction), TouchPhase.Began);
+                Harness.Frames(1);
+                Assert.False(InputCtx.hasInputMoveTarget);
+            } finally {
+                TouchKit.SetTouch(0, Vector2.zero, TouchPhase.Ended);
+                Harness.Frames(1);
+                SetState(InputState.None);
+                InputCtx.ReplaceInputSystemType(InputSystemType.Console);
+                Harness.Frames(1);
+            }
+        }
+
+        [Fact]
+        public void J18_TapOnGroundSetsTheMoveTargetAndDoubleTapRollsPlayer0()
+        {
+            var (p1, _) = Heroes();
+            var ground = new Vector2(Screen.width * 0.25f, Screen.height * 0.5f);
+            try {
+                InputCtx.ReplaceInputSystemType(InputSystemType.Touch);
+                SetState(InputState.World);
+                // The touch going down on open ground sets the move target.
+                TouchKit.SetTouch(0, ground, TouchPhase.Began);
+                Harness.Frames(1);
+                Assert.True(InputCtx.hasInputMoveTarget);
+                Assert.False(InputCtx.hasInputSelectedGameEntity);
+                TouchKit.SetTouch(0, ground, TouchPhase.Ended);
+                Harness.Frames(1);
+
+                Tap(ground);
+                Assert.True(p1.hasRollCommand);
+            } finally {
+                SetState(InputState.None);
+                InputCtx.ReplaceInputSystemType(InputSystemType.Console);
+                Harness.Frames(1);
+            }
+        }
+    }
+}

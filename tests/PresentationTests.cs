@@ -1,0 +1,284 @@
+// Tests of the presentation and services: pause, GUI panels, camera, audio, achievements and the
+// platform and debug gates, through the game's own commands, panels and systems.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using CatQuest.Data;
+using Com.LuisPedroFonseca.ProCamera2D;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class PresentationTests
+    {
+        static GameStateContext GameState => Contexts.sharedInstance.gameState;
+        static GUIBase Gui => Contexts.sharedInstance.gUI.gUIBase.value;
+
+        static T Field<T>(object target, string name) =>
+            (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
+
+        /// <summary>The game's log lines written while the action runs.</summary>
+        static List<string> LogOf(Action action)
+        {
+            var lines = new List<string>();
+            Application.LogCallback onLog = (message, stack, type) => lines.Add(message);
+            Application.logMessageReceived += onLog;
+            try { action(); } finally { Application.logMessageReceived -= onLog; }
+            return lines;
+        }
+
+        [Theory]
+        [InlineData(MewGameFlags.None, 1f)]
+        [InlineData(MewGameFlags.FastFurwards, 1.5f)]
+        public void TimeScalePauseFreezesTimeAndUnpauseRestoresTheGameSpeed(MewGameFlags flags, float speed)
+        {
+            CombatWorld.SpawnHeroes();
+            var mewGame = Contexts.sharedInstance.config.gameConfig.value.mewGameSettings;
+            float mewSpeed = mewGame.timeScale;
+            mewGame.timeScale = 1.5f;
+            GameState.ReplaceMewGameFlags(flags);
+            try {
+                GameState.CreatePauseCommand(PauseFlags.TimeScale);
+                Harness.Frames(1);
+                Assert.Equal(0f, Time.timeScale);
+                Assert.True(GameState.HasPauseFlag(PauseFlags.TimeScale));
+
+                GameState.CreateUnpauseCommand();
+                Harness.Frames(1);
+                Assert.Equal(speed, Time.timeScale);
+                Assert.Equal(PauseFlags.None, GameState.pause.flags);
+            } finally {
+                mewGame.timeScale = mewSpeed;
+                GameState.ReplaceMewGameFlags(MewGameFlags.None);
+                GameState.CreateUnpauseCommand();
+                Harness.Frames(1);
+            }
+        }
+
+        [Fact]
+        public void HalfPauseKeepsTimeRunningAndTakesTheHeroesOutOfCombat()
+        {
+            GameEntity cat = CombatWorld.SpawnHeroes().p1;
+            cat.isInCombatMode = true;
+            try {
+                GameState.CreatePauseCommand(PauseFlags.Half);
+                Harness.Frames(1);
+                Assert.Equal(1f, Time.timeScale);
+                Assert.False(cat.isInCombatMode);
+            } finally {
+                GameState.CreateUnpauseCommand();
+                Harness.Frames(1);
+            }
+        }
+
+        [Theory]
+        [InlineData("yesButton", true)]
+        [InlineData("noButton", false)]
+        public void ConfirmationPanelAnswersWithTheClickedButtonAndCloses(string button, bool answer)
+        {
+            CombatWorld.SpawnHeroes();
+            if (EventSystem.current == null) new GameObject("EventSystem").AddComponent<EventSystem>();
+            var panel = Gui.panelCollection.confirmation;
+            GameObject mask = Gui.panelCollection.blackMask.gameObject;
+            if (mask.GetComponent<Canvas>() == null) mask.AddComponent<Canvas>();
+            var config = Contexts.sharedInstance.config.gameConfig.value;
+            config.messagePanelAppearSFX ??= ScriptableObject.CreateInstance<SoundData>();
+            bool? answered = null;
+            bool closed = false;
+
+            Gui.ShowConfirmation("Sure?", yes => answered = yes);
+            panel.AddPanelCloseCallback(() => closed = true);
+            Harness.Frames(30);
+            Assert.True(panel.baseCanvas.enabled);
+            EventSystem.current.Click(Field<Button>(panel, button).gameObject);
+            Harness.Frames(30);
+
+            Assert.Equal(answer, answered);
+            Assert.True(closed);
+            Assert.False(panel.baseCanvas.enabled);
+        }
+
+        [Fact]
+        public void TheCameraTargetsTheLeadHeroAndNotTheCompanion()
+        {
+            var (lead, companion) = CombatWorld.SpawnHeroes();
+            Harness.Frames(2);
+
+            var camera = ProCamera2D.Instance;
+            Assert.Equal(1f, camera.GetCameraTarget(lead.view.transform).TargetInfluenceH);
+            Assert.Equal(0f, camera.GetCameraTarget(companion.view.transform).TargetInfluenceH);
+        }
+
+        [Fact]
+        public void MusicOfLowerPriorityDoesNotInterruptThePlayingTrack()
+        {
+            CombatWorld.SpawnHeroes();
+            var audio = Contexts.sharedInstance.audio;
+            SoundData Track(string name)
+            {
+                var data = ScriptableObject.CreateInstance<SoundData>();
+                data.clip = AudioClip.Create(name, 44100, 1, 44100, false);
+                return data;
+            }
+            SoundData boss = Track("Boss"), town = Track("Town"), quest = Track("Quest");
+            var bgm = GameObject.Find("AudioSystem").GetComponents<AudioSource>()[0];
+
+            audio.CreateBGM(boss, 5);
+            Harness.Frames(2);
+            audio.CreateBGM(town, 1);
+            Harness.Frames(60);
+            Assert.Equal("Boss", bgm.clip.name);
+
+            audio.CreateBGM(quest, 5);
+            Harness.Frames(60);
+            Assert.Equal("Quest", bgm.clip.name);
+            Assert.True(bgm.isPlaying && bgm.loop);
+        }
+
+        [Fact]
+        public void AnAchievementCheckUnlocksOnTheNextFrameWithoutASignedInStore()
+        {
+            CombatWorld.SpawnHeroes();
+
+            List<string> log = LogOf(() => {
+                AchievementSystem.checkAchievement.Invoke(AchievementID.CatventureBegins);
+                Harness.Frames(1);
+            });
+
+            Assert.Contains(log, line => line.Contains("UnlockAchievement(ps4-index=7,"));
+        }
+
+        [Fact]
+        public void CheatKeysAreOffInAReleasePlayer()
+        {
+            CombatWorld.SpawnHeroes();
+            int gold = GameState.gold.value;
+
+            Input.SetKey(KeyCode.F10, true);
+            Harness.Frames(1);
+            Input.SetKey(KeyCode.F10, false);
+            Harness.Frames(1);
+
+            Assert.Equal(gold, GameState.gold.value);
+        }
+
+        [Fact]
+        public void TheHudManaBarFollowsTheLeadHero()
+        {
+            GameEntity cat = CombatWorld.SpawnHeroes().p1;
+            int mana = cat.mana.value;
+            try {
+                cat.ReplaceMana(cat.stats.mana.Value / 2);
+                Harness.Frames(30);
+                Assert.Equal(0.5f, Gui.hUDController.player1WorldPanel.manaFill.PercentageFill, 2);
+            } finally {
+                cat.ReplaceMana(mana);
+            }
+        }
+
+        [Fact]
+        public void AnEffectPlaysWhereAskedAndGoesBackToItsPoolWhenItsStateEnds()
+        {
+            CombatWorld.SpawnHeroes();
+            var data = ScriptableObject.CreateInstance<VFXData>();
+            data.prefab = VfxPrefab();
+            var pools = (UnityGameObjectPoolService)Contexts.sharedInstance.framework.gameObjectPoolService.value;
+            var scenePools = pools.poolDatas;
+            pools.poolDatas = new List<UnityGameObjectPoolService.PoolData> { new UnityGameObjectPoolService.PoolData { prefab = data.prefab, initialSize = 0 } };
+            pools.Initialize();
+            pools.poolDatas = scenePools;
+
+            GameEntity effect = Contexts.sharedInstance.game.CreateVFX(data, new Vector3(3f, 4f, 0f));
+            Harness.Frames(2);
+            VFX view = effect.vFX.view;
+            Assert.Equal(new Vector3(3f, 4f, 0f), view.transform.position);
+            Assert.True(effect.isEnabled);
+
+            Harness.Frames(60);
+            Assert.False(effect.isEnabled);
+            Assert.True((bool)typeof(Gardaro.Core.PoolableMonoBehaviour).GetField("isPooled", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view));
+        }
+
+        /// <summary>An effect prefab: its animator plays the active state once on "Play".</summary>
+        static GameObject VfxPrefab()
+        {
+            GameObject prefab = GameObject.CreatePrefab("Effect");
+            var vfx = prefab.AddComponent<VFX>();
+            vfx.animator = prefab.AddComponent<Animator>();
+            var controller = new RuntimeAnimatorController();
+            controller.AddState("Idle");
+            controller.AddState("Active", new AnimationClip { length = 0.3f }, ScriptableObject.CreateInstance<VFXActiveAnimatorStateBehaviour>());
+            controller.AddTransition("Play", "Active");
+            vfx.animator.runtimeAnimatorController = controller;
+            vfx.rotateToCamera = new GameObject[0];
+            return prefab;
+        }
+
+        [Fact]
+        public void SignedOutGameCenterNeitherSignsInNorReportsProgress()
+        {
+            CombatWorld.SpawnHeroes();
+            var services = SingletonMonoBehaviour<GameServiceManager>.Instance;
+            bool? signedIn = null, reported = null;
+
+            services.InitialAuthenticate(ok => signedIn = ok);
+            services.ReportProgress("Kinghood", 100f, ok => reported = ok);
+
+            Assert.False(services.authenticated);
+            Assert.False(signedIn);
+            Assert.Null(reported);
+        }
+
+        [Fact]
+        public void ClickingASocialLinkOpensItsPageAndBackClosesTheMenu()
+        {
+            CombatWorld.SpawnHeroes();
+            if (EventSystem.current == null) new GameObject("EventSystem").AddComponent<EventSystem>();
+            InventoryConfig.Instance.pageChangedSFX ??= ScriptableObject.CreateInstance<SoundData>();
+            InventoryConfig.Instance.buttonSFX ??= ScriptableObject.CreateInstance<SoundData>();
+            var root = new GameObject("SocialMedia");
+            root.SetActive(false);
+            root.AddComponent<RectTransform>();
+            var social = root.AddComponent<SocialMediaViewController>();
+            Fill(social, 4);
+            root.SetActive(true);
+            bool closed = false;
+            social.OnClose.AddListener(() => closed = true);
+
+            social.Show();
+            List<string> log = LogOf(() => {
+                EventSystem.current.Click(Field<Button>(Field<ImageMenuItem>(social, "discord"), "menuItemButton").gameObject);
+                Harness.Frames(10);
+            });
+            EventSystem.current.Click(Field<Button>(Field<TextMenuItem>(Field<BackButton>(social, "backButton"), "menuItem"), "menuItemButton").gameObject);
+            Harness.Frames(30);
+
+            Assert.Contains(log, line => line.Contains("OpenURL: " + Constants.Strings.DiscordURL));
+            Assert.True(closed);
+            Assert.False(social.IsShown());
+            UnityEngine.Object.Destroy(root);
+        }
+
+        /// <summary>Each empty serialized reference to a component gets a child holding one, as the scene holds it (art blank).</summary>
+        static void Fill(Component c, int depth)
+        {
+            const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+            for (Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType) {
+                foreach (FieldInfo f in t.GetFields(flags)) {
+                    if (!typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType.IsAbstract) continue;
+                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null || f.GetValue(c) is Component v && v != null) continue;
+                    var go = new GameObject(f.Name);
+                    go.transform.SetParent(c.transform, false);
+                    if (f.FieldType != typeof(Transform)) go.AddComponent<RectTransform>();
+                    Component added = go.GetComponent(f.FieldType) ?? go.AddComponent(f.FieldType);
+                    if (added.GetType().Assembly == typeof(Bootstrap).Assembly) JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(added), added);
+                    f.SetValue(c, added);
+                    if (depth > 0 && added is MonoBehaviour) Fill(added, depth - 1);
+                }
+            }
+        }
+    }
+}

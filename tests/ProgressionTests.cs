@@ -1,0 +1,201 @@
+// Tests of character progression and items (inventory, equipment, spells, upgrades, royal arts,
+// New Game Plus and Mew Game) and of saving and loading, through the game's own commands and actions.
+using System;
+using CatQuest.Data;
+using CQ2.Scripting.PlayMakerActions;
+using HutongGames.PlayMaker;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class ProgressionTests
+    {
+        static GameStateContext GameState => Contexts.sharedInstance.gameState;
+        static EquipmentItemData Sword => EquipmentDatabase.Instance.entries[0];
+        static SpellData Flamepurr => SpellDatabase.Instance.entries[0];
+
+        /// <summary>Runs one PlayMaker action as a scene FSM holds it, on an object of its own.</summary>
+        static void RunAction(FsmStateAction action)
+        {
+            var go = new GameObject("ScriptFsm");
+            go.AddComponent<PlayMakerFSM>().Fsm.AddState("Run", action);
+            Harness.Frames(3);
+            UnityEngine.Object.Destroy(go);
+        }
+
+        /// <summary>An item asset of its own, as a chest or quest holds one.</summary>
+        static EquipmentItemData NewItem()
+        {
+            var item = ScriptableObject.CreateInstance<EquipmentItemData>();
+            item.partType = EquipmentPartType.Body;
+            return item;
+        }
+
+        static int LevelOf(EquipmentItemData data) => GameState.GetObtainedEquipment(data)?.level ?? 0;
+
+        [Fact]
+        public void AddItemActionPutsTheItemInTheInventory()
+        {
+            CombatWorld.SpawnHeroes();
+            EquipmentItemData item = NewItem();
+
+            RunAction(new GameStateAddItem { itemDataObject = new FsmObject { Value = item }, level = new FsmInt { Value = 2 } });
+
+            Assert.Equal(2, LevelOf(item));
+        }
+
+        [Theory]
+        [InlineData(10, 5, 13)]
+        [InlineData(5, 10, 13)]
+        [InlineData(3, 3, 5)]
+        [InlineData(998, 998, 999)]
+        public void ASecondCopyAddsHalfTheLowerLevelToTheHigher(int first, int second, int merged)
+        {
+            CombatWorld.SpawnHeroes();
+            EquipmentItemData item = NewItem();
+
+            GameState.CreateAddEquipmentCommand(item, first);
+            Harness.Frames(2);
+            GameState.CreateAddEquipmentCommand(item, second);
+            Harness.Frames(2);
+
+            Assert.Equal(merged, LevelOf(item));
+            Assert.Single(GameState.equipmentList.value, e => e.itemData == item);
+        }
+
+        [Fact]
+        public void EquipCommandPutsTheItemOnTheHeroAndItsStatsFollow()
+        {
+            CombatWorld.SpawnHeroes();
+            GameEntity cat = Contexts.sharedInstance.game.GetEntityWithPlayerCharacter(PlayerCharacter.Cat);
+            EquipmentItemData armour = NewItem();
+            armour.attack = 5;
+            GameState.CreateAddEquipmentCommand(armour, 1);
+            Harness.Frames(2);
+            int attack = cat.stats.attack.Value;
+            try {
+                GameState.CreateEquipItemCommand(armour, Owner.Cat, EquipmentPartType.Body);
+                Harness.Frames(2);
+
+                Assert.Same(armour, GameState.equippedItems.cat[(int)EquipmentPartType.Body].equipment.itemData);
+                Assert.Equal(attack + GameState.GetObtainedEquipment(armour).attack, cat.stats.attack.Value);
+            } finally {
+                GameState.CreateUnequipItemCommand(Owner.Cat, EquipmentPartType.Body);
+                Harness.Frames(2);
+            }
+            Assert.Equal(attack, cat.stats.attack.Value);
+        }
+
+        [Fact]
+        public void AddSpellActionAttainsTheSpellAndAutoEquipsIt()
+        {
+            CombatWorld.SpawnHeroes();
+            int level = GameState.GetObtainedSpell(Flamepurr)?.level ?? 0;
+
+            RunAction(new GameStateAddSpell {
+                spellDataObject = new FsmObject { Value = Flamepurr }, level = new FsmInt { Value = 1 },
+                autoEquip = new FsmBool { Value = true }, character = Owner.Dog });
+
+            Assert.Equal(level + 1, GameState.GetObtainedSpell(Flamepurr).level);
+            Assert.Same(Flamepurr, GameState.equippedSpells.dogSpells[0].data);
+        }
+
+        [Fact]
+        public void UpgradeCommandRaisesTheItemLevel()
+        {
+            CombatWorld.SpawnHeroes();
+            EquipmentItemData item = NewItem();
+            GameState.CreateAddEquipmentCommand(item, 4);
+            Harness.Frames(2);
+
+            GameState.CreateUpgradeEquipmentCommand(item, 3);
+            Harness.Frames(2);
+
+            Assert.Equal(7, LevelOf(item));
+            Assert.Equal(4, GameState.GetObtainedEquipment(item).prevLevel);
+        }
+
+        [Fact]
+        public void RoyalArtActionSetsItsFlagAndKeepsTheOthers()
+        {
+            CombatWorld.SpawnHeroes();
+            GameState.ReplaceRoyalArtsFlags(RoyalArtsFlags.RollAttack);
+            try {
+                RunAction(new GameStateAddRoyalArt { flag = RoyalArtsFlags.WaterWalk });
+                Assert.Equal(RoyalArtsFlags.RollAttack | RoyalArtsFlags.WaterWalk, GameState.royalArtsFlags.value);
+            } finally {
+                GameState.ReplaceRoyalArtsFlags(RoyalArtsFlags.None);
+            }
+        }
+
+        [Fact]
+        public void SaveGameActionWritesASaveThatTheTitleReadsAndTheGameLoads()
+        {
+            CombatWorld.SpawnHeroes();
+            if (LevelOf(Sword) == 0) GameState.CreateAddEquipmentCommand(Sword, 1);
+            Harness.Frames(2);
+            int level = LevelOf(Sword);
+            GameState.ReplaceGold(4321);
+
+            RunAction(new GameStateSaveGame { saveQuestProgress = new FsmBool { Value = true } });
+            SavedGameHelper.FetchLocalSavedGames();
+            int slot = Array.IndexOf(SavedGameHelper.savedGamePaths, GameState.savedGame.value.path);
+            SavedGame saved = SavedGameHelper.localSavedGames[slot];
+            GameState.ReplaceGold(0);
+            GameState.ReplaceSavedGame(saved);
+            GameState.LoadGame();
+
+            Assert.Equal(4321, saved.gold);
+            Assert.Equal(4321, GameState.gold.value);
+            Assert.Equal(level, LevelOf(Sword));
+        }
+
+        [Fact]
+        public void ACorruptSaveIsReadFromItsBackup()
+        {
+            CombatWorld.SpawnHeroes();
+            var save = new SavedGame(Constants.Paths.SavedGame6) { gold = 11 };
+            save.Save();
+            save.gold = 22;
+            save.Save();
+            var fileSystem = Contexts.sharedInstance.framework.fileSystemService.value;
+            System.IO.File.WriteAllBytes(fileSystem.GetFilePath(Constants.Paths.SavedGame6), new byte[] { 1, 2, 3 });
+
+            Assert.Equal(11, SavedGame.Load(Constants.Paths.SavedGame6).gold);
+        }
+
+        [Fact]
+        public void SettingsAreSavedWithTheLiveVolumesAndReadBack()
+        {
+            CombatWorld.SpawnHeroes();
+            var audio = Contexts.sharedInstance.audio;
+            float volume = audio.bGMVolume.value;
+            try {
+                audio.ReplaceBGMVolume(0.25f);
+                Contexts.sharedInstance.framework.savedSettings.value.Save();
+                Assert.Equal(0.25f, SavedSettings.Load().bgmVolume);
+            } finally {
+                audio.ReplaceBGMVolume(volume);
+            }
+        }
+
+        [Fact]
+        public void NewGamePlusRaisesTheLevelOfQuestItems()
+        {
+            CombatWorld.SpawnHeroes();
+            EquipmentItemData item = NewItem();
+            GameState.isNewGamePlus = true;
+            GameState.ReplaceNewGamePlusLevel(1);
+            try {
+                RunAction(new GameStateAddItem { itemDataObject = new FsmObject { Value = item }, level = new FsmInt { Value = 1 } });
+            } finally {
+                GameState.isNewGamePlus = false;
+                GameState.ReplaceNewGamePlusLevel(0);
+            }
+
+            // One level and a fifth of the 50 levels a playthrough adds.
+            Assert.Equal(11, LevelOf(item));
+        }
+    }
+}

@@ -310,6 +310,8 @@ namespace Tests
             QuestID target = QuestDatabase.Instance.entries[0];
             // The quest entities are there while a gameplay scene runs (its quest runner makes them).
             QuestEntity quest = Contexts.sharedInstance.quest.GetEntityWithQuestID(target) ?? Contexts.sharedInstance.quest.CreateQuest(target);
+            // Another test may have completed this quest already; the demo waits for it to be completed now.
+            quest.isQuestCompleted = false;
             OnLoad("Demo", () => {
                 GameObject root = Root("Demo");
                 Add<DemoScript>(root, ("targetQuestId", (object)target), ("demoEndSceneData", Scene("DemoEnd")), ("sceneTransitionData", Transition));

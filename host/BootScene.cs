@@ -58,7 +58,9 @@ namespace Host
             bootstrap.guiBasePrefab = GUIBasePrefab();
             GameObject worldUI = Child(bootstrapObject, "WorldUI");
             bootstrap.worldUIViewController = Add<WorldUIViewController>(worldUI);
-            Set(bootstrap.worldUIViewController, "healthBarCanvas", Add<Canvas>(UIChild(worldUI, "HealthBarCanvas")));
+            var healthBarCanvas = Add<Canvas>(UIChild(worldUI, "HealthBarCanvas"));
+            healthBarCanvas.worldCamera = ProCamera2DOf(bootstrapObject).GameCamera;
+            Set(bootstrap.worldUIViewController, "healthBarCanvas", healthBarCanvas);
             Set(bootstrap, "rewiredInputManagerPrefab", Resources.Load("Rewired Input Manager"));
             bootstrap.touchKitBridge = touchKitBridge;
 

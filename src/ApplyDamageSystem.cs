@@ -52,15 +52,8 @@ public sealed class ApplyDamageSystem : IExecuteSystem
                     target.ReplaceDefence(target.defence.value - defenceHit);
                 }
 
-                // Any hit holds defence regen back for the configured delay.
-                if (target.hasDefenceRegen)
-                {
-                    target.ReplaceDefenceRegen(gameConfig.defenceRegenDelayOnDamage);
-                }
-                else
-                {
-                    target.AddDefenceRegen(gameConfig.defenceRegenDelayOnDamage);
-                }
+                // Any hit holds defence regen back for the configured delay (Replace adds it when absent).
+                target.ReplaceDefenceRegen(gameConfig.defenceRegenDelayOnDamage);
             }
 
             int healthHit = Mathf.Min(target.health.value, damage - defenceHit);

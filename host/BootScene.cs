@@ -225,7 +225,7 @@ namespace Host
         }
 
         /// <summary>Sets a serialized field, private ones too, as the scene file does.</summary>
-        static void Set(object target, string field, object value)
+        internal static void Set(object target, string field, object value)
         {
             const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
             for (Type t = target.GetType(); t != null; t = t.BaseType) {

@@ -325,15 +325,6 @@ namespace Tests
             return go;
         }
 
-        /// <summary>Sets a serialized field, private ones too, as the scene file does.</summary>
-        static void Set(object target, string field, object value)
-        {
-            const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-            for (Type t = target.GetType(); t != null; t = t.BaseType) {
-                FieldInfo f = t.GetField(field, flags);
-                if (f != null) { f.SetValue(target, value); return; }
-            }
-            throw new MissingFieldException(target.GetType().Name, field);
-        }
+        static void Set(object target, string field, object value) => Host.BootScene.Set(target, field, value);
     }
 }

@@ -157,17 +157,6 @@ namespace Tests
             return go;
         }
 
-        public static void Set(object target, string field, object value)
-        {
-            const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-            for (Type t = target.GetType(); t != null; t = t.BaseType) {
-                FieldInfo f = t.GetField(field, flags);
-                if (f != null) {
-                    f.SetValue(target, value);
-                    return;
-                }
-            }
-            throw new MissingFieldException(target.GetType().Name, field);
-        }
+        public static void Set(object target, string field, object value) => Host.BootScene.Set(target, field, value);
     }
 }

@@ -351,14 +351,6 @@ namespace Tests
             return go;
         }
 
-        // Sets a serialized field, as a scene file does.
-        public static void Set(object target, string field, object value)
-        {
-            for (Type t = target.GetType(); t != null; t = t.BaseType) {
-                FieldInfo f = t.GetField(field, Fields);
-                if (f != null) { f.SetValue(target, value); return; }
-            }
-            throw new MissingFieldException(target.GetType().Name, field);
-        }
+        public static void Set(object target, string field, object value) => Host.BootScene.Set(target, field, value);
     }
 }

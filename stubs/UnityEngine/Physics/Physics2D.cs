@@ -256,9 +256,9 @@ namespace UnityEngine {
             object arg = other;
             if (!trigger) arg = new Collision2D { collider = other, otherCollider = self, relativeVelocity = Velocity(other) - Velocity(self) };
             var go = self.gameObject;
-            ComponentMessages.Send(go, message, arg);
+            go.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
             var body = self.attachedRigidbody;
-            if (body != null && body.gameObject != go) ComponentMessages.Send(body.gameObject, message, arg);
+            if (body != null && body.gameObject != go) body.gameObject.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
         }
 
         static Shape2D Circle(Vector2 p, float r) => new Shape2D { kind = ShapeKind.Circle, center = p, radius = r };

@@ -140,6 +140,7 @@ namespace Host
             guiBase.questArrowAnchor = Add<CanvasGroup>(UIChild(canvas, "QuestArrowAnchor")).transform;
             guiBase.worldButtonAnchor = Add<CanvasGroup>(UIChild(canvas, "WorldButtonAnchor")).transform;
             guiBase.panelCollection = Add<MasterPanelViewController>(UIChild(canvas, "Panels"));
+            CoopPrompt(canvas);
             GameObject hud = UIChild(canvas, "HUD");
             var hudController = Add<HUDController>(hud);
             hudController.canvasGroup = Add<CanvasGroup>(hud);
@@ -167,6 +168,49 @@ namespace Host
             hudController.skillUI = skillUI;
             guiBase.hUDController = hudController;
             return prefab;
+        }
+
+        /// <summary>The controller prompt over the menus: its canvas, message box, submit hint and back button.</summary>
+        static void CoopPrompt(GameObject canvas)
+        {
+            GameObject promptObject = UIChild(canvas, "ControllerPrompt");
+            var prompt = Add<ControllerPrompt>(promptObject);
+            Set(prompt, "canvas", Add<Canvas>(promptObject));
+            Set(prompt, "canvasGroup", Add<CanvasGroup>(promptObject));
+            GameObject messageBox = UIChild(promptObject, "MessageBox");
+            Set(prompt, "messageBoxTransform", messageBox.transform);
+            Set(prompt, "messageBoxText", Add<TextMeshProUGUI>(UIChild(messageBox, "Text")));
+            Set(prompt, "submitButtonHint", Hint(messageBox));
+            Set(prompt, "arrowAnimation", Add<StaticAnimation>(UIChild(messageBox, "Arrow")));
+            GameObject back = UIChild(promptObject, "BackButton");
+            var menuItem = Add<TextMenuItem>(back);
+            Set(menuItem, "canvasGroup", Add<CanvasGroup>(back));
+            Set(menuItem, "menuItemButton", Add<Button>(back));
+            Set(menuItem, "menuItemText", Add<TextMeshProUGUI>(UIChild(back, "Text")));
+            Set(menuItem, "mouseOverHitbox", Add<TextMeshProUGUI>(UIChild(back, "Hitbox")));
+            var backButton = Add<BackButton>(back);
+            Set(backButton, "menuItem", menuItem);
+            Set(backButton, "controlRectTransform", back.GetComponent<RectTransform>());
+            Set(backButton, "buttonHint", Hint(back));
+            Set(prompt, "backButton", backButton);
+        }
+
+        /// <summary>A button hint with its keyboard and gamepad views.</summary>
+        static ButtonHint Hint(GameObject parent)
+        {
+            GameObject hint = UIChild(parent, "ButtonHint");
+            var buttonHint = Add<ButtonHint>(hint);
+            GameObject pc = UIChild(hint, "PC");
+            var pcHint = Add<ButtonHintPC>(pc);
+            pcHint.image = Add<Image>(pc);
+            pcHint.textMesh = Add<TextMeshProUGUI>(UIChild(pc, "Text"));
+            Set(pcHint, "animator", Add<StaticAnimation>(pc));
+            Set(buttonHint, "pcHint", pcHint);
+            GameObject gamepad = UIChild(hint, "Gamepad");
+            var gamepadHint = Add<ButtonHintGamepad>(gamepad);
+            gamepadHint.image = Add<Image>(gamepad);
+            Set(buttonHint, "gamepadHint", gamepadHint);
+            return buttonHint;
         }
 
         static TouchKitBridge TouchInput(GameObject bridgeObject)

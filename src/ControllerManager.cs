@@ -39,15 +39,25 @@ public class ControllerManager : SingletonMonoBehaviour<ControllerManager>
     }
 
     /// <summary>
-    /// Start and end bracket a manual assignment; controllers are only assigned through
-    /// AssignControllerToPlayer, so nothing needs pausing in between.
+    /// The system player takes every pad with its UI map, so that the controller prompt, which
+    /// listens on the system player, hears a button pressed on any of them.
     /// </summary>
     public void StartAssignment()
     {
+        Player systemPlayer = ReInput.players.GetSystemPlayer();
+        foreach (Joystick joystick in ReInput.controllers.Joysticks)
+        {
+            systemPlayer.controllers.AddController(joystick, false);
+            systemPlayer.controllers.maps.LoadMap(ControllerType.Joystick, joystick.id, 2, 0);
+        }
     }
 
+    /// <summary>
+    /// The system player gives up the pads it still holds.
+    /// </summary>
     public void EndAssignment()
     {
+        ReInput.players.GetSystemPlayer().controllers.ClearControllersOfType(ControllerType.Joystick);
     }
 
     /// <summary>
@@ -59,21 +69,31 @@ public class ControllerManager : SingletonMonoBehaviour<ControllerManager>
     }
 
     /// <summary>
-    /// Tells the player to connect controllers; done runs when the warning is closed (at once, as
-    /// no warning is drawn).
+    /// Tells the player to connect controllers on the GUI's controller prompt; done runs when the
+    /// warning is closed.
     /// </summary>
     public void ShowControllerWarning(string message, Action done)
     {
-        Debug.Log(message);
-        done?.Invoke();
+        ControllerPrompt prompt = FindObjectOfType<ControllerPrompt>();
+        prompt.ShowControllerWarning(message, () =>
+        {
+            prompt.Hide();
+            done?.Invoke();
+        });
     }
 
     /// <summary>
-    /// Lets the players pick their controllers; done gets whether two are available.
+    /// Opens the GUI's controller prompt, which gives the controller that presses a button to
+    /// player 2; done gets whether one did (false when the prompt is cancelled).
     /// </summary>
     public void ShowControllerAssignmentInterface(Action<bool> done)
     {
-        done?.Invoke(GetControllerCount() > 1);
+        ControllerPrompt prompt = FindObjectOfType<ControllerPrompt>();
+        prompt.ShowAssignmentPrompt(success =>
+        {
+            prompt.Hide();
+            done?.Invoke(success);
+        });
     }
 
     /// <summary>

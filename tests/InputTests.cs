@@ -311,23 +311,32 @@ namespace Tests
             }
         }
 
-        /// <summary>Title ▸ Co-op: with two pads player 2 joins; with fewer the warning shows and the game stays solo.</summary>
+        /// <summary>
+        /// Title ▸ Co-op opens the controller prompt: with two pads a button on the second gives it to
+        /// player 2, Cancel leaves the game solo; with one pad the warning shows until Submit.
+        /// </summary>
         [Theory]
-        [InlineData(2, true)]
-        [InlineData(1, false)]
-        public void J14_CoopLetsPlayer2JoinOnlyWithTwoControllers(int pads, bool joined)
+        [InlineData(2, RewiredConsts.Action.UISubmit, true)]
+        [InlineData(2, RewiredConsts.Action.UIExit, false)]
+        [InlineData(1, RewiredConsts.Action.UISubmit, false)]
+        public void J14_CoopGivesPlayer2ThePadThatPressesAButton(int pads, int actionId, bool joined)
         {
             Heroes();
             var gameState = Contexts.sharedInstance.gameState;
             GameMode before = gameState.gameMode.value;
+            Player system = ReInput.players.GetSystemPlayer();
             Player player2 = ReInput.players.GetPlayer(1);
             bool wasPlaying = player2.isPlaying;
             var joysticks = new List<Joystick>();
+            Canvas prompt = Object.FindObjectOfType<ControllerPrompt>().GetComponent<Canvas>();
             GameObject root = FrontEndScenes.Root("GameModeMenu");
             var menu = FrontEndScenes.Add<TitleSceneGameModeMenu>(root);
             root.SetActive(true);
             bool gameMenuShown = false;
             try {
+                // The UI actions by the names the prompt looks them up by.
+                ReInput.mapping.AddAction(RewiredConsts.Action.UISubmit, "UISubmit", 2);
+                ReInput.mapping.AddAction(RewiredConsts.Action.UIExit, "UIExit", 2);
                 for (int i = 0; i < pads; i++) joysticks.Add(ReInput.controllers.AddJoystick("Pad" + i, Guid.Empty));
                 SetState(InputState.UI);
                 menu.Initialize(() => gameMenuShown = true);
@@ -335,12 +344,20 @@ namespace Tests
                 // As the title menu hands on the UI input: down to Co-op, then submit.
                 menu.HandleInput(0, UIInputActions.Down);
                 menu.HandleInput(0, UIInputActions.Submit);
-                Harness.Frames(1);
+                Harness.Frames(30);
+                Assert.True(prompt.enabled);
+                // The button is pressed on the last pad.
+                system.controllers.lastActiveController = joysticks[pads - 1];
+                system.SetButton(actionId, true);
+                Assert.True(Harness.RunUntil(() => !prompt.enabled, 60));
+                Assert.Equal(joined ? new[] { joysticks[1] } : new Joystick[0], player2.controllers.Joysticks);
                 Assert.Equal(joined, player2.isPlaying);
                 Assert.Equal(joined, gameMenuShown);
-                Assert.Equal(joined ? GameMode.TwoPlayer : before, gameState.gameMode.value);
+                Assert.Equal(joined ? GameMode.TwoPlayer : GameMode.SinglePlayer, gameState.gameMode.value);
                 Assert.Equal(InputState.UI, InputCtx.inputState.value);
             } finally {
+                system.SetButton(actionId, false);
+                system.controllers.lastActiveController = null;
                 menu.TearDown();
                 foreach (Joystick joystick in joysticks) ReInput.controllers.RemoveJoystick(joystick);
                 player2.isPlaying = wasPlaying;

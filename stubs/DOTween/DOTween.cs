@@ -48,6 +48,8 @@ namespace DG.Tweening
         /// <summary>Kills the tweens whose target or id is the given object; returns how many.</summary>
         public static int Kill(object targetOrId, bool complete = false)
         {
+            // No target kills nothing (not every tween without an id).
+            if (targetOrId == null) return 0;
             int n = 0;
             foreach (var t in tweens.ToArray())
             {

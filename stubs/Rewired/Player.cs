@@ -189,8 +189,10 @@ namespace Rewired {
                 get { return joysticks.Count; }
             }
 
+            /// <summary>The last controller used of those the player holds (a pad it does not hold gives it no input).</summary>
             public Controller GetLastActiveController() {
-                if (lastActiveController != null) return lastActiveController;
+                Joystick joystick = lastActiveController as Joystick;
+                if (lastActiveController != null && (joystick == null || joysticks.Contains(joystick))) return lastActiveController;
                 return hasKeyboard ? Keyboard : null;
             }
 
@@ -212,6 +214,12 @@ namespace Rewired {
                     }
                 }
                 if (!joysticks.Contains(joystick)) joysticks.Add(joystick);
+            }
+
+            public void ClearControllersOfType(ControllerType controllerType) {
+                if (controllerType == ControllerType.Keyboard) hasKeyboard = false;
+                else if (controllerType == ControllerType.Mouse) hasMouse = false;
+                else joysticks.Clear();
             }
         }
 

@@ -22,13 +22,41 @@ namespace Host
             return 0;
         }
 
-        /// <summary>Everything before the first frame: the load methods around the boot scene.</summary>
+        /// <summary>Everything before the first frame: the project's layer collisions, the load methods around the boot scene.</summary>
         public static void Boot()
         {
+            LayerCollisions();
             SceneManager.SetFirstSceneName("Bootstrap");
             RunInitializeOnLoadMethods(RuntimeInitializeLoadType.BeforeSceneLoad);
             BootScene.Load();
             RunInitializeOnLoadMethods(RuntimeInitializeLoadType.AfterSceneLoad);
+        }
+
+        /// <summary>
+        /// The project's 2D layer collision matrix, as the engine loads it from the physics settings: a
+        /// layer meets only the layers whose colliders its handlers take, the rest are ignored. Sensors,
+        /// damage zones and spike traps sit on Default.
+        /// </summary>
+        static void LayerCollisions()
+        {
+            string[] movers = { "PlayerMover", "Mover", "NPCMover" };
+            var meets = new (string layer, string[] others)[] {
+                // Sensors, damage zones and traps take a unit by its hitbox.
+                ("Default", new[] { "PlayerHitbox", "MonsterHitbox" }),
+                // Portals, checkpoints, chests, interactables and beacons take a unit by its mover.
+                ("Trigger", movers),
+                ("Projectile", new[] { "PlayerHitbox", "MonsterHitbox", "Obstacle" }),
+                ("Collectible", new[] { "Collector" }),
+                // Movers are stopped by what the game's movement masks name, and by the units it lets pass at times.
+                ("PlayerMover", new[] { "OverworldBoundary", "LandBoundary", "Obstacle", "PlayerMover", "Mover", "NPCMover" }),
+                ("Mover", new[] { "Obstacle", "Mover", "LandBoundary" }),
+            };
+            for (int a = 0; a < 32; a++) {
+                for (int b = a; b < 32; b++) Physics2D.IgnoreLayerCollision(a, b);
+            }
+            foreach (var (layer, others) in meets) {
+                foreach (string other in others) Physics2D.IgnoreLayerCollision(LayerMask.NameToLayer(layer), LayerMask.NameToLayer(other), false);
+            }
         }
 
         /// <summary>The game assembly's static [RuntimeInitializeOnLoadMethod] methods of the given load type.</summary>

@@ -158,6 +158,7 @@ namespace UnityEngine
 
         internal static void Deactivate(Component c)
         {
+            if (c is Collider2D collider) Physics2D.Leave(collider);
             if (!(c is MonoBehaviour mb) || !mb.running) return;
             mb.running = false;
             mb.StopAllCoroutines();
@@ -177,6 +178,7 @@ namespace UnityEngine
 
         internal static void EnabledChanged(Behaviour b)
         {
+            if (b is Collider2D collider && !collider.enabled) Physics2D.Leave(collider);
             if (!(b is MonoBehaviour mb) || mb.destroyed || mb.gameObject == null || !mb.gameObject.activeInHierarchy) return;
             if (mb.enabled) {
                 Activate(mb);
@@ -188,6 +190,7 @@ namespace UnityEngine
 
         internal static void Destroyed(Component c)
         {
+            if (c is Collider2D collider) Physics2D.Leave(collider);
             if (!(c is MonoBehaviour mb)) return;
             if (mb.running) {
                 mb.running = false;

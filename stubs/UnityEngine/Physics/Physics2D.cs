@@ -195,16 +195,34 @@ namespace UnityEngine {
                 }
             }
 
+            // A pair touches from when its message is sent: a collider that goes away in a handler
+            // (Leave) sends the exits of the pairs told so far, and its pairs still to come are skipped.
             var before = touching;
-            touching = now;
+            var told = new HashSet<(Collider2D, Collider2D)>();
+            touching = new Dictionary<(Collider2D, Collider2D), bool>();
             foreach (var pair in now) {
+                if (!Live(pair.Key.Item1) || !Live(pair.Key.Item2)) continue;
                 bool stay = before.TryGetValue(pair.Key, out bool wasTrigger) && wasTrigger == pair.Value;
+                touching[pair.Key] = pair.Value;
+                told.Add(pair.Key);
                 Send(pair.Key.Item1, pair.Key.Item2, pair.Value, stay ? "Stay" : "Enter");
             }
             foreach (var pair in before) {
-                if (now.ContainsKey(pair.Key)) continue;
+                if (told.Contains(pair.Key)) continue;
                 Send(pair.Key.Item1, pair.Key.Item2, pair.Value, "Exit");
             }
+        }
+
+        /// <summary>
+        /// Sends at once the exits of every pair the collider touches, as the engine does when a collider
+        /// is disabled or destroyed, its object deactivated or its body no longer simulated.
+        /// </summary>
+        internal static void Leave(Collider2D collider) {
+            var left = new List<(Collider2D, Collider2D)>();
+            foreach (var pair in touching.Keys)
+                if (ReferenceEquals(pair.Item1, collider) || ReferenceEquals(pair.Item2, collider)) left.Add(pair);
+            foreach (var pair in left)
+                if (touching.Remove(pair, out bool trigger)) Send(pair.Item1, pair.Item2, trigger, "Exit");
         }
 
         // ---- helpers ----
@@ -212,13 +230,15 @@ namespace UnityEngine {
         /// <summary>Colliders that exist, are enabled, on active objects, and whose body (if any) is simulated.</summary>
         internal static List<Collider2D> LiveColliders() {
             var list = new List<Collider2D>();
-            foreach (var c in Object.FindObjectsOfType<Collider2D>()) {
-                if (c == null || !c.enabled || !c.gameObject.activeInHierarchy) continue;
-                var body = c.attachedRigidbody;
-                if (body != null && !body.simulated) continue;
-                list.Add(c);
-            }
+            foreach (var c in Object.FindObjectsOfType<Collider2D>())
+                if (Live(c)) list.Add(c);
             return list;
+        }
+
+        static bool Live(Collider2D c) {
+            if (c == null || !c.enabled || !c.gameObject.activeInHierarchy) return false;
+            var body = c.attachedRigidbody;
+            return body == null || body.simulated;
         }
 
         internal static Vector3 WorldScale(Transform t) => t.lossyScale;

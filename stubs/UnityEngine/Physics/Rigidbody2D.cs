@@ -14,11 +14,22 @@ namespace UnityEngine {
         [System.NonSerialized] Vector2 moveTarget;
         /// <summary>How far the body moved in the last step, per second (reported as relative velocity).</summary>
         [System.NonSerialized] internal Vector2 stepVelocity;
+        bool m_Simulated = true;
 
         public RigidbodyType2D bodyType { get; set; }
         public bool isKinematic { get => bodyType == RigidbodyType2D.Kinematic; set => bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
         public RigidbodyConstraints2D constraints { get; set; }
-        public bool simulated { get; set; } = true;
+
+        /// <summary>A body no longer simulated takes its colliders out of their contacts at once.</summary>
+        public bool simulated {
+            get => m_Simulated;
+            set {
+                m_Simulated = value;
+                if (value) return;
+                foreach (var c in GetComponentsInChildren<Collider2D>(true))
+                    if (c.attachedRigidbody == this) Physics2D.Leave(c);
+            }
+        }
         public float mass { get; set; } = 1f;
         public Vector2 velocity { get; set; }
 

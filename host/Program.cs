@@ -47,7 +47,8 @@ namespace Host
                 ("Trigger", movers),
                 ("Projectile", new[] { "PlayerHitbox", "MonsterHitbox", "Obstacle" }),
                 ("Collectible", new[] { "Collector" }),
-                // Movers are stopped by what the game's movement masks name, and by the units it lets pass at times.
+                // A hero's mover meets its movement boundary and the other units' movers (the game turns
+                // hero/hero and NPC/hero contacts off at times); a monster's meets its movement obstacles.
                 ("PlayerMover", new[] { "OverworldBoundary", "LandBoundary", "Obstacle", "PlayerMover", "Mover", "NPCMover" }),
                 ("Mover", new[] { "Obstacle", "Mover", "LandBoundary" }),
             };

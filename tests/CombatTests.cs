@@ -89,6 +89,21 @@ namespace Tests
             Assert.True(Harness.RunUntil(() => monster.health.value < before, 60));
         }
 
+        /// <summary>J21/J30 rule: a monster near the companion is its sensor's target once, and a despawned one leaves the sensor at once.</summary>
+        [Fact]
+        public void ADespawnedMonsterLeavesTheCompanionsSensorAtOnce()
+        {
+            CombatWorld.SpawnHeroes();
+            GameEntity companion = Contexts.sharedInstance.game.GetEntityWithPlayerId(1);
+            CombatSensor sensor = companion.unitViewController.value.combatSensor;
+            GameEntity monster = CombatWorld.SpawnMonster(companion.position.value + new Vector3(0f, 1f));
+            Harness.Frames(3);
+            Assert.Single(sensor.targets, monster);
+            monster.ReplaceDespawnCommand(0f);
+            Harness.Frames(2);
+            Assert.DoesNotContain(monster, sensor.targets);
+        }
+
         /// <summary>J24: a killed monster plays its death, drops gold, and the hero picking it up raises the game's gold.</summary>
         [Fact]
         public void KilledMonsterDropsGoldThatTheHeroCollects()

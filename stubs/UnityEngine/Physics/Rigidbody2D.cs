@@ -30,6 +30,7 @@ namespace UnityEngine {
                     if (c.attachedRigidbody == this) Physics2D.Leave(c);
             }
         }
+
         public float mass { get; set; } = 1f;
         public Vector2 velocity { get; set; }
 

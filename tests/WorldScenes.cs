@@ -207,7 +207,7 @@ namespace Tests
             return trigger;
         }
 
-        // A trigger leaves with its trigger entity (no exit comes).
+        // A trigger leaves with its trigger entity.
         public static void Remove(GameTrigger trigger)
         {
             C.game.RemoveTrigger(trigger);

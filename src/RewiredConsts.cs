@@ -64,6 +64,10 @@ public static class RewiredConsts {
         public const int ClickUIUpgrade = 55;
         public const int ClickUIExit = 56;
         public const int CenterUIInventoryCamera = 57;
+        public const int Interact = 58;
+        public const int Defaults = 59;
+        public const int UIHorizontal = 60;
+        public const int UIVertical = 61;
     }
 
     public static class Category {

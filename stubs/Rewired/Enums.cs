@@ -65,7 +65,6 @@ namespace Rewired {
 }
 
 namespace Rewired.UI.ControlMapper { internal static class NamespaceMarker { } }
-namespace Rewired.Data { internal static class NamespaceMarker { } }
 namespace Rewired.ControllerExtensions { internal static class NamespaceMarker { } }
 namespace Rewired.Interfaces { internal static class NamespaceMarker { } }
 namespace Rewired.Utils.Platforms.Windows { internal static class NamespaceMarker { } }

@@ -79,7 +79,11 @@ namespace Rewired {
             return true;
         }
 
-        ActionElementMap Add(int actionId, Pole pole, int elementIdentifierId, ControllerElementType elementType, AxisRange axisRange, KeyCode keyCode) {
+        internal void Clear() {
+            elementMaps.Clear();
+        }
+
+        internal ActionElementMap Add(int actionId, Pole pole, int elementIdentifierId, ControllerElementType elementType, AxisRange axisRange, KeyCode keyCode) {
             ActionElementMap map = new ActionElementMap {
                 id = nextElementMapId++,
                 actionId = actionId,

@@ -117,6 +117,20 @@ namespace Rewired {
             current = older;
             current.Clear();
             foreach (KeyValuePair<int, float> pair in live) current[pair.Key] = pair.Value;
+            // An action the host leaves unset takes the keys held on the player's enabled keyboard maps.
+            if (controllers.hasKeyboard && controllers.Keyboard.enabled) {
+                Dictionary<int, float> keys = new Dictionary<int, float>();
+                foreach (ControllerMap map in controllers.maps.GetMaps(ControllerType.Keyboard, 0)) {
+                    if (!map.enabled) continue;
+                    foreach (ActionElementMap element in map.AllMaps) {
+                        if (!Input.GetKey(element.keyCode)) continue;
+                        keys[element.actionId] = Value(keys, element.actionId) + (element.axisContribution == Pole.Positive ? 1f : -1f);
+                    }
+                }
+                foreach (KeyValuePair<int, float> pair in keys) {
+                    if (Value(current, pair.Key) == 0f) current[pair.Key] = Mathf.Clamp(pair.Value, -1f, 1f);
+                }
+            }
 
             List<int> actionIds = new List<int>(current.Keys);
             foreach (int actionId in previous.Keys) {
@@ -170,7 +184,7 @@ namespace Rewired {
 
             internal ControllerHelper(Player player) {
                 this.player = player;
-                maps = new MapHelper();
+                maps = new MapHelper(player.id);
             }
 
             public Keyboard Keyboard {
@@ -217,6 +231,11 @@ namespace Rewired {
 
         public class MapHelper {
             readonly List<ControllerMap> maps = new List<ControllerMap>();
+            readonly int playerId;
+
+            internal MapHelper(int playerId) {
+                this.playerId = playerId;
+            }
 
             ControllerMap Find(ControllerType controllerType, int controllerId, int categoryId, bool create) {
                 foreach (ControllerMap map in maps) {
@@ -262,9 +281,45 @@ namespace Rewired {
                 map.enabled = startEnabled;
             }
 
-            /// <summary>No default bindings are written headless: the maps of that controller type start over empty.</summary>
+            /// <summary>The maps of that controller type go back to the player's defaults in the input manager's data.</summary>
             public void LoadDefaultMaps(ControllerType controllerType) {
-                maps.RemoveAll(m => m.controllerType == controllerType);
+                Load(controllerType, ReInput.DefaultMaps(playerId));
+            }
+
+            /// <summary>
+            /// The bindings of the given maps of that controller type (id 0) replace the player's: its
+            /// maps of that type are emptied, then filled. A map keeps its enabled state.
+            /// </summary>
+            internal void Load(ControllerType controllerType, List<Data.MapData> data) {
+                foreach (ControllerMap map in maps) {
+                    if (map.controllerType == controllerType) map.Clear();
+                }
+                foreach (Data.MapData m in data) {
+                    if (m.controllerType != controllerType) continue;
+                    ControllerMap map = Find(controllerType, 0, m.categoryId, true);
+                    foreach (Data.ElementData e in m.buttons) {
+                        map.Add(e.actionId, e.pole, e.elementIdentifierId, ControllerElementType.Button, AxisRange.Positive, e.keyCode);
+                    }
+                }
+            }
+
+            /// <summary>The button bindings of the player's keyboard and mouse maps.</summary>
+            internal List<Data.MapData> Save() {
+                List<Data.MapData> data = new List<Data.MapData>();
+                foreach (ControllerMap map in maps) {
+                    if (map.controllerType == ControllerType.Joystick) continue;
+                    Data.MapData m = new Data.MapData { controllerType = map.controllerType, categoryId = map.categoryId };
+                    foreach (ActionElementMap element in map.GetButtonMaps()) {
+                        m.buttons.Add(new Data.ElementData {
+                            actionId = element.actionId,
+                            keyCode = element.keyCode,
+                            elementIdentifierId = element.elementIdentifierId,
+                            pole = element.axisContribution
+                        });
+                    }
+                    data.Add(m);
+                }
+                return data;
             }
 
             public ControllerMap GetMap(ControllerType controllerType, int controllerId, string categoryName, string layoutName) {

@@ -1,6 +1,7 @@
-// Stand-in for Rewired (device input, headless): the static entry. Always ready, no asset needed:
-// players, a keyboard, a mouse and no joystick (the host may add some). Once a frame it samples
-// the host-set button/axis values of every player and sends the input events.
+// Stand-in for Rewired (device input, headless): the static entry. Always ready: players, a
+// keyboard, a mouse and no joystick (the host may add some); the input manager registers the game's
+// actions and default maps when it wakes. Once a frame it samples the host-set button/axis values
+// and the held keys of every player and sends the input events.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -25,6 +26,8 @@ namespace Rewired {
         public static event Action<ControllerStatusChangedEventArgs> ControllerConnectedEvent;
         public static event Action<ControllerStatusChangedEventArgs> ControllerDisconnectedEvent;
 
+        static Data.UserData userData = new Data.UserData();
+
         static ReInput() {
             players = new PlayerHelper();
             mapping = new MappingHelper();
@@ -32,6 +35,19 @@ namespace Rewired {
             userDataStore = new UserDataStore();
             time = new TimeHelper();
             EngineLoop.AfterUpdate += Sample;
+        }
+
+        /// <summary>The input manager's data: its actions are registered, each player gets its default maps, then the saved bindings.</summary>
+        internal static void Register(Data.UserData data) {
+            userData = data;
+            foreach (Data.ActionData action in data.actions) mapping.AddAction(action.id, action.name, action.categoryId);
+            foreach (Player player in players.AllPlayers) player.controllers.maps.LoadDefaultMaps(ControllerType.Keyboard);
+            userDataStore.Load();
+        }
+
+        internal static List<Data.MapData> DefaultMaps(int playerId) {
+            Data.PlayerData player = userData.players.Find(p => p.id == playerId);
+            return player != null ? player.maps : new List<Data.MapData>();
         }
 
         /// <summary>
@@ -79,8 +95,8 @@ namespace Rewired {
         }
 
         /// <summary>
-        /// Actions and map categories. The game names its actions by id (its own enums); names are
-        /// known only once the host registers them with AddAction, so an unknown name gives null/-1.
+        /// Actions and map categories. The game names its actions by id (its own enums) and by the
+        /// names the input manager's data gives them; an unknown name gives null/-1.
         /// </summary>
         public class MappingHelper {
             readonly List<InputAction> actions = new List<InputAction>();
@@ -94,7 +110,7 @@ namespace Rewired {
                 return action;
             }
 
-            /// <summary>The action with that id; one is made on first use if the host did not register it.</summary>
+            /// <summary>The action with that id; one is made on first use if the input manager's data has none.</summary>
             public InputAction GetAction(int actionId) {
                 foreach (InputAction action in actions) {
                     if (action.id == actionId) return action;
@@ -178,12 +194,28 @@ namespace Rewired {
             }
         }
 
-        /// <summary>Saved bindings: nothing is stored headless.</summary>
+        /// <summary>Saved bindings: each player's keyboard and mouse maps, kept in PlayerPrefs.</summary>
         public class UserDataStore {
+            static string Key(Player player) {
+                return "Rewired " + player.name;
+            }
+
+            /// <summary>A player with saved bindings gets them in place of its keyboard and mouse maps.</summary>
             public void Load() {
+                foreach (Player player in players.AllPlayers) {
+                    if (!PlayerPrefs.HasKey(Key(player))) continue;
+                    Data.PlayerData saved = JsonUtility.FromJson<Data.PlayerData>(PlayerPrefs.GetString(Key(player)));
+                    player.controllers.maps.Load(ControllerType.Keyboard, saved.maps);
+                    player.controllers.maps.Load(ControllerType.Mouse, saved.maps);
+                }
             }
 
             public void Save() {
+                foreach (Player player in players.AllPlayers) {
+                    Data.PlayerData data = new Data.PlayerData { id = player.id, maps = player.controllers.maps.Save() };
+                    PlayerPrefs.SetString(Key(player), JsonUtility.ToJson(data));
+                }
+                PlayerPrefs.Save();
             }
         }
 

@@ -183,7 +183,7 @@ namespace UnityEngine
             string name = Path.GetFileName(path);
             Object asset;
             if (systemTypeInstance == typeof(GameObject) || systemTypeInstance == typeof(Object)) {
-                asset = GameObject.CreatePrefab(name);
+                asset = Prefab(name, json);
             } else if (systemTypeInstance == typeof(TextAsset)) {
                 asset = new TextAsset(json);
             } else if (typeof(ScriptableObject).IsAssignableFrom(systemTypeInstance)) {
@@ -198,6 +198,19 @@ namespace UnityEngine
             asset.name = name;
             loaded[(path, systemTypeInstance)] = asset;
             return asset;
+        }
+
+        /// <summary>A prefab: each property of its file names a component by its full type name and holds that component's fields.</summary>
+        static GameObject Prefab(string name, string json)
+        {
+            GameObject prefab = GameObject.CreatePrefab(name);
+            using var doc = JsonDocument.Parse(json);
+            foreach (JsonProperty component in doc.RootElement.EnumerateObject()) {
+                Type type = null;
+                foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies()) type ??= assembly.GetType(component.Name);
+                JsonUtility.FromJsonOverwrite(component.Value.GetRawText(), prefab.AddComponent(type));
+            }
+            return prefab;
         }
     }
 }

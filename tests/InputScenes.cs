@@ -1,43 +1,70 @@
-// Input test support: the objects of the input screens as their scenes hold them (art blank), with
-// the actions and default bindings that the input manager's data gives player 0.
+// Input test support: the objects of the input screens as their scenes hold them (art blank).
 using System;
+using System.Linq;
 using Rewired;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Object = UnityEngine.Object;
 
 namespace Tests
 {
-    /// <summary>The remap prompt of the button bindings screen and one row of it, listening for a key.</summary>
-    sealed class RemapPrompt : IDisposable
+    /// <summary>The title's options screen with its button bindings screen, whose rows come from the list item prefab.</summary>
+    sealed class BindingsScreen : IDisposable
     {
         readonly GameObject root;
-        readonly ButtonBindingsPrompt prompt;
-        readonly ButtonBindingsListItem item;
-        readonly ControllerMap world;
-        public bool Done;
+        readonly GameOptionsViewController options;
+        readonly ButtonBindingsViewController bindings;
+        public int Changes;
+        bool open;
 
-        public RemapPrompt()
+        public BindingsScreen()
         {
             Harness.Boot();
-            var maps = ReInput.players.GetPlayer(0).controllers.maps;
-            world = maps.GetMap(ControllerType.Keyboard, 0, "World", "Default");
-            // The menus' own keys are bound in the UI map by default.
-            ControllerMap ui = maps.GetMap(ControllerType.Keyboard, 0, "UI", "Default");
-            foreach (KeyCode key in new[] { KeyCode.Return, KeyCode.LeftArrow, KeyCode.Escape })
-                ui.ReplaceOrCreateElementMap(new ElementAssignment(key, ModifierKeyFlags.None, (int)GameActions.UISubmit, Pole.Positive), out _);
-            root = FrontEndScenes.Root("ButtonBindings");
-            item = FrontEndScenes.Add<ButtonBindingsListItem>(FrontEndScenes.Child(root, "Row"));
-            prompt = FrontEndScenes.Add<ButtonBindingsPrompt>(FrontEndScenes.Child(root, "Prompt"));
+            root = FrontEndScenes.Root("GameOptions");
+            FrontEndScenes.Add<EventSystem>(FrontEndScenes.Child(root, "EventSystem"));
+            GameObject rowPrefab = GameObject.CreatePrefab("ButtonBindingsListItem");
+            FrontEndScenes.Add<ButtonBindingsListItem>(rowPrefab);
+            GameObject black = FrontEndScenes.Child(root, "BlackBackground");
+            black.AddComponent<Canvas>();
+            bindings = FrontEndScenes.Add<ButtonBindingsViewController>(FrontEndScenes.Child(root, "ButtonBindings"),
+                ("listItemPrefab", rowPrefab), ("blackBackgroundCanvasGroup", black.AddComponent<CanvasGroup>()));
+            foreach (ScrollRect column in bindings.GetComponentsInChildren<ScrollRect>(true))
+                column.content = FrontEndScenes.Child(column.gameObject, "Content").GetComponent<RectTransform>();
+            options = FrontEndScenes.Add<GameOptionsViewController>(root, ("buttonBindingsController", bindings));
             root.SetActive(true);
+            ButtonBindingsViewController.OnAnyButtonBindingsChanged.AddListener(Changed);
+            options.Show();
+            Harness.Frames(30);
         }
 
-        /// <summary>As the row's submit does: the prompt for the action (named as the input manager names it) and range.</summary>
-        public void Show(GameActions action, string actionName, AxisRange range)
+        void Changed() => Changes++;
+
+        /// <summary>Options ▸ Button bindings, clicked.</summary>
+        public void OpenBindings()
         {
-            InputAction inputAction = ReInput.mapping.AddAction((int)action, actionName, 1);
-            prompt.ShowAssignmentDialog("PRESS", new ButtonBindingsViewController.AssignAction(inputAction, range), item, () => Done = true);
+            Click(InputTests.Field<Button>(InputTests.Field<TextMenuItem>(options, "buttonBindings"), "menuItemButton"));
+            Harness.Frames(30);
+            open = true;
+        }
+
+        /// <summary>The bindings screen's back button, clicked: back to the options.</summary>
+        public void CloseBindings()
+        {
+            Click(InputTests.Field<Button>(InputTests.Field<TextMenuItem>(bindings.backButton, "menuItem"), "menuItemButton"));
+            Harness.Frames(30);
+            open = false;
+        }
+
+        /// <summary>Clicks the row of the bindings screen named as the screen names it ("SPELL4", "DEFAULTS"...).</summary>
+        public void ClickRow(string name)
+        {
+            ButtonBindingsListItem row = bindings.GetComponentsInChildren<ButtonBindingsListItem>(true).First(r => r.GetAction() == name);
+            Click(InputTests.Field<Button>(row, "button"));
             Harness.Frames(2);
         }
+
+        static void Click(Component target) => EventSystem.current.Click(target.gameObject);
 
         public static void Key(KeyCode key)
         {
@@ -47,13 +74,23 @@ namespace Tests
             Harness.Frames(1);
         }
 
-        public bool Bound(GameActions action, KeyCode key, Pole pole) =>
-            Array.Exists(world.GetButtonMaps(), m => m.actionId == (int)action && m.keyCode == key && m.axisContribution == pole);
+        /// <summary>The keys of player 0's World keyboard map that press the action's pole.</summary>
+        public static KeyCode[] Keys(GameActions action, Pole pole = Pole.Positive) =>
+            ReInput.players.GetPlayer(0).controllers.maps.GetMap(ControllerType.Keyboard, 0, "World", "Default").GetButtonMaps()
+                .Where(m => m.actionId == (int)action && m.axisContribution == pole).Select(m => m.keyCode).ToArray();
 
+        /// <summary>A prompt still listening is cancelled with Escape once its warning has played; player 0 gets its default maps back.</summary>
         public void Dispose()
         {
-            foreach (ActionElementMap m in world.GetButtonMaps()) world.DeleteElementMap(m.id);
+            Harness.Frames(90);
+            Key(KeyCode.Escape);
+            if (open) CloseBindings();
+            ButtonBindingsViewController.OnAnyButtonBindingsChanged.RemoveListener(Changed);
+            options.Hide();
             Object.Destroy(root);
+            var maps = ReInput.players.GetPlayer(0).controllers.maps;
+            maps.LoadDefaultMaps(ControllerType.Keyboard);
+            maps.LoadDefaultMaps(ControllerType.Mouse);
             Harness.Frames(1);
         }
     }

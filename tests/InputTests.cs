@@ -2,7 +2,9 @@
 // input to commands, the input-state stack and cursor, console/touch switch, touch controls).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
+using Entitas;
 using Rewired;
 using UnityEngine;
 using Xunit;
@@ -219,7 +221,7 @@ namespace Tests
             Harness.Frames(2);
         }
 
-        static T Field<T>(object target, string name) =>
+        internal static T Field<T>(object target, string name) =>
             (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
 
         [Fact]
@@ -255,33 +257,63 @@ namespace Tests
         }
 
         [Fact]
-        public void J13_RemapPromptRefusesAReservedKeyThenBindsTheNextKeyToTheAction()
+        public void J13_Spell4RowRefusesAReservedKeyTakesKThatCastsKeepsItAndDefaultsPutsItBack()
         {
-            using var remap = new RemapPrompt();
-            remap.Show(GameActions.Attack, "Attack", AxisRange.Positive);
-            RemapPrompt.Key(KeyCode.Return);
-            Assert.False(remap.Bound(GameActions.Attack, KeyCode.Return, Pole.Positive));
-            Assert.False(remap.Done);
+            var (p1, _) = Heroes();
+            KeyCode[] defaults = BindingsScreen.Keys(GameActions.Spell4);
+            var slots = new List<int>();
+            IGroup<CombatEntity> spellCommands = Contexts.sharedInstance.combat.GetGroup(CombatMatcher.SpellSlot);
+            GroupChanged<CombatEntity> cast = (group, e, index, component) => { if (e.source.value == p1) slots.Add(e.spellSlot.value); };
+            using var screen = new BindingsScreen();
+            try {
+                SetState(InputState.UI);
+                screen.OpenBindings();
+                screen.ClickRow("SPELL4");
+                BindingsScreen.Key(KeyCode.Return);
+                Assert.Equal(defaults, BindingsScreen.Keys(GameActions.Spell4));
 
-            // Once the refusal has played, the prompt listens again.
-            Harness.Frames(90);
-            RemapPrompt.Key(KeyCode.K);
-            Assert.True(remap.Bound(GameActions.Attack, KeyCode.K, Pole.Positive));
-            Assert.True(remap.Done);
+                // Once the refusal has played, the prompt listens again.
+                Harness.Frames(90);
+                BindingsScreen.Key(KeyCode.K);
+                Assert.Equal(new[] { KeyCode.K }, BindingsScreen.Keys(GameActions.Spell4));
+                screen.CloseBindings();
+
+                SetState(InputState.World);
+                spellCommands.OnEntityAdded += cast;
+                Input.SetKey(KeyCode.K, true);
+                Harness.Frames(20);
+                Input.SetKey(KeyCode.K, false);
+                Harness.Frames(2);
+                Assert.Contains(3, slots);
+
+                // The next launch starts from the defaults; the screen reads the saved bindings back.
+                SetState(InputState.UI);
+                ReInput.players.GetPlayer(0).controllers.maps.LoadDefaultMaps(ControllerType.Keyboard);
+                screen.OpenBindings();
+                Assert.Equal(new[] { KeyCode.K }, BindingsScreen.Keys(GameActions.Spell4));
+
+                screen.ClickRow("DEFAULTS");
+                Assert.Equal(defaults, BindingsScreen.Keys(GameActions.Spell4));
+            } finally {
+                spellCommands.OnEntityAdded -= cast;
+                SetState(InputState.None);
+            }
         }
 
         /// <summary>Reserved keys take no other action; an arrow may go back to its own direction; Escape cancels.</summary>
         [Theory]
-        [InlineData(KeyCode.LeftArrow, GameActions.GlobalMoveHorizontal, "Move Horizontal", AxisRange.Negative, true, true)]
-        [InlineData(KeyCode.LeftArrow, GameActions.GlobalMoveHorizontal, "Move Horizontal", AxisRange.Positive, false, false)]
-        [InlineData(KeyCode.Escape, GameActions.Attack, "Attack", AxisRange.Positive, false, true)]
-        public void J13_ReservedKeysAndEscapeInTheRemapPrompt(KeyCode key, GameActions action, string name, AxisRange range, bool bound, bool closed)
+        [InlineData("LEFT", KeyCode.LeftArrow, GameActions.GlobalMoveHorizontal, Pole.Negative, true, true)]
+        [InlineData("RIGHT", KeyCode.LeftArrow, GameActions.GlobalMoveHorizontal, Pole.Positive, false, false)]
+        [InlineData("ATTACK", KeyCode.Escape, GameActions.Attack, Pole.Positive, false, true)]
+        public void J13_ReservedKeysAndEscapeInTheRemapPrompt(string row, KeyCode key, GameActions action, Pole pole, bool bound, bool closed)
         {
-            using var remap = new RemapPrompt();
-            remap.Show(action, name, range);
-            RemapPrompt.Key(key);
-            Assert.Equal(bound, remap.Bound(action, key, range == AxisRange.Negative ? Pole.Negative : Pole.Positive));
-            Assert.Equal(closed, remap.Done);
+            using var screen = new BindingsScreen();
+            screen.OpenBindings();
+            screen.ClickRow(row);
+            BindingsScreen.Key(key);
+            Assert.Equal(bound, BindingsScreen.Keys(action, pole).Contains(key));
+            Harness.Frames(2);
+            Assert.Equal(closed, screen.Changes == 1);
         }
 
         [Fact]

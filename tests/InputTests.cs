@@ -366,9 +366,6 @@ namespace Tests
             root.SetActive(true);
             bool gameMenuShown = false;
             try {
-                // The UI actions by the names the prompt looks them up by.
-                ReInput.mapping.AddAction(RewiredConsts.Action.UISubmit, "UISubmit", 2);
-                ReInput.mapping.AddAction(RewiredConsts.Action.UIExit, "UIExit", 2);
                 for (int i = 0; i < pads; i++) joysticks.Add(ReInput.controllers.AddJoystick("Pad" + i, Guid.Empty));
                 SetState(InputState.UI);
                 menu.Initialize(() => gameMenuShown = true);

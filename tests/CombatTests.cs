@@ -1,6 +1,10 @@
 // Core gameplay (jobs J19-J27): heroes and monsters spawned as a gameplay scene does, driven by the
 // commands that input and the behaviour trees give, through the game's systems and animator states.
+using BehaviorDesigner.Runtime;
+using BehaviorDesigner.Runtime.Tasks;
 using CatQuest;
+using CQ2.Code.BehaviourTree;
+using CQ2.Code.BehaviourTree.Pathfinding;
 using UnityEngine;
 using Xunit;
 
@@ -187,6 +191,99 @@ namespace Tests
                 Assert.Equal(checkpoint.p1SpawnPoint.position, gameState.checkpoint.p1position);
             } finally {
                 Object.Destroy(checkpoint.gameObject);
+                Harness.Frames(2);
+            }
+        }
+
+        /// <summary>
+        /// J29: the monster tree's attack runs until the can-attack check before it turns, so a hero in
+        /// range is hurt once per attack interval.
+        /// </summary>
+        [Fact]
+        public void MonsterTreeHurtsAHeroInRangeOncePerAttackInterval()
+        {
+            CombatWorld.SpawnHeroes();
+            GameEntity hero = Hero;
+            ExternalBehavior tree = Contexts.sharedInstance.config.gameConfig.value.monsterBehaviour;
+            var self = new SharedGameEntity { Name = Constants.Strings.GameEntity };
+            var player = new SharedGameEntity { Name = "Player1" };
+            var radius = new SharedFloat { Name = "SensorRadius" };
+            var range = new SharedFloat { Name = "AttackRange" };
+            var interval = new SharedFloat { Name = "AttackInterval" };
+            var last = new SharedFloat { Name = "LastAttackTime" };
+            tree.Root = new Sequence { Children = {
+                new GetPlayer1Entity { storeIn = player },
+                new GetSensorRadius { entity = self, storeIn = radius },
+                new SensePlayer1 { entity = self, sensorRadius = radius },
+                new GetAttackRange { entity = self, storeIn = range },
+                new GetAttackInterval { entity = self, storeIn = interval },
+                new Selector { Children = {
+                    new Sequence { abortType = AbortType.Both, Children = {
+                        new EntityIsTargetWithinDistance { entity = self, targetEntity = player, distance = range },
+                        new MonsterCanAttack { entity = self, attackInterval = interval, lastAttackTime = last },
+                        new EntityLookAt { entity = self, targetEntity = player },
+                        new EntityAttack { entity = self, targetEntity = player, lastAttackTime = last } } },
+                    new EntityMoveTowards { entity = self, targetEntity = player, followDistance = range } } } } };
+            GameEntity monster = null;
+            try {
+                hero.ReplaceHealth(Utils.GetMaxHealth(hero));
+                monster = CombatWorld.SpawnMonster(hero.position.value + new Vector3(0f, 0.8f));
+                Assert.True(Harness.RunUntil(() => hero.health.value < Utils.GetMaxHealth(hero), 60), "no hit");
+                int hits = 1, health = hero.health.value;
+                for (float end = Time.time + 2.5f * CombatWorld.Slime.attackInterval; Time.time < end; health = hero.health.value) {
+                    Harness.Frames(1);
+                    if (hero.health.value < health) hits++;
+                }
+                Assert.Equal(3, hits);
+            } finally {
+                tree.Root = null;
+                if (monster != null) {
+                    if (monster.hasBehaviorTreeController) monster.behaviorTreeController.value.Load(tree);
+                    monster.ReplaceDespawnCommand(0f);
+                }
+                hero.ReplaceHealth(Utils.GetMaxHealth(hero));
+                Harness.Frames(2);
+            }
+        }
+
+        /// <summary>
+        /// J21: the companion tree picks the nearest of the monsters in its sensor (a task reading
+        /// another task of its own copy of the tree) and attacks it.
+        /// </summary>
+        [Fact]
+        public void CompanionTreeAttacksTheNearestMonsterInItsSensor()
+        {
+            var (p1, p2) = CombatWorld.SpawnHeroes();
+            GameEntity companion = p1.isAIPlayer ? p1 : p2;
+            ExternalBehavior tree = Contexts.sharedInstance.config.gameConfig.value.companionBehaviour;
+            var self = new SharedGameEntity { Name = Constants.Strings.GameEntity };
+            var target = new SharedGameEntity { Name = "Target" };
+            var sensor = new EntityUnitsWithinSensor { entity = self };
+            tree.Root = new Sequence { Children = {
+                sensor,
+                new EntityPickNearestUnit { entity = self, task = sensor, storeIn = target },
+                new CompanionSetTarget { entity = self, targetEntity = target },
+                new CompanionAttack { entity = self, targetEntity = target } } };
+            GameEntity near = null, far = null;
+            try {
+                // Monsters of earlier tests stay listed when their exits come after their views went back to the pools.
+                companion.unitViewController.value.combatSensor.Deactivate();
+                companion.unitViewController.value.combatSensor.Activate();
+                // The companion's controller goes back to its pool and comes out with the tree.
+                companion.RemoveAIBehavior();
+                Harness.Frames(1);
+                companion.AddAIBehavior(tree);
+                far = CombatWorld.SpawnMonster(companion.position.value + new Vector3(0f, 2.8f));
+                near = CombatWorld.SpawnMonster(companion.position.value + new Vector3(1f, 0f));
+                int health = near.health.value;
+                Assert.True(Harness.RunUntil(() => near.health.value < health, 60), "near monster not hurt");
+                Assert.Contains(far, companion.unitViewController.value.combatSensor.targets);
+                Assert.Equal(near, companion.companionAIState.target);
+            } finally {
+                tree.Root = null;
+                companion.behaviorTreeController.value.Load(tree);
+                companion.companionAIState.target = null;
+                foreach (GameEntity m in new[] { near, far }) if (m != null) m.ReplaceDespawnCommand(0f);
                 Harness.Frames(2);
             }
         }

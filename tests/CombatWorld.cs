@@ -52,6 +52,8 @@ namespace Tests
             Slime.numberGoldOrbsDropped = 1;
             Slime.baseExpDrop = 10;
             Slime.numberExpOrbsDropped = 1;
+            Slime.attackInterval = 1f;
+            Slime.animatorOverrideController = UnitAnimator("OnAttackAnimationHit");
 
             config.prefabs.tracker = Prefab<TargetTrackerViewController>("Tracker");
             config.prefabs.combatText = Prefab<CombatTextBehaviour>("CombatText");
@@ -244,12 +246,15 @@ namespace Tests
             return data;
         }
 
-        /// <summary>The unit animator: Idle (default), Run, and the states whose behaviours run the game's rules.</summary>
-        static RuntimeAnimatorController UnitAnimator()
+        /// <summary>
+        /// The unit animator: Idle (default), Run, and the states whose behaviours run the game's rules.
+        /// A hero's attack clip swings by its event; a monster's marks the hit that its state swings at.
+        /// </summary>
+        static RuntimeAnimatorController UnitAnimator(string attackEvent = "OnWeaponSwing")
         {
             var controller = new RuntimeAnimatorController();
             controller.AddState("Idle");
-            controller.AddState("Attack", Clip(0.3f, "OnWeaponSwing", 0.1f), ScriptableObject.CreateInstance<UnitAttackAnimatorStateBehaviour>());
+            controller.AddState("Attack", Clip(0.3f, attackEvent, 0.1f), ScriptableObject.CreateInstance<UnitAttackAnimatorStateBehaviour>());
             controller.AddState("Roll", Clip(0.3f), ScriptableObject.CreateInstance<UnitRollAnimatorStateBehaviour>());
             controller.AddState("Hit", Clip(0.2f), ScriptableObject.CreateInstance<UnitHitAnimatorStateBehaviour>());
             controller.AddState("Die", Clip(0.3f), ScriptableObject.CreateInstance<UnitDieAnimatorStateBehaviour>());
@@ -257,6 +262,7 @@ namespace Tests
             controller.AddState("Wake", Clip(0.3f, "AnimationEvent_OnWakeAnimEnd", 0.25f), ScriptableObject.CreateInstance<UnitWakeAnimatorStateBehaviour>());
             controller.AddTransition("IsRolling", "Roll");
             controller.AddTransition("IsAttacking", "Attack");
+            controller.AddTransition("Attack", "Attack");
             controller.AddTransition("Hit", "Hit");
             controller.AddTransition("Die", "Die");
             controller.AddTransition("Swap", "Swap");

@@ -54,7 +54,7 @@ namespace BehaviorDesigner.Runtime
         void Build()
         {
             variables = new Dictionary<string, SharedVariable>();
-            root = externalBehavior != null && externalBehavior.Root != null ? externalBehavior.Root.CloneFor(this) : null;
+            root = externalBehavior != null && externalBehavior.Root != null ? externalBehavior.Root.CloneFor(this, new Dictionary<Task, Task>()) : null;
         }
 
         public void EnableBehavior()

@@ -1,4 +1,4 @@
-// Core gameplay (jobs J19-J27): heroes and monsters spawned as a gameplay scene does, driven by the
+// Core gameplay (jobs J19-J27, J29): heroes and monsters spawned as a gameplay scene does, driven by the
 // commands that input and the behaviour trees give, through the game's systems and animator states.
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;

@@ -281,9 +281,6 @@ namespace Tests
                 new CompanionAttack { entity = self, targetEntity = target } } };
             GameEntity near = null, far = null;
             try {
-                // Monsters of earlier tests stay listed when their exits come after their views went back to the pools.
-                companion.unitViewController.value.combatSensor.Deactivate();
-                companion.unitViewController.value.combatSensor.Activate();
                 // The companion's controller goes back to its pool and comes out with the tree.
                 companion.RemoveAIBehavior();
                 Harness.Frames(1);

@@ -1,5 +1,6 @@
 // The start: does the engine's part of launching the game, headless.
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -11,10 +12,13 @@ namespace Host
         /// <summary>
         /// As the engine at launch: the BeforeSceneLoad methods, the boot scene, the AfterSceneLoad
         /// methods, then the frame loop for the given number of frames (default 300) at 60 frames a second.
+        /// "--development" launches a development build (a release player otherwise).
         /// </summary>
         public static int Main(string[] args)
         {
-            int frames = args.Length > 0 ? int.Parse(args[0]) : 300;
+            var rest = new List<string>(args);
+            UnityEngine.Debug.isDebugBuild = rest.Remove("--development");
+            int frames = rest.Count > 0 ? int.Parse(rest[0]) : 300;
             Boot();
             for (int i = 0; i < frames && !Application.quitRequested; i++) {
                 EngineLoop.Step(1f / 60f);

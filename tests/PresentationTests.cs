@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using CatQuest.Data;
 using Com.LuisPedroFonseca.ProCamera2D;
+using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -151,18 +152,46 @@ namespace Tests
             Assert.Contains(log, line => line.Contains("UnlockAchievement(ps4-index=7,"));
         }
 
-        [Fact]
-        public void CheatKeysAreOffInAReleasePlayer()
+        // J58: F10 adds its thousand gold in a development build, and nothing in a release player.
+        [Theory]
+        [InlineData(true, 1000)]
+        [InlineData(false, 0)]
+        public void CheatKeysWorkOnlyInADevelopmentBuild(bool development, int goldAdded)
         {
             CombatWorld.SpawnHeroes();
             int gold = GameState.gold.value;
+            UnityEngine.Debug.isDebugBuild = development;
+            try {
+                Input.SetKey(KeyCode.F10, true);
+                Harness.Frames(1);
+                Input.SetKey(KeyCode.F10, false);
+                Harness.Frames(1);
+                Assert.Equal(gold + goldAdded, GameState.gold.value);
+            } finally {
+                UnityEngine.Debug.isDebugBuild = false;
+                GameState.ReplaceGold(gold);
+            }
+        }
 
-            Input.SetKey(KeyCode.F10, true);
-            Harness.Frames(1);
-            Input.SetKey(KeyCode.F10, false);
+        // J58: a line typed into the cloud test scene's console runs its command, and the console shows the output.
+        [Fact]
+        public void TheCloudTestConsoleRunsATypedCommandAndShowsItsOutput()
+        {
+            Harness.Boot();
+            var root = new GameObject("iCloudTest");
+            root.SetActive(false);
+            var console = root.AddComponent<GUIDebugConsole>();
+            Fill(console, 0);
+            Host.BootScene.Set(root.AddComponent<iCloudTest>(), "console", console);
+            root.SetActive(true);
             Harness.Frames(1);
 
-            Assert.Equal(gold, GameState.gold.value);
+            Field<TMP_InputField>(console, "inputField").Type("help");
+
+            string output = Field<TextMeshProUGUI>(console, "outputText").text;
+            Assert.Contains("help\nAvailable commands:\n", output.Replace("\r", ""));
+            Assert.EndsWith("kvs", output.TrimEnd());
+            UnityEngine.Object.Destroy(root);
         }
 
         [Fact]

@@ -80,8 +80,8 @@ namespace UnityEngine
 
         public static ILogger unityLogger => logger;
 
-        /// <summary>A release player.</summary>
-        public static bool isDebugBuild => false;
+        /// <summary>A release player, unless the host launches a development build.</summary>
+        public static bool isDebugBuild { get; internal set; }
 
         public static bool developerConsoleVisible { get; set; }
 

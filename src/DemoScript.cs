@@ -1,3 +1,4 @@
+using System.Collections;
 using DG.Tweening;
 using UnityEngine;
 
@@ -9,7 +10,17 @@ public class DemoScript : MonoBehaviour, IQuestCompletedListener
 
     void Start()
     {
-        Contexts.sharedInstance.quest.GetEntityWithQuestID(targetQuestId).AddQuestCompletedListener(this);
+        StartCoroutine(ListenToTargetQuest());
+    }
+
+    /// <summary>
+    /// Waits for the quest entity, as the scene's QuestSystemsRunner may start after this and make it then.
+    /// </summary>
+    IEnumerator ListenToTargetQuest()
+    {
+        var quest = Contexts.sharedInstance.quest;
+        yield return new WaitUntil(() => quest.GetEntityWithQuestID(targetQuestId) != null);
+        quest.GetEntityWithQuestID(targetQuestId).AddQuestCompletedListener(this);
     }
     
     void OnDestroy()

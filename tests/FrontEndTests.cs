@@ -308,23 +308,23 @@ namespace Tests
             CombatWorld.SpawnHeroes();
             ConfigSounds();
             QuestID target = QuestDatabase.Instance.entries[0];
-            // The quest entities are there while a gameplay scene runs (its quest runner makes them).
-            QuestEntity quest = Contexts.sharedInstance.quest.GetEntityWithQuestID(target) ?? Contexts.sharedInstance.quest.CreateQuest(target);
-            // Another test may have completed this quest already; the demo waits for it to be completed now.
-            quest.isQuestCompleted = false;
+            // The scene's quest runner, starting after the demo script, makes the quest entities anew.
+            QuestContext quests = Contexts.sharedInstance.quest;
+            foreach (QuestEntity q in quests.GetEntities().Where(q => q.hasQuestID)) q.Destroy();
             OnLoad("Demo", () => {
                 GameObject root = Root("Demo");
                 Add<DemoScript>(root, ("targetQuestId", (object)target), ("demoEndSceneData", Scene("DemoEnd")), ("sceneTransitionData", Transition));
+                root.AddComponent<QuestSystemsRunner>();
                 return root;
             });
             Assert.True(GoTo("Demo"));
             try {
-                quest.isQuestCompleted = true;
+                quests.CompleteQuest(target);
                 Harness.Frames(90);
                 Assert.Equal("Demo", SceneManager.GetActiveScene().name);
                 Assert.True(RunUntilIn("DemoEnd"));
             } finally {
-                quest.isQuestCompleted = false;
+                quests.GetEntityWithQuestID(target).isQuestCompleted = false;
                 Contexts.sharedInstance.gameState.CreateUnpauseCommand();
                 Harness.Frames(1);
             }

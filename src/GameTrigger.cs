@@ -161,16 +161,17 @@ public class GameTrigger : MonoBehaviour, IObtainedListener, IObtainedRemovedLis
 
     void CheckIfTriggerIsUnlocked()
     {
-        // Exactly one of the two quest objects is shown.
+        // Exactly one of the two quest objects is shown, each fading in or out over half a
+        // second.
         if (ScriptingUtils.IsTriggerUnlocked(this))
         {
-            if (lockedQuestObject  != null) lockedQuestObject.Hide();
-            if (unlockedQuestObject != null) unlockedQuestObject.Show();
+            if (lockedQuestObject  != null) lockedQuestObject.Hide(ticks: 1, interval: .5f);
+            if (unlockedQuestObject != null) unlockedQuestObject.Show(ticks: 1, interval: .5f);
         }
         else
         {
-            if (lockedQuestObject  != null) lockedQuestObject.Show();
-            if (unlockedQuestObject != null) unlockedQuestObject.Hide();
+            if (lockedQuestObject  != null) lockedQuestObject.Show(ticks: 1, interval: .5f);
+            if (unlockedQuestObject != null) unlockedQuestObject.Hide(ticks: 1, interval: .5f);
         }
     }
 

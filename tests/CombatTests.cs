@@ -89,6 +89,27 @@ namespace Tests
             Assert.True(Harness.RunUntil(() => monster.health.value < before, 60));
         }
 
+        /// <summary>J23: a shooter's attack fires its weapon's projectile, which flies to the hero and hurts it.</summary>
+        [Fact]
+        public void ShooterProjectileHitsTheHero()
+        {
+            CombatWorld.SpawnHeroes();
+            GameEntity hero = Hero;
+            GameEntity shooter = CombatWorld.SpawnMonster(hero.position.value + new Vector3(2f, 0f), CombatWorld.Shooter);
+            int before = hero.health.value;
+
+            shooter.aIState.target = hero;
+            shooter.ReplaceAttackCommand(Vector2.left, Time.time);
+            try {
+                Assert.True(Harness.RunUntil(() => Contexts.sharedInstance.game.GetEntities(GameMatcher.Projectile).Length > 0, 60), "no projectile");
+                Assert.True(Harness.RunUntil(() => hero.health.value < before, 60));
+            } finally {
+                // Without a behaviour tree to stop it, the shooter would keep firing: it leaves the world.
+                shooter.isDespawned = true;
+                Harness.Frames(30);
+            }
+        }
+
         /// <summary>J24: a killed monster plays its death, drops gold, and the hero picking it up raises the game's gold.</summary>
         [Fact]
         public void KilledMonsterDropsGoldThatTheHeroCollects()

@@ -13,7 +13,7 @@ namespace Tests
     {
         static bool built;
         static GameObject vfxPrefab;
-        public static UnitData Cat, Dog, Slime;
+        public static UnitData Cat, Dog, Slime, Shooter;
         public static readonly Vector3 P1 = new Vector3(10f, 0f), P2 = new Vector3(11f, 0f);
 
         /// <summary>Starts the game systems and puts the world's prefabs, pools and data in the config and pool service.</summary>
@@ -52,6 +52,17 @@ namespace Tests
             Slime.numberGoldOrbsDropped = 1;
             Slime.baseExpDrop = 10;
             Slime.numberExpOrbsDropped = 1;
+            // A shooter fires the config's ranged weapon: one projectile straight at its target.
+            Shooter = Data("SlimeShooter", 30, 5, 2f);
+            Shooter.isRanged = true;
+            Shooter.magic = 5;
+            Shooter.attackRange = 3f;
+            Shooter.projectileFiringPattern = new ProjectileFiringPattern { type = ProjectileFiringPattern.PatternType.Direct };
+            var launch = config.weaponSettings.logicalRangedWeapon.projectileLaunchParams ??= new ProjectileLaunchParams();
+            launch.projectileSkinData = ScriptableObject.CreateInstance<ProjectileSkinData_Basic>();
+            Blanks(launch.projectileSkinData, 0);
+            launch.projectileMotionData = ScriptableObject.CreateInstance<ProjectileMotionData>();
+            launch.projectileMotionData.motionPhases = new[] { new CatQuest.Projectiles.MotionPhase { driver = CatQuest.Projectiles.MotionDriverType.Guidance, speed = 10f } };
 
             config.prefabs.tracker = Prefab<TargetTrackerViewController>("Tracker");
             config.prefabs.combatText = Prefab<CombatTextBehaviour>("CombatText");
@@ -76,11 +87,11 @@ namespace Tests
             var pools = (UnityGameObjectPoolService)Contexts.sharedInstance.framework.gameObjectPoolService.value;
             pools.poolDatas = new List<UnityGameObjectPoolService.PoolData>();
             var prefabs = config.prefabs;
-            foreach (GameObject prefab in new[] { prefabs.unitViewController, Cat.prefab, Dog.prefab, Slime.prefab, prefabs.combatText,
+            foreach (GameObject prefab in new[] { prefabs.unitViewController, Cat.prefab, Dog.prefab, Slime.prefab, Shooter.prefab, prefabs.combatText,
                 prefabs.attackTell, vfxPrefab, prefabs.gold, prefabs.exp, prefabs.worldButton, prefabs.reviveBar, prefabs.healthBar, prefabs.playerArrow, prefabs.reviveCircle })
                 pools.poolDatas.Add(new UnityGameObjectPoolService.PoolData { prefab = prefab, initialSize = 0 });
             foreach (GameObject prefab in new[] { prefabs.tracker, Prefab<WorldUIQuestObjectiveViewController>("QuestObjective"),
-                Prefab<ProjectileViewController>("Projectile"), Prefab<ProjectileView>("ProjectileView") })
+                ProjectilePrefab(), Prefab<ProjectileView>("ProjectileView") })
                 pools.poolDatas.Add(new UnityGameObjectPoolService.PoolData { prefab = prefab, initialSize = 0, indexByType = true });
             pools.Initialize();
             Fill(Contexts.sharedInstance.gUI.gUIBase.value, 6);
@@ -153,10 +164,10 @@ namespace Tests
         }
 
         /// <summary>A monster as the unit spawners create it.</summary>
-        public static GameEntity SpawnMonster(Vector3 position)
+        public static GameEntity SpawnMonster(Vector3 position, UnitData data = null)
         {
             Build();
-            GameEntity monster = Contexts.sharedInstance.game.CreateMonster(Slime, 1, position, Vector2.left, 0f);
+            GameEntity monster = Contexts.sharedInstance.game.CreateMonster(data ?? Slime, 1, position, Vector2.left, 0f);
             Harness.Frames(2);
             return monster;
         }
@@ -284,6 +295,18 @@ namespace Tests
             Set(unit.tinter, "renderers", new SpriteRenderer[0]);
             unit.frontLaunchPoint = unit.backLaunchPoint = prefab.transform;
             unit.animationEventHandler = prefab.AddComponent<UnitAnimationEventHandler>();
+            return prefab;
+        }
+
+        /// <summary>A projectile: its body and trigger circle on the one object, which the controller moves.</summary>
+        static GameObject ProjectilePrefab()
+        {
+            GameObject prefab = GameObject.CreatePrefab("Projectile");
+            var controller = prefab.AddComponent<ProjectileViewController>();
+            controller.rb = prefab.AddComponent<Rigidbody2D>();
+            controller.collider = prefab.AddComponent<CircleCollider2D>();
+            controller.collider.radius = 0.2f;
+            controller.collider.isTrigger = true;
             return prefab;
         }
 

@@ -32,6 +32,46 @@ namespace Tests
             return item;
         }
 
+        static T Field<T>(object target, string name) =>
+            (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
+
+        /// <summary>Holds Submit of player 0 past the long press (a menu's press), then lets it go.</summary>
+        static void HoldSubmit()
+        {
+            Rewired.Player player = Rewired.ReInput.players.GetPlayer(0);
+            player.SetButton((int)GameActions.UISubmit, true);
+            Harness.Frames(20);
+            player.SetButton((int)GameActions.UISubmit, false);
+            Harness.Frames(30);
+        }
+
+        /// <summary>
+        /// The GUI's upgrade panel as its prefab holds it: the grid's twelve cells, the pager's page
+        /// mark, the confirmation's yes and no buttons animated (art blank).
+        /// </summary>
+        static void UpgradePanelContent(GUIBase gui)
+        {
+            var panel = Field<UpgradePanelViewControllerV2>(gui, "upgradePanelViewController");
+            var grid = Field<UpgradeGridViewController>(panel, "gridViewController");
+            if (Field<GridCellViewController[]>(grid, "gridCellViewControllers").Length == 0) {
+                FrontEndScenes.Set(grid, "gridCellViewControllers", Array.ConvertAll(new int[12], i => {
+                    GameObject cell = FrontEndScenes.Child(grid.gameObject, "Cell");
+                    cell.SetActive(false);
+                    var view = FrontEndScenes.Add<GridCellViewController>(cell);
+                    cell.SetActive(true);
+                    return view;
+                }));
+                Field<GameObject>(Field<PagerViewController>(grid, "pagerViewController"), "pageIndicatorPrefab").AddComponent<UnityEngine.UI.Image>();
+                var confirmation = Field<UpgradeConfirmationPanelViewController>(panel, "confirmationPanel");
+                foreach (string button in new[] { "Yes", "No" }) {
+                    GameObject go = Field<UnityEngine.UI.Button>(confirmation, button.ToLower() + "Button").gameObject;
+                    go.SetActive(false);
+                    FrontEndScenes.Set(confirmation, "animated" + button + "Button", FrontEndScenes.Add<AnimatedButton>(go));
+                    go.SetActive(true);
+                }
+            }
+        }
+
         static int LevelOf(EquipmentItemData data) => GameState.GetObtainedEquipment(data)?.level ?? 0;
 
         [Fact]
@@ -99,6 +139,33 @@ namespace Tests
 
             Assert.Equal(level + 1, GameState.GetObtainedSpell(Flamepurr).level);
             Assert.Same(Flamepurr, GameState.equippedSpells.dogSpells[0].data);
+        }
+
+        // J42: at Hottdoggo's, Submit on the owned sword and Submit on the confirmation buy a level for its cost in gold.
+        [Fact]
+        public void AShopUpgradeTakesItsCostInGold()
+        {
+            CombatWorld.SpawnHeroes();
+            if (LevelOf(Sword) == 0) GameState.CreateAddEquipmentCommand(Sword, 1);
+            Harness.Frames(2);
+            int level = LevelOf(Sword);
+            int cost = CatQuest.Formula.GetEquipmentUpgradeCost(level, Sword.baseUpgradeCost, 1);
+            GameState.ReplaceGold(GameState.gold.value + cost);
+            int gold = GameState.gold.value;
+            GUIBase gui = Contexts.sharedInstance.gUI.gUIBase.value;
+            UpgradePanelContent(gui);
+
+            gui.ShowUpgradePanel(UpgradePanelType.Hottdoggo);
+            Harness.Frames(30);
+            try {
+                HoldSubmit();
+                HoldSubmit();
+                Assert.Equal(gold - cost, GameState.gold.value);
+                Assert.Equal(level + 1, LevelOf(Sword));
+            } finally {
+                gui.HideUpradePanel();
+                Harness.Frames(30);
+            }
         }
 
         [Fact]

@@ -29,6 +29,10 @@ namespace Tests
                 grid.cellWidth = grid.cellHeight = 10f;
                 config.worldGridPresets.mobileWorldGridPreset = grid;
             }
+            // The map pans over the world grid's area.
+            WorldGridPreset world = config.worldGridPresets.mobileWorldGridPreset;
+            config.mapPanningSettings.minBounds = world.offset;
+            config.mapPanningSettings.maxBounds = (Vector2)world.offset + new Vector2(world.columns * world.cellWidth, world.rows * world.cellHeight);
             config.prefabs.unitViewController = UnitViewPrefab();
             config.weaponSettings.logicalMeleeWeapon ??= ScriptableObject.CreateInstance<SimpleMeleeWeaponItemData>();
             config.weaponSettings.logicalRangedWeapon ??= ScriptableObject.CreateInstance<SimpleRangedWeaponItemData>();

@@ -194,6 +194,59 @@ namespace Tests
             UnityEngine.Object.Destroy(root);
         }
 
+        // J54: the Map button opens the map tab: the camera zooms out, and a pad's stick pans the map.
+        [Fact]
+        public void TheMapButtonZoomsOutAndThePadStickPansTheMap()
+        {
+            CombatWorld.SpawnHeroes();
+            FrameworkContext framework = Contexts.sharedInstance.framework;
+            InputContext input = Contexts.sharedInstance.input;
+            SceneType sceneType = framework.sceneType.value;
+            InputSystemType inputSystem = input.inputSystemType.value;
+            framework.ReplaceSceneType(SceneType.Overworld);
+            input.ReplaceInputSystemType(InputSystemType.Console);
+            input.CreateInputStateCommand(InputStateCommand.Push, InputState.World);
+            // The overworld scene's world references, as MainOverworld sets them (this scene holds none).
+            WorldContext world = Contexts.sharedInstance.world;
+            bool ownWorld = !world.hasSunrayFader;
+            if (ownWorld) {
+                world.SetWater(null);
+                world.SetSunrayFader(null);
+                world.SetMinimapFaderManager(null);
+                world.SetCloudFaderManager(null);
+            }
+            InventoryContent();
+            Harness.Frames(1);
+            var service = (PC2DCameraService)framework.cameraService.value;
+            Transform camera = ProCamera2D.Instance.GameCamera.transform;
+            Rewired.Player player = Rewired.ReInput.players.GetPlayer(0);
+            try {
+                FrontEndScenes.Press((int)GameActions.ButtonMap);
+                Harness.Frames(60);
+                Assert.Equal(service.zoomedOutPositionZ, camera.localPosition.z, 2);
+
+                float x = camera.position.x;
+                // The pan controller reads the stick as action 26.
+                player.SetAxis(26, 1f);
+                Harness.Frames(30);
+                Assert.True(camera.position.x > x, $"{x} -> {camera.position.x}");
+            } finally {
+                player.SetAxis(26, 0f);
+                FrontEndScenes.Press((int)GameActions.ButtonMap);
+                Harness.Frames(60);
+                input.CreateInputStateCommand(InputStateCommand.Pop, InputState.None);
+                input.ReplaceInputSystemType(inputSystem);
+                framework.ReplaceSceneType(sceneType);
+                if (ownWorld) {
+                    world.RemoveWater();
+                    world.RemoveSunrayFader();
+                    world.RemoveMinimapFaderManager();
+                    world.RemoveCloudFaderManager();
+                }
+                Harness.Frames(2);
+            }
+        }
+
         [Fact]
         public void TheHudManaBarFollowsTheLeadHero()
         {
@@ -289,6 +342,25 @@ namespace Tests
             Assert.True(closed);
             Assert.False(social.IsShown());
             UnityEngine.Object.Destroy(root);
+        }
+
+        /// <summary>The inventory as its prefab holds it: the pagers' page marks are images, a character has four spell slots (art blank).</summary>
+        static void InventoryContent()
+        {
+            foreach (PagerViewController pager in Gui.GetComponentsInChildren<PagerViewController>(true)) {
+                GameObject mark = Field<GameObject>(pager, "pageIndicatorPrefab");
+                if (mark.GetComponent<Image>() == null) mark.AddComponent<Image>();
+            }
+            foreach (CharacterSpellSlotsViewController slots in Gui.GetComponentsInChildren<CharacterSpellSlotsViewController>(true)) {
+                if (Field<SpellSlot[]>(slots, "slots").Length == 4) continue;
+                FrontEndScenes.Set(slots, "slots", Array.ConvertAll(new int[4], i => {
+                    GameObject slot = FrontEndScenes.Child(slots.gameObject, "Slot");
+                    slot.SetActive(false);
+                    var view = FrontEndScenes.Add<SpellSlot>(slot);
+                    slot.SetActive(true);
+                    return view;
+                }));
+            }
         }
 
         /// <summary>Each empty serialized reference to a component gets a child holding one, as the scene holds it (art blank).</summary>

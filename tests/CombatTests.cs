@@ -1,5 +1,6 @@
-// Core gameplay (jobs J19-J27): heroes and monsters spawned as a gameplay scene does, driven by the
-// commands that input and the behaviour trees give, through the game's systems and animator states.
+// Core gameplay (jobs J19-J27, and the skins of J55): heroes and monsters spawned as a gameplay scene
+// does, driven by the commands that input and the behaviour trees give, through the game's systems and
+// animator states.
 using CatQuest;
 using UnityEngine;
 using Xunit;
@@ -122,6 +123,31 @@ namespace Tests
             Contexts.sharedInstance.combat.CreateDamage(monster, monster.health.value, DamageType.Neutral, ElementalType.Physical);
             Assert.True(Harness.RunUntil(() => !monster.isEnabled || monster.isDespawned, 300), "monster not destroyed");
             Assert.True(Harness.RunUntil(() => Contexts.sharedInstance.gameState.gold.value > gold, 600));
+        }
+
+        /// <summary>J55: a monster wears its data's skin; in the overworld a gold orb wears its area's skin, grassland below y 0, desert above.</summary>
+        [Fact]
+        public void AMonsterWearsItsSkinAndGoldWearsItsAreasSkin()
+        {
+            GameEntity monster = CombatWorld.SpawnMonster(CombatWorld.SpawnHeroes().p1.position.value + new Vector3(3f, 0f));
+            var skin = (UnitSkin_Basic)monster.unitViewController.value.model.skin;
+            Assert.Same(((CatQuest.Data.UnitSkinData_Basic)CombatWorld.Slime.skin).bodyFront, skin.bodyFront.sprite);
+
+            var framework = Contexts.sharedInstance.framework;
+            SceneType sceneType = framework.sceneType.value;
+            framework.ReplaceSceneType(SceneType.Overworld);
+            var skins = Contexts.sharedInstance.config.gameConfig.value.skins;
+            try {
+                foreach ((float y, CatQuest.Data.SkinData areaSkin) in new[] { (-5f, skins.grasslandGold), (5f, skins.desertGold) }) {
+                    var at = new Vector3(40f, y);
+                    Contexts.sharedInstance.game.CreateCollectibleDrop(Collectible.CollectibleType.GOLD, at, 1, false);
+                    Harness.Frames(2);
+                    Collectible orb = System.Array.Find(Object.FindObjectsOfType<Collectible>(), c => c.transform.position == at);
+                    Assert.Same(((CatQuest.Data.SkinData_CollectibleGold)areaSkin).gold, orb.GetComponentInChildren<SkinnedCollectibleGold>(true).gold.sprite);
+                }
+            } finally {
+                framework.ReplaceSceneType(sceneType);
+            }
         }
 
         /// <summary>J25: experience past the next level's need raises the level and the heroes' stats; exactly the need does not.</summary>

@@ -44,14 +44,17 @@ namespace Tests
             vfxPrefab.GetComponent<VFX>().animator.runtimeAnimatorController = vfxAnimator;
             Blanks(config, 3);
             var skins = config.skins;
-            skins.grasslandGold = skins.desertGold = skins.dungeonGold = ScriptableObject.CreateInstance<SkinData_CollectibleGold>();
+            // Each area's gold orbs have a look of their own (art blank).
+            skins.grasslandGold = GoldSkin();
+            skins.desertGold = GoldSkin();
+            skins.dungeonGold = GoldSkin();
             skins.grasslandExp = skins.desertExp = skins.dungeonExp = ScriptableObject.CreateInstance<SkinData_CollectibleExp>();
             config.normalWeaponAttackRange = 1.5f;
             config.playerHealthGrowthMultiplier = config.playerAttackGrowthMultiplier = 0.1f;
             config.normalWeaponChargeRange = 2f;
             config.catUnitData = Cat = Data("Cat", 100, 20, 5f);
             config.dogUnitData = Dog = Data("Dog", 100, 20, 5f);
-            Slime = Data("SlimeHumanoid", 30, 5, 2f);
+            Slime = Data("SlimeHumanoid", 30, 5, 2f, basicSkin: true);
             Slime.baseGoldDrop = 10;
             Slime.numberGoldOrbsDropped = 1;
             Slime.baseExpDrop = 10;
@@ -223,6 +226,13 @@ namespace Tests
             return prefab;
         }
 
+        static SkinData_CollectibleGold GoldSkin()
+        {
+            var skin = ScriptableObject.CreateInstance<SkinData_CollectibleGold>();
+            skin.gold = Sprite.Create(new Texture2D(8, 8), new Rect(0, 0, 8, 8), Vector2.zero);
+            return skin;
+        }
+
         /// <summary>A checkpoint of the scene: a trigger circle with the heroes' spawn points.</summary>
         public static CheckpointTrigger Checkpoint(Vector3 position)
         {
@@ -238,7 +248,7 @@ namespace Tests
             return checkpoint;
         }
 
-        static UnitData Data(string name, int health, int attack, float moveSpeed)
+        static UnitData Data(string name, int health, int attack, float moveSpeed, bool basicSkin = false)
         {
             var data = ScriptableObject.CreateInstance<UnitData>();
             data.name = name;
@@ -252,7 +262,12 @@ namespace Tests
             data.sensorRadius = 3f;
             data.aggroRadius = 4f;
             data.attackRange = 1f;
-            data.prefab = ModelPrefab(name);
+            data.prefab = ModelPrefab(name, basicSkin);
+            if (basicSkin) {
+                var skin = ScriptableObject.CreateInstance<UnitSkinData_Basic>();
+                skin.bodyFront = skin.bodyBack = Sprite.Create(new Texture2D(8, 8), new Rect(0, 0, 8, 8), Vector2.zero);
+                data.skin = skin;
+            }
             data.overrideAnimator = true;
             data.animatorOverrideController = UnitAnimator();
             Blanks(data, 0);
@@ -286,14 +301,15 @@ namespace Tests
             return clip;
         }
 
-        static GameObject ModelPrefab(string name)
+        static GameObject ModelPrefab(string name, bool basicSkin)
         {
             GameObject prefab = GameObject.CreatePrefab(name);
             var unit = prefab.AddComponent<Unit>();
             unit.container = prefab;
             unit.containerTransform = prefab.transform;
             unit.animator = prefab.AddComponent<Animator>();
-            unit.skin = prefab.AddComponent<UnitSkin>();
+            unit.skin = basicSkin ? prefab.AddComponent<UnitSkin_Basic>() : prefab.AddComponent<UnitSkin>();
+            if (basicSkin) Fill(unit.skin, 0);
             unit.bodyRenderers = new SpriteRenderer[0];
             unit.tinter = prefab.AddComponent<SpriteRendererTinter>();
             Set(unit.tinter, "renderers", new SpriteRenderer[0]);

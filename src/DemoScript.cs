@@ -14,7 +14,8 @@ public class DemoScript : MonoBehaviour, IQuestCompletedListener
     }
 
     /// <summary>
-    /// Waits for the quest entity, as the scene's QuestSystemsRunner may start after this and make it then.
+    /// Waits for the quest entity, as the scene's QuestSystemsRunner may start after this one and
+    /// make it then.
     /// </summary>
     IEnumerator ListenToTargetQuest()
     {

@@ -13,11 +13,7 @@ namespace TMPro
 
         [SerializeField] SubmitEvent m_OnSubmit = new SubmitEvent();
 
-        public SubmitEvent onSubmit
-        {
-            get => m_OnSubmit;
-            set => m_OnSubmit = value;
-        }
+        public SubmitEvent onSubmit => m_OnSubmit;
 
         /// <summary>Host input: a line typed into the field and sent with the return key.</summary>
         internal void Type(string line)

@@ -1,5 +1,6 @@
-// Core gameplay (jobs J19-J27, J29): heroes and monsters spawned as a gameplay scene does, driven by the
-// commands that input and the behaviour trees give, through the game's systems and animator states.
+// Core gameplay (jobs J19-J27, J29, and the skins of J55): heroes and monsters spawned as a gameplay
+// scene does, driven by the commands that input and the behaviour trees give, through the game's
+// systems and animator states.
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
 using CatQuest;
@@ -108,6 +109,28 @@ namespace Tests
             Assert.DoesNotContain(monster, sensor.targets);
         }
 
+        /// <summary>J23: a shooter's attack fires its weapon's projectile, which flies to the hero and hurts it.</summary>
+        [Fact]
+        public void ShooterProjectileHitsTheHero()
+        {
+            CombatWorld.SpawnHeroes();
+            GameEntity hero = Hero;
+            // On the side away from the companion, which would take the shot.
+            GameEntity shooter = CombatWorld.SpawnMonster(hero.position.value - new Vector3(2f, 0f), CombatWorld.Shooter);
+            int before = hero.health.value;
+
+            shooter.aIState.target = hero;
+            shooter.ReplaceAttackCommand(Vector2.right, Time.time);
+            try {
+                Assert.True(Harness.RunUntil(() => Contexts.sharedInstance.game.GetEntities(GameMatcher.Projectile).Length > 0, 60), "no projectile");
+                Assert.True(Harness.RunUntil(() => hero.health.value < before, 60));
+            } finally {
+                // Without a behaviour tree to stop it, the shooter would keep firing: it leaves the world.
+                shooter.isDespawned = true;
+                Harness.Frames(30);
+            }
+        }
+
         /// <summary>J24: a killed monster plays its death, drops gold, and the hero picking it up raises the game's gold.</summary>
         [Fact]
         public void KilledMonsterDropsGoldThatTheHeroCollects()
@@ -120,6 +143,31 @@ namespace Tests
             Contexts.sharedInstance.combat.CreateDamage(monster, monster.health.value, DamageType.Neutral, ElementalType.Physical);
             Assert.True(Harness.RunUntil(() => !monster.isEnabled || monster.isDespawned, 300), "monster not destroyed");
             Assert.True(Harness.RunUntil(() => Contexts.sharedInstance.gameState.gold.value > gold, 600));
+        }
+
+        /// <summary>J55: a monster wears its data's skin; in the overworld a gold orb wears its area's skin, grassland below y 0, desert above.</summary>
+        [Fact]
+        public void AMonsterWearsItsSkinAndGoldWearsItsAreasSkin()
+        {
+            GameEntity monster = CombatWorld.SpawnMonster(CombatWorld.SpawnHeroes().p1.position.value + new Vector3(3f, 0f));
+            var skin = (UnitSkin_Basic)monster.unitViewController.value.model.skin;
+            Assert.Same(((CatQuest.Data.UnitSkinData_Basic)CombatWorld.Slime.skin).bodyFront, skin.bodyFront.sprite);
+
+            var framework = Contexts.sharedInstance.framework;
+            SceneType sceneType = framework.sceneType.value;
+            framework.ReplaceSceneType(SceneType.Overworld);
+            var skins = Contexts.sharedInstance.config.gameConfig.value.skins;
+            try {
+                foreach ((float y, CatQuest.Data.SkinData areaSkin) in new[] { (-5f, skins.grasslandGold), (5f, skins.desertGold) }) {
+                    var at = new Vector3(40f, y);
+                    Contexts.sharedInstance.game.CreateCollectibleDrop(Collectible.CollectibleType.GOLD, at, 1, false);
+                    Harness.Frames(2);
+                    Collectible orb = System.Array.Find(Object.FindObjectsOfType<Collectible>(), c => c.transform.position == at);
+                    Assert.Same(((CatQuest.Data.SkinData_CollectibleGold)areaSkin).gold, orb.GetComponentInChildren<SkinnedCollectibleGold>(true).gold.sprite);
+                }
+            } finally {
+                framework.ReplaceSceneType(sceneType);
+            }
         }
 
         /// <summary>J25: experience past the next level's need raises the level and the heroes' stats; exactly the need does not.</summary>

@@ -13,7 +13,7 @@ namespace Tests
     {
         static bool built;
         static GameObject vfxPrefab;
-        public static UnitData Cat, Dog, Slime;
+        public static UnitData Cat, Dog, Slime, Shooter;
         public static readonly Vector3 P1 = new Vector3(10f, 0f), P2 = new Vector3(11f, 0f);
 
         /// <summary>Starts the game systems and puts the world's prefabs, pools and data in the config and pool service.</summary>
@@ -29,6 +29,10 @@ namespace Tests
                 grid.cellWidth = grid.cellHeight = 10f;
                 config.worldGridPresets.mobileWorldGridPreset = grid;
             }
+            // The map pans over the world grid's area.
+            WorldGridPreset world = config.worldGridPresets.mobileWorldGridPreset;
+            config.mapPanningSettings.minBounds = world.offset;
+            config.mapPanningSettings.maxBounds = (Vector2)world.offset + new Vector2(world.columns * world.cellWidth, world.rows * world.cellHeight);
             config.prefabs.unitViewController = UnitViewPrefab();
             config.weaponSettings.logicalMeleeWeapon ??= ScriptableObject.CreateInstance<SimpleMeleeWeaponItemData>();
             config.weaponSettings.logicalRangedWeapon ??= ScriptableObject.CreateInstance<SimpleRangedWeaponItemData>();
@@ -40,20 +44,34 @@ namespace Tests
             vfxPrefab.GetComponent<VFX>().animator.runtimeAnimatorController = vfxAnimator;
             Blanks(config, 3);
             var skins = config.skins;
-            skins.grasslandGold = skins.desertGold = skins.dungeonGold = ScriptableObject.CreateInstance<SkinData_CollectibleGold>();
+            // Each area's gold orbs have a look of their own (art blank).
+            skins.grasslandGold = GoldSkin();
+            skins.desertGold = GoldSkin();
+            skins.dungeonGold = GoldSkin();
             skins.grasslandExp = skins.desertExp = skins.dungeonExp = ScriptableObject.CreateInstance<SkinData_CollectibleExp>();
             config.normalWeaponAttackRange = 1.5f;
             config.playerHealthGrowthMultiplier = config.playerAttackGrowthMultiplier = 0.1f;
             config.normalWeaponChargeRange = 2f;
             config.catUnitData = Cat = Data("Cat", 100, 20, 5f);
             config.dogUnitData = Dog = Data("Dog", 100, 20, 5f);
-            Slime = Data("SlimeHumanoid", 30, 5, 2f);
+            Slime = Data("SlimeHumanoid", 30, 5, 2f, basicSkin: true);
             Slime.baseGoldDrop = 10;
             Slime.numberGoldOrbsDropped = 1;
             Slime.baseExpDrop = 10;
             Slime.numberExpOrbsDropped = 1;
             Slime.attackInterval = 1f;
             Slime.animatorOverrideController = UnitAnimator("OnAttackAnimationHit");
+            // A shooter fires the config's ranged weapon: one projectile straight at its target.
+            Shooter = Data("SlimeShooter", 30, 5, 2f);
+            Shooter.isRanged = true;
+            Shooter.magic = 5;
+            Shooter.attackRange = 3f;
+            Shooter.projectileFiringPattern = new ProjectileFiringPattern { type = ProjectileFiringPattern.PatternType.Direct };
+            var launch = config.weaponSettings.logicalRangedWeapon.projectileLaunchParams ??= new ProjectileLaunchParams();
+            launch.projectileSkinData = ScriptableObject.CreateInstance<ProjectileSkinData_Basic>();
+            Blanks(launch.projectileSkinData, 0);
+            launch.projectileMotionData = ScriptableObject.CreateInstance<ProjectileMotionData>();
+            launch.projectileMotionData.motionPhases = new[] { new CatQuest.Projectiles.MotionPhase { driver = CatQuest.Projectiles.MotionDriverType.Guidance, speed = 10f, maxSpeed = 10f } };
 
             config.prefabs.tracker = Prefab<TargetTrackerViewController>("Tracker");
             config.prefabs.combatText = Prefab<CombatTextBehaviour>("CombatText");
@@ -78,11 +96,11 @@ namespace Tests
             var pools = (UnityGameObjectPoolService)Contexts.sharedInstance.framework.gameObjectPoolService.value;
             pools.poolDatas = new List<UnityGameObjectPoolService.PoolData>();
             var prefabs = config.prefabs;
-            foreach (GameObject prefab in new[] { prefabs.unitViewController, Cat.prefab, Dog.prefab, Slime.prefab, prefabs.combatText,
+            foreach (GameObject prefab in new[] { prefabs.unitViewController, Cat.prefab, Dog.prefab, Slime.prefab, Shooter.prefab, prefabs.combatText,
                 prefabs.attackTell, vfxPrefab, prefabs.gold, prefabs.exp, prefabs.worldButton, prefabs.reviveBar, prefabs.healthBar, prefabs.playerArrow, prefabs.reviveCircle })
                 pools.poolDatas.Add(new UnityGameObjectPoolService.PoolData { prefab = prefab, initialSize = 0 });
             foreach (GameObject prefab in new[] { prefabs.tracker, Prefab<WorldUIQuestObjectiveViewController>("QuestObjective"),
-                Prefab<ProjectileViewController>("Projectile"), Prefab<ProjectileView>("ProjectileView") })
+                ProjectilePrefab(), Prefab<ProjectileView>("ProjectileView") })
                 pools.poolDatas.Add(new UnityGameObjectPoolService.PoolData { prefab = prefab, initialSize = 0, indexByType = true });
             pools.Initialize();
             Fill(Contexts.sharedInstance.gUI.gUIBase.value, 6);
@@ -155,10 +173,10 @@ namespace Tests
         }
 
         /// <summary>A monster as the unit spawners create it.</summary>
-        public static GameEntity SpawnMonster(Vector3 position)
+        public static GameEntity SpawnMonster(Vector3 position, UnitData data = null)
         {
             Build();
-            GameEntity monster = Contexts.sharedInstance.game.CreateMonster(Slime, 1, position, Vector2.left, 0f);
+            GameEntity monster = Contexts.sharedInstance.game.CreateMonster(data ?? Slime, 1, position, Vector2.left, 0f);
             Harness.Frames(2);
             return monster;
         }
@@ -210,6 +228,13 @@ namespace Tests
             return prefab;
         }
 
+        static SkinData_CollectibleGold GoldSkin()
+        {
+            var skin = ScriptableObject.CreateInstance<SkinData_CollectibleGold>();
+            skin.gold = Sprite.Create(new Texture2D(8, 8), new Rect(0, 0, 8, 8), Vector2.zero);
+            return skin;
+        }
+
         /// <summary>A checkpoint of the scene: a trigger circle with the heroes' spawn points.</summary>
         public static CheckpointTrigger Checkpoint(Vector3 position)
         {
@@ -225,7 +250,7 @@ namespace Tests
             return checkpoint;
         }
 
-        static UnitData Data(string name, int health, int attack, float moveSpeed)
+        static UnitData Data(string name, int health, int attack, float moveSpeed, bool basicSkin = false)
         {
             var data = ScriptableObject.CreateInstance<UnitData>();
             data.name = name;
@@ -239,7 +264,12 @@ namespace Tests
             data.sensorRadius = 3f;
             data.aggroRadius = 4f;
             data.attackRange = 1f;
-            data.prefab = ModelPrefab(name);
+            data.prefab = ModelPrefab(name, basicSkin);
+            if (basicSkin) {
+                var skin = ScriptableObject.CreateInstance<UnitSkinData_Basic>();
+                skin.bodyFront = skin.bodyBack = Sprite.Create(new Texture2D(8, 8), new Rect(0, 0, 8, 8), Vector2.zero);
+                data.skin = skin;
+            }
             data.overrideAnimator = true;
             data.animatorOverrideController = UnitAnimator();
             Blanks(data, 0);
@@ -277,19 +307,32 @@ namespace Tests
             return clip;
         }
 
-        static GameObject ModelPrefab(string name)
+        static GameObject ModelPrefab(string name, bool basicSkin)
         {
             GameObject prefab = GameObject.CreatePrefab(name);
             var unit = prefab.AddComponent<Unit>();
             unit.container = prefab;
             unit.containerTransform = prefab.transform;
             unit.animator = prefab.AddComponent<Animator>();
-            unit.skin = prefab.AddComponent<UnitSkin>();
+            unit.skin = basicSkin ? prefab.AddComponent<UnitSkin_Basic>() : prefab.AddComponent<UnitSkin>();
+            if (basicSkin) Fill(unit.skin, 0);
             unit.bodyRenderers = new SpriteRenderer[0];
             unit.tinter = prefab.AddComponent<SpriteRendererTinter>();
             Set(unit.tinter, "renderers", new SpriteRenderer[0]);
             unit.frontLaunchPoint = unit.backLaunchPoint = prefab.transform;
             unit.animationEventHandler = prefab.AddComponent<UnitAnimationEventHandler>();
+            return prefab;
+        }
+
+        /// <summary>A projectile: its body and trigger circle on the one object, which the controller moves.</summary>
+        static GameObject ProjectilePrefab()
+        {
+            GameObject prefab = GameObject.CreatePrefab("Projectile");
+            var controller = prefab.AddComponent<ProjectileViewController>();
+            controller.rb = prefab.AddComponent<Rigidbody2D>();
+            controller.collider = prefab.AddComponent<CircleCollider2D>();
+            controller.collider.radius = 0.2f;
+            controller.collider.isTrigger = true;
             return prefab;
         }
 

@@ -69,22 +69,8 @@ namespace Host
 
         static GameConfigData Config(CameraTransitionData transition)
         {
-            var config = Asset<GameConfigData>("GameConfig");
-            config.Version = "1.0";
-            config.BuildNumber = 1;
-            config.CFBundleVersionOSX = 1;
-            config.graphicsSettings.mobile = Asset<GraphicsSettingsPreset>("Mobile");
-            config.graphicsSettings.console = Asset<GraphicsSettingsPreset>("Console");
-            config.graphicsSettings.tvOS = Asset<GraphicsSettingsPreset>("tvOS");
-            config.graphicsSettings.Switch = Asset<GraphicsSettingsPreset>("Switch");
-            var presets = config.cameraPresets;
-            presets.SmallMobileDevice = Asset<CameraPreset>("SmallMobileDevice");
-            presets.LargeMobileDevice = Asset<CameraPreset>("LargeMobileDevice");
-            presets.NXHandheld = Asset<CameraPreset>("NXHandheld");
-            presets.NXDocked = Asset<CameraPreset>("NXDocked");
-            presets.Console = Asset<CameraPreset>("Console");
-            presets.iPhoneX = Asset<CameraPreset>("iPhoneX");
-            presets.UltraWide = Asset<CameraPreset>("UltraWide");
+            // The config's numbers and presets are data (Resources/GameConfig.json); the scene's references are set here.
+            GameConfigData config = AsRead(Resources.Load<GameConfigData>("GameConfig"));
             config.cameraTransitions.dungeon = transition;
             config.cameraTransitions.deathOfBossFadeIn = transition;
             config.cameraTransitions.deathOfBossFadeOut = transition;
@@ -92,7 +78,6 @@ namespace Host
             config.scenes.mainOverworld = Scene("MainOverworld");
             config.scenes.title = Scene("Title");
             config.scenes.intro = Scene("Intro");
-            config.panelSystemData = Asset<PanelSystemData>("PanelSystemData");
             GameObject behaviorTreeController = GameObject.CreatePrefab("BehaviorTreeController");
             Set(Add<BehaviorTreeController>(behaviorTreeController), "bt", behaviorTreeController.AddComponent<BehaviorTree>());
             config.behaviorTreeControllerPrefab = behaviorTreeController;
@@ -109,6 +94,8 @@ namespace Host
             GameObject serviceObject = Child(parent, "CameraService");
             var service = Add<PC2DCameraService>(serviceObject);
             GameObject cameraObject = Child(serviceObject, "GameCamera");
+            // In front of the ground (z 0), looking at it.
+            cameraObject.transform.localPosition = new Vector3(0f, 0f, -20f);
             var camera = Add<Camera>(cameraObject);
             Add<ProCamera2D>(cameraObject).GameCamera = camera;
             Add<ProCamera2DShake>(cameraObject);
@@ -179,6 +166,10 @@ namespace Host
             bridge.targetMarkerTransform = bridge.targetMarkerSprite.transform;
             bridge.line1 = Add<LineRenderer>(Child(bridgeObject, "Line1"));
             bridge.line2 = Add<LineRenderer>(Child(bridgeObject, "Line2"));
+            bridge.moveLineColor = Asset<ColorData>("MoveLine");
+            bridge.blockedMoveLineColor = Asset<ColorData>("BlockedMoveLine");
+            bridge.targetLineColor = Asset<ColorData>("TargetLine");
+            bridge.blockedTargetLineColor = Asset<ColorData>("BlockedTargetLine");
             return bridge;
         }
 

@@ -72,7 +72,11 @@ namespace Tests
             Contexts.sharedInstance.combat.CreateDamage(fallen, Utils.GetMaxHealth(fallen), DamageType.Neutral, ElementalType.Physical);
             Assert.True(Harness.RunUntil(() => fallen.isKilled && Hero != fallen, 60));
             Assert.False(Hero.isKilled);
+            Assert.True(Harness.RunUntil(() => Utils.HasUnitFlag(fallen.unitFlags.value, UnitFlags.DieAnimEnded), 300));
+            float fell = Time.time;
             Assert.True(Harness.RunUntil(() => !fallen.isKilled, 1800), "not revived");
+            // Revive counts start once the death has played, one count a revive interval.
+            Assert.True(Time.time - fell >= Contexts.sharedInstance.config.gameConfig.value.reviveCountInterval, $"revived after {Time.time - fell}s");
             Harness.Frames(30);
         }
 
@@ -118,6 +122,10 @@ namespace Tests
             Harness.Frames(2);
             Assert.Equal(level + levelsGained, gameState.level.value);
             Assert.Equal(levelsGained > 0, Utils.GetMaxHealth(Hero) > maxHealth);
+            if (levelsGained > 0) {
+                float growth = Contexts.sharedInstance.config.gameConfig.value.playerHealthGrowthMultiplier;
+                Assert.Equal(Formula.GetStatValue(Hero.unit.data.health, growth, level + 1), Hero.stats.health.baseValue);
+            }
             gameState.ReplaceExperience(0);
         }
 
@@ -140,6 +148,30 @@ namespace Tests
                 Assert.Equal(Utils.GetMaxHealth(hero) - healthLost, hero.health.value);
             } finally {
                 hero.unitFlags.value &= ~flags;
+                hero.ReplaceHealth(Utils.GetMaxHealth(hero));
+            }
+        }
+
+        /// <summary>J22 rule: on Story difficulty a hero's full health and the damage it takes are scaled by the story modifiers.</summary>
+        [Fact]
+        public void StoryDifficultyScalesHeroHealthAndDamageTaken()
+        {
+            CombatWorld.SpawnHeroes();
+            GameEntity hero = Hero;
+            var gameState = Contexts.sharedInstance.gameState;
+            var story = Contexts.sharedInstance.config.gameConfig.value.storyModeSettings;
+            GameDifficulty difficulty = gameState.gameDifficulty.value;
+            int normal = Utils.GetMaxHealth(hero);
+            gameState.ReplaceGameDifficulty(GameDifficulty.Story);
+            try {
+                Assert.Equal(Mathf.CeilToInt(normal * story.playerHealthModifier), Utils.GetMaxHealth(hero));
+                hero.ReplaceHealth(Utils.GetMaxHealth(hero));
+                hero.ReplaceDefence(0);
+                Contexts.sharedInstance.combat.CreateDamage(hero, 10, DamageType.Neutral, ElementalType.Physical);
+                Harness.Frames(1);
+                Assert.Equal(Utils.GetMaxHealth(hero) - Mathf.CeilToInt(10 * story.playerDamageReceivedModifier), hero.health.value);
+            } finally {
+                gameState.ReplaceGameDifficulty(difficulty);
                 hero.ReplaceHealth(Utils.GetMaxHealth(hero));
             }
         }

@@ -23,12 +23,6 @@ namespace Tests
             if (built) return;
             built = true;
             GameConfigData config = Contexts.sharedInstance.config.gameConfig.value;
-            if (config.worldGridPresets.mobileWorldGridPreset == null) {
-                var grid = ScriptableObject.CreateInstance<WorldGridPreset>();
-                grid.rows = grid.columns = 20;
-                grid.cellWidth = grid.cellHeight = 10f;
-                config.worldGridPresets.mobileWorldGridPreset = grid;
-            }
             config.prefabs.unitViewController = UnitViewPrefab();
             config.weaponSettings.logicalMeleeWeapon ??= ScriptableObject.CreateInstance<SimpleMeleeWeaponItemData>();
             config.weaponSettings.logicalRangedWeapon ??= ScriptableObject.CreateInstance<SimpleRangedWeaponItemData>();
@@ -42,9 +36,6 @@ namespace Tests
             var skins = config.skins;
             skins.grasslandGold = skins.desertGold = skins.dungeonGold = ScriptableObject.CreateInstance<SkinData_CollectibleGold>();
             skins.grasslandExp = skins.desertExp = skins.dungeonExp = ScriptableObject.CreateInstance<SkinData_CollectibleExp>();
-            config.normalWeaponAttackRange = 1.5f;
-            config.playerHealthGrowthMultiplier = config.playerAttackGrowthMultiplier = 0.1f;
-            config.normalWeaponChargeRange = 2f;
             config.catUnitData = Cat = Data("Cat", 100, 20, 5f);
             config.dogUnitData = Dog = Data("Dog", 100, 20, 5f);
             Slime = Data("SlimeHumanoid", 30, 5, 2f);
@@ -69,6 +60,9 @@ namespace Tests
             Set(healthBar, "layoutElements", Array.ConvertAll(new int[4], i => Child(healthBar.gameObject, "Layout").AddComponent<UnityEngine.UI.LayoutElement>()));
             config.prefabs.playerArrow = Prefab<WorldUIPlayerArrrowViewController>("PlayerArrow");
             config.prefabs.reviveCircle = Prefab<WorldUIReviveCircleViewController>("ReviveCircle");
+            var reviveCircle = config.prefabs.reviveCircle.GetComponent<WorldUIReviveCircleViewController>();
+            Set(reviveCircle, "reviveCircleIn", new AnimationClip { name = "ReviveCircleIn", length = 0.3f });
+            Set(reviveCircle, "reviveCircleOut", new AnimationClip { name = "ReviveCircleOut", length = 0.3f });
             config.prefabs.fullscreenImagePanelPrefab = Prefab<FullscreenImagePanel>("FullscreenImagePanel");
             InventoryConfig.Instance.inventoryViewControllerPrefab = Prefab<InventoryViewControllerV2>("Inventory");
             InventoryConfig.Instance.upgradePanelViewControllerPrefab = Prefab<UpgradePanelViewControllerV2>("UpgradePanel");
@@ -181,7 +175,7 @@ namespace Tests
         static GameObject Prefab<T>(string name) where T : Component
         {
             GameObject prefab = GameObject.CreatePrefab(name);
-            if (typeof(T).Name.Contains("UI") || typeof(T).Name.Contains("Panel") || typeof(T).Name.Contains("Text")) prefab.AddComponent<RectTransform>();
+            if (typeof(T).Name.Contains("UI") || typeof(T).Name.Contains("Panel") || typeof(T).Name.Contains("Text") || typeof(T).Name.Contains("Tracker")) prefab.AddComponent<RectTransform>();
             T component = prefab.AddComponent<T>();
             JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(component), component);
             Fill(component, 6);

@@ -397,11 +397,12 @@ namespace Tests
                 Harness.Frames(1);
 
                 Tap(ground);
-                Assert.True(p1.hasRollCommand);
+                // The roll state may take the command in the frame it is given.
+                Assert.True(p1.hasRollCommand || p1.isRolling);
             } finally {
                 SetState(InputState.None);
                 InputCtx.ReplaceInputSystemType(InputSystemType.Console);
-                Harness.Frames(1);
+                Harness.RunUntil(() => !p1.isRolling, 120);
             }
         }
     }

@@ -25,12 +25,6 @@ namespace Tests
             if (built) return;
             built = true;
             GameConfigData config = C.config.gameConfig.value;
-            if (config.worldGridPresets.mobileWorldGridPreset == null) {
-                var grid = ScriptableObject.CreateInstance<WorldGridPreset>();
-                (grid.rows, grid.columns, grid.cellWidth, grid.cellHeight) = (20, 20, 10f, 10f);
-                grid.offset = new Vector3(-100f, -100f);
-                config.worldGridPresets.mobileWorldGridPreset = grid;
-            }
             if (config.prefabs.unitViewController == null) Pool(config.prefabs.unitViewController = UnitViewPrefab());
             config.weaponSettings.logicalMeleeWeapon ??= ScriptableObject.CreateInstance<SimpleMeleeWeaponItemData>();
             config.weaponSettings.logicalRangedWeapon ??= ScriptableObject.CreateInstance<SimpleRangedWeaponItemData>();
@@ -212,6 +206,25 @@ namespace Tests
         {
             C.game.RemoveTrigger(trigger);
             UnityEngine.Object.Destroy(trigger.gameObject);
+        }
+
+        // A cave scene's controller, its spawn points at the heroes, holding the given objects; woken as the scene loads.
+        public static SceneController CaveScene(params GameObject[] content)
+        {
+            var go = new GameObject("Cave_001");
+            go.SetActive(false);
+            var scene = go.AddComponent<SceneController>();
+            Set(scene, "sceneData", SceneDatabase.Instance.entries.Find(s => s.sceneName == "Cave_001"));
+            Set(scene, "questsContainer", Child(go, "Quests"));
+            Set(scene, "npcsContainer", Child(go, "NPCs"));
+            for (int id = 0; id < 2; id++) {
+                Transform spawn = Child(go, "P" + (id + 1)).transform;
+                spawn.position = C.game.GetEntityWithPlayerId(id).position.value;
+                Set(scene, id == 0 ? "p1SpawnPoint" : "p2SpawnPoint", spawn);
+            }
+            foreach (GameObject g in content) g.transform.SetParent(go.transform, true);
+            go.SetActive(true);
+            return scene;
         }
 
         // Player 0 presses Attack in the world input state.

@@ -113,7 +113,7 @@ namespace Tests
             Assert.DoesNotContain(monster, sensor.targets);
         }
 
-        /// <summary>J23: a shooter's attack fires its weapon's projectile, which flies to the hero and hurts it.</summary>
+        /// <summary>J23: a shooter's attack fires its weapon's projectile, which flies through the sensors to the hero's hitbox and hurts it.</summary>
         [Fact]
         public void ShooterProjectileHitsTheHero()
         {
@@ -127,7 +127,10 @@ namespace Tests
             shooter.ReplaceAttackCommand(Vector2.right, Time.time);
             try {
                 Assert.True(Harness.RunUntil(() => Contexts.sharedInstance.game.GetEntities(GameMatcher.Projectile).Length > 0, 60), "no projectile");
+                GameEntity projectile = Contexts.sharedInstance.game.GetEntities(GameMatcher.Projectile)[0];
                 Assert.True(Harness.RunUntil(() => hero.health.value < before, 60));
+                // It hits at the hitbox, not where it first enters the hero's collector.
+                Assert.True(Vector2.Distance(projectile.projectileState.currentPosition, hero.position.value) < 1f);
             } finally {
                 // Without a behaviour tree to stop it, the shooter would keep firing: it leaves the world.
                 shooter.isDespawned = true;

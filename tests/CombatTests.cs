@@ -95,7 +95,13 @@ namespace Tests
             int before = monster.health.value;
 
             hero.ReplaceAttackCommand(Vector2.right, Time.time);
-            Assert.True(Harness.RunUntil(() => monster.health.value < before, 60));
+            try {
+                Assert.True(Harness.RunUntil(() => monster.health.value < before, 60));
+            } finally {
+                // A monster left beside the hero would turn the next test's interact press into an attack.
+                monster.ReplaceDespawnCommand(0f);
+                Harness.Frames(2);
+            }
         }
 
         /// <summary>J21/J30 rule: a monster near the companion is its sensor's target once, and a despawned one leaves the sensor at once.</summary>
@@ -174,6 +180,8 @@ namespace Tests
                 }
             } finally {
                 framework.ReplaceSceneType(sceneType);
+                monster.ReplaceDespawnCommand(0f);
+                Harness.Frames(2);
             }
         }
 

@@ -156,8 +156,6 @@ namespace Tests
                 hero.ReplaceAttackRange(config.normalWeaponAttackRange);
                 hero.ReplaceChargeRange(config.normalWeaponChargeRange);
                 hero.unitViewController.value.model.animator.runtimeAnimatorController = data.animatorOverrideController;
-                hero.unitViewController.value.collectorBox.radius = 2.5f;
-                hero.unitViewController.value.collectorBox.isTrigger = hero.unitViewController.value.hitbox.isTrigger = true;
             }
             return (p1, p2);
         }
@@ -326,7 +324,8 @@ namespace Tests
             return prefab;
         }
 
-        static GameObject UnitViewPrefab()
+        /// <summary>A unit's view: body and mover, hitbox, clickbox, collector and its combat and aggro sensors.</summary>
+        internal static GameObject UnitViewPrefab()
         {
             GameObject prefab = GameObject.CreatePrefab("UnitViewController");
             var view = prefab.AddComponent<UnitViewController>();

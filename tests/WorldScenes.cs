@@ -25,7 +25,7 @@ namespace Tests
             if (built) return;
             built = true;
             GameConfigData config = C.config.gameConfig.value;
-            if (config.prefabs.unitViewController == null) Pool(config.prefabs.unitViewController = UnitViewPrefab());
+            if (config.prefabs.unitViewController == null) Pool(config.prefabs.unitViewController = CombatWorld.UnitViewPrefab());
             config.weaponSettings.logicalMeleeWeapon ??= ScriptableObject.CreateInstance<SimpleMeleeWeaponItemData>();
             config.weaponSettings.logicalRangedWeapon ??= ScriptableObject.CreateInstance<SimpleRangedWeaponItemData>();
             ConfigAssets(config, 0);
@@ -325,36 +325,6 @@ namespace Tests
             var tinter = go.AddComponent<SpriteRendererTinter>();
             Set(tinter, "renderers", new SpriteRenderer[0]);
             return tinter;
-        }
-
-        static GameObject UnitViewPrefab()
-        {
-            GameObject prefab = GameObject.CreatePrefab("WorldUnitView");
-            var view = prefab.AddComponent<UnitViewController>();
-            view.transform = prefab.transform;
-            view.rb = prefab.AddComponent<Rigidbody2D>();
-            view.rbCollider = prefab.AddComponent<CircleCollider2D>();
-            view.hitbox = Child(prefab, "Hitbox").AddComponent<CircleCollider2D>();
-            GameObject clickboxContainer = Child(prefab, "ClickboxContainer");
-            Set(view, "clickboxContainer", clickboxContainer.transform);
-            view.clickbox = Child(clickboxContainer, "Clickbox").AddComponent<SphereCollider>();
-            GameObject collector = Child(prefab, "Collector");
-            collector.layer = Constants.Layer.Collector;
-            view.collectorBox = collector.AddComponent<CircleCollider2D>();
-            view.combatSensor = Sensor<CombatSensor>(prefab);
-            view.combatSensor.trigger = view.combatSensor.GetComponent<GameTrigger>();
-            var aggro = Sensor<AggroSensor>(prefab);
-            Set(aggro, "trigger", aggro.GetComponent<GameTrigger>());
-            Set(view, "aggroSensor", aggro);
-            return prefab;
-        }
-
-        static T Sensor<T>(GameObject parent) where T : Component
-        {
-            GameObject go = Child(parent, typeof(T).Name);
-            go.AddComponent<CircleCollider2D>();
-            go.AddComponent<GameTrigger>();
-            return go.AddComponent<T>();
         }
 
         public static GameObject Child(GameObject parent, string name)

@@ -11,7 +11,7 @@ using UnityStandardAssets.ImageEffects;
 
 namespace Host
 {
-    static class BootScene
+    static partial class BootScene
     {
         /// <summary>
         /// PreBootStrap (active), the splash (inactive until PreBootStrap shows it) and Bootstrap with its
@@ -54,13 +54,14 @@ namespace Host
             particles.transform = particles.gameObject.transform;
             particles.followTransform = ProCamera2DOf(bootstrapObject).transform;
             bootstrap.particleSystemService = particles;
-            Add<UnityGameObjectPoolService>(Child(bootstrapObject, "GameObjectPoolService"));
+            Add<UnityGameObjectPoolService>(Child(bootstrapObject, "GameObjectPoolService")).poolDatas = PoolList(bootstrap.config);
             bootstrap.guiBasePrefab = GUIBasePrefab();
             GameObject worldUI = Child(bootstrapObject, "WorldUI");
             bootstrap.worldUIViewController = Add<WorldUIViewController>(worldUI);
             var healthBarCanvas = Add<Canvas>(UIChild(worldUI, "HealthBarCanvas"));
             healthBarCanvas.worldCamera = ProCamera2DOf(bootstrapObject).GameCamera;
             Set(bootstrap.worldUIViewController, "healthBarCanvas", healthBarCanvas);
+            Fill(bootstrap.worldUIViewController, 6);
             Set(bootstrap, "rewiredInputManagerPrefab", Resources.Load("Rewired Input Manager"));
             bootstrap.touchKitBridge = touchKitBridge;
 
@@ -85,6 +86,7 @@ namespace Host
             config.companionBehaviour = Asset<ExternalBehaviorTree>("CompanionBehaviour");
             config.monsterBehaviour = Asset<ExternalBehaviorTree>("MonsterBehaviour");
             config.npcMoverBehaviour = Asset<ExternalBehaviorTree>("NPCMoverBehaviour");
+            ConfigAssets(config);
             return config;
         }
 
@@ -143,6 +145,9 @@ namespace Host
             Set(skillUI, "timerCircle", Add<Image>(UIChild(skill, "TimerCircle")));
             hudController.skillUI = skillUI;
             guiBase.hUDController = hudController;
+            // The panels, the HUD's and the GUI base's other references: blank children as the prefab holds them.
+            Fill(guiBase, 6);
+            guiBase.panelCollection.blackMask.gameObject.AddComponent<Canvas>();
             return prefab;
         }
 
@@ -242,7 +247,7 @@ namespace Host
         }
 
         /// <summary>A game script or asset with its fields as the engine reads them from a file: no null lists, arrays or nested data.</summary>
-        static T AsRead<T>(T obj)
+        internal static T AsRead<T>(T obj)
         {
             if (obj.GetType().Assembly == typeof(Bootstrap).Assembly) JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(obj), obj);
             return obj;

@@ -2,7 +2,6 @@
 // art blank) and feeds input the way the host does.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using CatQuest.Data;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -55,21 +54,6 @@ namespace Tests
             return RunUntilIn(sceneName);
         }
 
-        /// <summary>The boot scene's game config holds a sound asset for each of its sounds (art and audio blank).</summary>
-        public static void ConfigSounds()
-        {
-            GameConfigData config = Contexts.sharedInstance.config.gameConfig.value;
-            foreach (object holder in new object[] { config, config.sounds }) {
-                foreach (FieldInfo f in holder.GetType().GetFields()) {
-                    if (f.FieldType == typeof(SoundData) && (SoundData)f.GetValue(holder) == null) {
-                        var sound = ScriptableObject.CreateInstance<SoundData>();
-                        sound.name = f.Name;
-                        f.SetValue(holder, sound);
-                    }
-                }
-            }
-        }
-
         /// <summary>Presses and releases a Rewired action of player 0, a frame each.</summary>
         public static void Press(int actionId)
         {
@@ -92,61 +76,12 @@ namespace Tests
         /// (by field name), the rest of its object references filled with blank children, assets and
         /// objects, as the scene file would hold them.
         /// </summary>
-        public static T Add<T>(GameObject go, params (string field, object value)[] values) where T : Component =>
-            (T)Add(go, typeof(T), values, 10);
-
-        static Component Add(GameObject go, Type type, (string field, object value)[] values, int depth)
+        public static T Add<T>(GameObject go, params (string field, object value)[] values) where T : Component
         {
-            Component c = go.GetComponent(type);
-            if (c == null) {
-                c = go.AddComponent(type);
-                if (type.Assembly == typeof(Bootstrap).Assembly) JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(c), c);
-            }
+            T c = go.GetComponent<T>() ?? Host.BootScene.AsRead(go.AddComponent<T>());
             foreach ((string field, object value) in values) Set(c, field, value);
-            Fill(c, depth);
+            Host.BootScene.Fill(c, 10);
             return c;
-        }
-
-        public static void Fill(Component target, int depth) => Fill(target, depth, new HashSet<object>());
-
-        static void Fill(Component owner, int depth, HashSet<object> seen)
-        {
-            if (depth <= 0 || !seen.Add(owner)) return;
-            object target = owner;
-            for (Type t = target.GetType(); t != null && t.Assembly == typeof(Bootstrap).Assembly; t = t.BaseType) {
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-                    if (f.IsNotSerialized || f.IsInitOnly) continue;
-                    object current = f.GetValue(target);
-                    if (current is Component existing && existing != null && existing.GetType().Assembly == typeof(Bootstrap).Assembly) Fill(existing, depth - 1, seen);
-                    if (current is UnityEngine.Object o ? o != null : current != null) continue;
-                    Type ft = f.FieldType;
-                    if (ft == typeof(GameObject)) {
-                        f.SetValue(target, Child(owner.gameObject, f.Name));
-                    } else if (ft == typeof(Transform) || ft == typeof(RectTransform)) {
-                        f.SetValue(target, Child(owner.gameObject, f.Name).transform);
-                    } else if (typeof(Component).IsAssignableFrom(ft) && Ancestor(owner, ft) is Component parent) {
-                        // A reference up the hierarchy (a menu's scene, a panel's controller).
-                        f.SetValue(target, parent);
-                    } else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract) {
-                        f.SetValue(target, Add(Child(owner.gameObject, f.Name), ft, Array.Empty<(string, object)>(), depth - 1));
-                    } else if (typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract) {
-                        var asset = ScriptableObject.CreateInstance(ft);
-                        asset.name = f.Name;
-                        JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(asset), asset);
-                        f.SetValue(target, asset);
-                    }
-                }
-            }
-        }
-
-        static Component Ancestor(Component c, Type type)
-        {
-            for (Transform t = c.transform; t != null; t = t.parent) {
-                Component found = t.gameObject.GetComponent(type);
-                if (found != null) return found;
-            }
-            return null;
         }
 
         public static GameObject Child(GameObject parent, string name)

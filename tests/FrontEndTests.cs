@@ -114,7 +114,6 @@ namespace Tests
         public void ThePrologueGoesToTheTitleWhenSkippedOrWhenItsAnimationEnds(bool skip)
         {
             Harness.Boot();
-            ConfigSounds();
             CutsceneAnimationEventHandler handler = null;
             OnLoad("Prologue", () => {
                 GameObject root = Root("Prologue");
@@ -135,7 +134,6 @@ namespace Tests
         public void TheIntroShowsTheSkipHintOnTheFirstPressAndSkipsToTheOverworldOnTheNext()
         {
             Harness.Boot();
-            ConfigSounds();
             CanvasGroup hint = null;
             OnLoad("Intro", () => {
                 GameObject root = Root("Intro");
@@ -167,7 +165,6 @@ namespace Tests
                 Add<DemoEndScene>(root);
                 return root;
             });
-            Fill(Contexts.sharedInstance.gUI.gUIBase.value.panelCollection, 3);
             Assert.True(GoTo("DemoEnd"));
             Harness.Frames(70);
             try {
@@ -187,7 +184,6 @@ namespace Tests
         public void OnTheTitleAnyButtonThenSoloNewGameInTheFirstSlotStartsTheIntro()
         {
             Harness.Boot();
-            ConfigSounds();
             // The title screen runs with the game systems stopped, as after leaving a gameplay scene.
             bool started = Bootstrap.AreGameSystemsStarted();
             if (started) Bootstrap.StopGameSystems();
@@ -267,7 +263,6 @@ namespace Tests
         public void EnteringTheOverworldStartsTheGameLoadsTheSaveAndSpawnsBothHeroesAtTheCheckpoint()
         {
             CombatWorld.Build();
-            ConfigSounds();
             try {
                 // As on the title screen: the systems are stopped and the chosen save is set.
                 Bootstrap.StopGameSystems();
@@ -306,7 +301,6 @@ namespace Tests
         public void TheDemoEndsTwoSecondsAfterItsTargetQuestIsCompleted()
         {
             CombatWorld.SpawnHeroes();
-            ConfigSounds();
             QuestID target = QuestDatabase.Instance.entries[0];
             // The scene's quest runner, starting after the demo script, makes the quest entities anew.
             QuestContext quests = Contexts.sharedInstance.quest;

@@ -23,14 +23,8 @@ namespace Tests
             Harness.Boot();
             root = FrontEndScenes.Root("GameOptions");
             FrontEndScenes.Add<EventSystem>(FrontEndScenes.Child(root, "EventSystem"));
-            GameObject rowPrefab = GameObject.CreatePrefab("ButtonBindingsListItem");
-            FrontEndScenes.Add<ButtonBindingsListItem>(rowPrefab);
-            GameObject black = FrontEndScenes.Child(root, "BlackBackground");
-            black.AddComponent<Canvas>();
-            bindings = FrontEndScenes.Add<ButtonBindingsViewController>(FrontEndScenes.Child(root, "ButtonBindings"),
-                ("listItemPrefab", rowPrefab), ("blackBackgroundCanvasGroup", black.AddComponent<CanvasGroup>()));
-            foreach (ScrollRect column in bindings.GetComponentsInChildren<ScrollRect>(true))
-                column.content = FrontEndScenes.Child(column.gameObject, "Content").GetComponent<RectTransform>();
+            bindings = FrontEndScenes.Add<ButtonBindingsViewController>(FrontEndScenes.Child(root, "ButtonBindings"));
+            Host.BootScene.BindingsScreen(bindings);
             options = FrontEndScenes.Add<GameOptionsViewController>(root, ("buttonBindingsController", bindings));
             root.SetActive(true);
             ButtonBindingsViewController.OnAnyButtonBindingsChanged.AddListener(Changed);

@@ -83,10 +83,6 @@ namespace Tests
             CombatWorld.SpawnHeroes();
             if (EventSystem.current == null) new GameObject("EventSystem").AddComponent<EventSystem>();
             var panel = Gui.panelCollection.confirmation;
-            GameObject mask = Gui.panelCollection.blackMask.gameObject;
-            if (mask.GetComponent<Canvas>() == null) mask.AddComponent<Canvas>();
-            var config = Contexts.sharedInstance.config.gameConfig.value;
-            config.messagePanelAppearSFX ??= ScriptableObject.CreateInstance<SoundData>();
             bool? answered = null;
             bool closed = false;
 
@@ -181,7 +177,7 @@ namespace Tests
             var root = new GameObject("iCloudTest");
             root.SetActive(false);
             var console = root.AddComponent<GUIDebugConsole>();
-            Fill(console, 0);
+            Host.BootScene.Fill(console, 1);
             Host.BootScene.Set(root.AddComponent<iCloudTest>(), "console", console);
             root.SetActive(true);
             Harness.Frames(1);
@@ -215,7 +211,6 @@ namespace Tests
                 world.SetMinimapFaderManager(null);
                 world.SetCloudFaderManager(null);
             }
-            InventoryContent();
             Harness.Frames(1);
             var service = (PC2DCameraService)framework.cameraService.value;
             Transform camera = ProCamera2D.Instance.GameCamera.transform;
@@ -319,13 +314,11 @@ namespace Tests
         {
             CombatWorld.SpawnHeroes();
             if (EventSystem.current == null) new GameObject("EventSystem").AddComponent<EventSystem>();
-            InventoryConfig.Instance.pageChangedSFX ??= ScriptableObject.CreateInstance<SoundData>();
-            InventoryConfig.Instance.buttonSFX ??= ScriptableObject.CreateInstance<SoundData>();
             var root = new GameObject("SocialMedia");
             root.SetActive(false);
             root.AddComponent<RectTransform>();
             var social = root.AddComponent<SocialMediaViewController>();
-            Fill(social, 4);
+            Host.BootScene.Fill(social, 5);
             root.SetActive(true);
             bool closed = false;
             social.OnClose.AddListener(() => closed = true);
@@ -342,44 +335,6 @@ namespace Tests
             Assert.True(closed);
             Assert.False(social.IsShown());
             UnityEngine.Object.Destroy(root);
-        }
-
-        /// <summary>The inventory as its prefab holds it: the pagers' page marks are images, a character has four spell slots (art blank).</summary>
-        static void InventoryContent()
-        {
-            foreach (PagerViewController pager in Gui.GetComponentsInChildren<PagerViewController>(true)) {
-                GameObject mark = Field<GameObject>(pager, "pageIndicatorPrefab");
-                if (mark.GetComponent<Image>() == null) mark.AddComponent<Image>();
-            }
-            foreach (CharacterSpellSlotsViewController slots in Gui.GetComponentsInChildren<CharacterSpellSlotsViewController>(true)) {
-                if (Field<SpellSlot[]>(slots, "slots").Length == 4) continue;
-                FrontEndScenes.Set(slots, "slots", Array.ConvertAll(new int[4], i => {
-                    GameObject slot = FrontEndScenes.Child(slots.gameObject, "Slot");
-                    slot.SetActive(false);
-                    var view = FrontEndScenes.Add<SpellSlot>(slot);
-                    slot.SetActive(true);
-                    return view;
-                }));
-            }
-        }
-
-        /// <summary>Each empty serialized reference to a component gets a child holding one, as the scene holds it (art blank).</summary>
-        static void Fill(Component c, int depth)
-        {
-            const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-            for (Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType) {
-                foreach (FieldInfo f in t.GetFields(flags)) {
-                    if (!typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType.IsAbstract) continue;
-                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null || f.GetValue(c) is Component v && v != null) continue;
-                    var go = new GameObject(f.Name);
-                    go.transform.SetParent(c.transform, false);
-                    if (f.FieldType != typeof(Transform)) go.AddComponent<RectTransform>();
-                    Component added = go.GetComponent(f.FieldType) ?? go.AddComponent(f.FieldType);
-                    if (added.GetType().Assembly == typeof(Bootstrap).Assembly) JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(added), added);
-                    f.SetValue(c, added);
-                    if (depth > 0 && added is MonoBehaviour) Fill(added, depth - 1);
-                }
-            }
         }
     }
 }

@@ -1,0 +1,346 @@
+// The start: the assets that the boot scene's config, GUI base and pool service reference (art blank).
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using CatQuest.Data;
+using CatQuest.Projectiles;
+using Gardaro.Core;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Host
+{
+    static partial class BootScene
+    {
+        static GameObject vfxPrefab;
+
+        /// <summary>
+        /// The config asset's prefabs, skins, logical weapons, hero unit data, and its sounds, effects and
+        /// text animations as blank assets; InventoryConfig's panel prefabs.
+        /// </summary>
+        static void ConfigAssets(GameConfigData config)
+        {
+            vfxPrefab = Prefab<VFX>("VFX");
+            var vfxAnimator = new RuntimeAnimatorController();
+            vfxAnimator.AddState("Idle");
+            vfxAnimator.AddState("Play", Clip(0.2f), ScriptableObject.CreateInstance<VFXActiveAnimatorStateBehaviour>());
+            vfxAnimator.AddTransition("Play", "Play");
+            vfxPrefab.GetComponent<VFX>().animator.runtimeAnimatorController = vfxAnimator;
+            Blanks(config, 3);
+
+            GameConfigData.Prefabs prefabs = config.prefabs;
+            prefabs.unitViewController = UnitViewPrefab();
+            prefabs.spellViewController = Prefab<SpellViewController>("SpellViewController");
+            prefabs.caveChest = ChestPrefab();
+            prefabs.gold = Orb("Gold", Collectible.CollectibleType.GOLD);
+            prefabs.exp = Orb("Exp", Collectible.CollectibleType.EXP);
+            prefabs.worldButton = Prefab<WorldUIButtonViewController>("WorldButton");
+            prefabs.reviveBar = Prefab<WorldUIReviveBarViewController>("ReviveBar");
+            prefabs.healthBar = Prefab<WorldUIHealthBarViewControllerV2>("HealthBar");
+            var healthBar = prefabs.healthBar.GetComponent<WorldUIHealthBarViewControllerV2>();
+            Set(healthBar, "digits", Array.ConvertAll(new int[10], i => BlankSprite()));
+            GameObject[] digits = Array.ConvertAll(new int[4], i => UIChild(healthBar.gameObject, "Digit"));
+            Set(healthBar, "levelNumber", Array.ConvertAll(digits, d => d.AddComponent<Image>()));
+            Set(healthBar, "layoutElements", Array.ConvertAll(digits, d => d.AddComponent<LayoutElement>()));
+            prefabs.playerArrow = Prefab<WorldUIPlayerArrrowViewController>("PlayerArrow");
+            prefabs.reviveCircle = Prefab<WorldUIReviveCircleViewController>("ReviveCircle");
+            var reviveCircle = prefabs.reviveCircle.GetComponent<WorldUIReviveCircleViewController>();
+            Set(reviveCircle, "reviveCircleIn", new AnimationClip { name = "ReviveCircleIn", length = 0.3f });
+            Set(reviveCircle, "reviveCircleOut", new AnimationClip { name = "ReviveCircleOut", length = 0.3f });
+            prefabs.attackTell = Prefab<AttackTell>("AttackTell");
+            prefabs.combatText = Prefab<CombatTextBehaviour>("CombatText");
+            prefabs.tracker = Prefab<TargetTrackerViewController>("Tracker");
+            prefabs.fullscreenImagePanelPrefab = Prefab<FullscreenImagePanel>("FullscreenImagePanel");
+            InventoryConfig.Instance.inventoryViewControllerPrefab = InventoryPrefab();
+            InventoryConfig.Instance.upgradePanelViewControllerPrefab = Prefab<UpgradePanelViewControllerV2>("UpgradePanel");
+            Blanks(InventoryConfig.Instance, 0);
+
+            GameConfigData.Skins skins = config.skins;
+            skins.grasslandGold = GoldSkin();
+            skins.desertGold = GoldSkin();
+            skins.dungeonGold = GoldSkin();
+            skins.grasslandExp = skins.desertExp = skins.dungeonExp = Asset<SkinData_CollectibleExp>("Exp");
+            skins.grasslandChestboxSkin = skins.grasslandNormalChestSkin = skins.grasslandGoldChestSkin = Asset<ChestSkinData>("GrasslandChest");
+            skins.desertChestboxSkin = skins.desertNormalChestSkin = skins.desertGoldChestSkin = Asset<ChestSkinData>("DesertChest");
+
+            // The logical ranged weapon fires one projectile at a time, guided to its target.
+            config.weaponSettings.logicalMeleeWeapon = Asset<SimpleMeleeWeaponItemData>("LogicalMeleeWeapon");
+            var ranged = Asset<SimpleRangedWeaponItemData>("LogicalRangedWeapon");
+            ProjectileLaunchParams launch = ranged.projectileLaunchParams ??= new ProjectileLaunchParams();
+            launch.projectileSkinData = Asset<ProjectileSkinData_Basic>("Projectile");
+            Blanks(launch.projectileSkinData, 0);
+            launch.projectileMotionData = Asset<ProjectileMotionData>("Projectile");
+            launch.projectileMotionData.motionPhases = new[] { new MotionPhase { driver = MotionDriverType.Guidance, speed = 10f, maxSpeed = 10f } };
+            config.weaponSettings.logicalRangedWeapon = ranged;
+
+            config.catUnitData = HeroData("CatUnitData");
+            config.dogUnitData = HeroData("DogUnitData");
+        }
+
+        /// <summary>The pool service's pools: the config's pooled prefabs, the heroes' models, and the views the game asks for by type.</summary>
+        static List<UnityGameObjectPoolService.PoolData> PoolList(GameConfigData config)
+        {
+            var pools = new List<UnityGameObjectPoolService.PoolData>();
+            GameConfigData.Prefabs p = config.prefabs;
+            foreach (GameObject prefab in new[] { p.unitViewController, config.catUnitData.prefab, config.dogUnitData.prefab, p.spellViewController, p.caveChest,
+                p.combatText, p.attackTell, vfxPrefab, p.gold, p.exp, p.worldButton, p.reviveBar, p.healthBar, p.playerArrow, p.reviveCircle })
+                pools.Add(new UnityGameObjectPoolService.PoolData { prefab = prefab, initialSize = 0 });
+            foreach (GameObject prefab in new[] { p.tracker, Prefab<WorldUIQuestObjectiveViewController>("QuestObjective"), ProjectilePrefab(), Prefab<ProjectileView>("ProjectileView") })
+                pools.Add(new UnityGameObjectPoolService.PoolData { prefab = prefab, initialSize = 0, indexByType = true });
+            return pools;
+        }
+
+        /// <summary>A hero's unit data (Resources) with its model and animator.</summary>
+        static UnitData HeroData(string path)
+        {
+            UnitData data = AsRead(Resources.Load<UnitData>(path));
+            data.prefab = UnitModel(path.Replace("UnitData", ""));
+            data.animatorOverrideController = UnitAnimator();
+            Blanks(data, 0);
+            return data;
+        }
+
+        /// <summary>A unit's model: container, animator, skin, tinter, launch points and animation event handler.</summary>
+        internal static GameObject UnitModel(string name, bool basicSkin = false)
+        {
+            GameObject prefab = GameObject.CreatePrefab(name);
+            var unit = prefab.AddComponent<Unit>();
+            unit.container = prefab;
+            unit.containerTransform = prefab.transform;
+            unit.animator = prefab.AddComponent<Animator>();
+            unit.skin = basicSkin ? prefab.AddComponent<UnitSkin_Basic>() : prefab.AddComponent<UnitSkin>();
+            if (basicSkin) Fill(unit.skin, 1);
+            unit.bodyRenderers = new SpriteRenderer[0];
+            unit.tinter = prefab.AddComponent<SpriteRendererTinter>();
+            Set(unit.tinter, "renderers", new SpriteRenderer[0]);
+            unit.frontLaunchPoint = unit.backLaunchPoint = prefab.transform;
+            unit.animationEventHandler = prefab.AddComponent<UnitAnimationEventHandler>();
+            return prefab;
+        }
+
+        /// <summary>
+        /// The unit animator: Idle (default), and the states whose behaviours run the game's rules. A
+        /// hero's attack clip swings by its event; a monster's marks the hit that its state swings at.
+        /// </summary>
+        internal static RuntimeAnimatorController UnitAnimator(string attackEvent = "OnWeaponSwing")
+        {
+            var controller = new RuntimeAnimatorController();
+            controller.AddState("Idle");
+            controller.AddState("Attack", Clip(0.3f, (attackEvent, 0.1f)), ScriptableObject.CreateInstance<UnitAttackAnimatorStateBehaviour>());
+            controller.AddState("Roll", Clip(0.3f), ScriptableObject.CreateInstance<UnitRollAnimatorStateBehaviour>());
+            controller.AddState("Hit", Clip(0.2f), ScriptableObject.CreateInstance<UnitHitAnimatorStateBehaviour>());
+            controller.AddState("Die", Clip(0.3f), ScriptableObject.CreateInstance<UnitDieAnimatorStateBehaviour>());
+            controller.AddState("Swap", Clip(0.3f, ("AnimationEvent_OnTeleportOutEnd", 0.1f)), ScriptableObject.CreateInstance<UnitSwapAnimatorStateBehaviour>());
+            controller.AddState("Wake", Clip(0.3f, ("AnimationEvent_OnWakeAnimEnd", 0.25f)), ScriptableObject.CreateInstance<UnitWakeAnimatorStateBehaviour>());
+            controller.AddTransition("IsRolling", "Roll");
+            controller.AddTransition("IsAttacking", "Attack");
+            controller.AddTransition("Attack", "Attack");
+            controller.AddTransition("Hit", "Hit");
+            controller.AddTransition("Die", "Die");
+            controller.AddTransition("Swap", "Swap");
+            controller.AddTransition("Wake", "Wake");
+            return controller;
+        }
+
+        /// <summary>A blank clip of the given length that raises its events at their times.</summary>
+        internal static AnimationClip Clip(float length, params (string name, float time)[] events)
+        {
+            var clip = new AnimationClip { length = length };
+            foreach ((string name, float time) in events) clip.AddEvent(new AnimationEvent { functionName = name, time = time, intParameter = 1 });
+            return clip;
+        }
+
+        /// <summary>A unit's view: body and mover, hitbox, clickbox, collector and its combat and aggro sensors.</summary>
+        static GameObject UnitViewPrefab()
+        {
+            GameObject prefab = GameObject.CreatePrefab("UnitViewController");
+            var view = prefab.AddComponent<UnitViewController>();
+            view.transform = prefab.transform;
+            view.rb = prefab.AddComponent<Rigidbody2D>();
+            view.rbCollider = prefab.AddComponent<CircleCollider2D>();
+            view.hitbox = Child(prefab, "Hitbox").AddComponent<CircleCollider2D>();
+            GameObject clickboxContainer = Child(prefab, "ClickboxContainer");
+            Set(view, "clickboxContainer", clickboxContainer.transform);
+            view.clickbox = Child(clickboxContainer, "Clickbox").AddComponent<SphereCollider>();
+            GameObject collector = Child(prefab, "Collector");
+            collector.layer = Constants.Layer.Collector;
+            view.collectorBox = collector.AddComponent<CircleCollider2D>();
+            view.collectorBox.radius = 2.5f;
+            view.collectorBox.isTrigger = view.hitbox.isTrigger = true;
+            view.combatSensor = Sensor<CombatSensor>(prefab, "CombatSensor", out GameTrigger combatTrigger);
+            view.combatSensor.trigger = combatTrigger;
+            Set(Sensor<AggroSensor>(prefab, "AggroSensor", out GameTrigger aggroTrigger), "trigger", aggroTrigger);
+            Set(view, "aggroSensor", prefab.GetComponentInChildren<AggroSensor>(true));
+            return prefab;
+        }
+
+        static T Sensor<T>(GameObject parent, string name, out GameTrigger trigger) where T : Component
+        {
+            GameObject go = Child(parent, name);
+            go.AddComponent<CircleCollider2D>();
+            trigger = go.AddComponent<GameTrigger>();
+            return go.AddComponent<T>();
+        }
+
+        /// <summary>A gold or exp orb: trigger collider, idle and collect clips; the collect clip's event collects it.</summary>
+        static GameObject Orb(string name, Collectible.CollectibleType type)
+        {
+            GameObject prefab = GameObject.CreatePrefab(name);
+            prefab.layer = Constants.Layer.Collectible;
+            var collider = prefab.AddComponent<CircleCollider2D>();
+            collider.radius = 0.3f;
+            collider.isTrigger = true;
+            var animation = prefab.AddComponent<Animation>();
+            string key = type == Collectible.CollectibleType.GOLD ? "gold" : "exp";
+            animation.AddClip(new AnimationClip { length = 1f }, key);
+            animation.AddClip(Clip(0.2f, ("OnCollect", 0.1f)), key + "_collect");
+            var collectible = AsRead(prefab.AddComponent<Collectible>());
+            collectible.type = type;
+            Set(collectible, "animation", animation);
+            Fill(collectible, 2);
+            prefab.AddComponent<CollectibleAnimationEventHandler>().collectible = collectible;
+            return prefab;
+        }
+
+        /// <summary>The cave chest: its open and close clips raise the chest's events.</summary>
+        static GameObject ChestPrefab()
+        {
+            GameObject prefab = GameObject.CreatePrefab("CaveChest");
+            var animator = prefab.AddComponent<Animator>();
+            animator.runtimeAnimatorController = new RuntimeAnimatorController();
+            animator.runtimeAnimatorController.AddState("chest_idle");
+            const string On = "AnimationEvent_OnChest";
+            animator.runtimeAnimatorController.AddState("chest_open", Clip(0.5f, (On + "Opened", 0.1f), ("AnimationEvent_OnShowItemReward", 0.2f), (On + "OpenAnimEnd", 0.3f)));
+            animator.runtimeAnimatorController.AddState("chest_close", Clip(0.3f, (On + "CloseAnimEnd", 0.1f)));
+            var view = AsRead(prefab.AddComponent<ChestViewController>());
+            Set(view, "animator", animator);
+            Fill(view, 2);
+            return prefab;
+        }
+
+        /// <summary>The inventory: the pagers' page marks are images, a character has four spell slots.</summary>
+        static GameObject InventoryPrefab()
+        {
+            GameObject prefab = Prefab<InventoryViewControllerV2>("Inventory");
+            foreach (PagerViewController pager in prefab.GetComponentsInChildren<PagerViewController>(true)) {
+                FieldInfo mark = typeof(PagerViewController).GetField("pageIndicatorPrefab", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                ((GameObject)mark.GetValue(pager)).AddComponent<Image>();
+            }
+            foreach (ButtonBindingsViewController bindings in prefab.GetComponentsInChildren<ButtonBindingsViewController>(true)) BindingsScreen(bindings);
+            foreach (CharacterSpellSlotsViewController slots in prefab.GetComponentsInChildren<CharacterSpellSlotsViewController>(true)) {
+                Set(slots, "slots", Array.ConvertAll(new int[4], i => {
+                    SpellSlot slot = Add<SpellSlot>(UIChild(slots.gameObject, "Slot"));
+                    Fill(slot, 6);
+                    return slot;
+                }));
+            }
+            return prefab;
+        }
+
+        /// <summary>A button bindings screen: its rows' prefab, each column's content, and the black background's canvas.</summary>
+        internal static void BindingsScreen(ButtonBindingsViewController bindings)
+        {
+            GameObject row = GameObject.CreatePrefab("ButtonBindingsListItem");
+            Fill(Add<ButtonBindingsListItem>(row), 10);
+            Set(bindings, "listItemPrefab", row);
+            if (bindings.blackBackgroundCanvasGroup.GetComponent<Canvas>() == null) bindings.blackBackgroundCanvasGroup.gameObject.AddComponent<Canvas>();
+            foreach (ScrollRect column in bindings.GetComponentsInChildren<ScrollRect>(true))
+                column.content = UIChild(column.gameObject, "Content").GetComponent<RectTransform>();
+        }
+
+        /// <summary>A projectile: its body and trigger circle on the one object, which the controller moves.</summary>
+        static GameObject ProjectilePrefab()
+        {
+            GameObject prefab = GameObject.CreatePrefab("Projectile");
+            var controller = prefab.AddComponent<ProjectileViewController>();
+            controller.rb = prefab.AddComponent<Rigidbody2D>();
+            controller.collider = prefab.AddComponent<CircleCollider2D>();
+            controller.collider.radius = 0.2f;
+            controller.collider.isTrigger = true;
+            return prefab;
+        }
+
+        static SkinData_CollectibleGold GoldSkin()
+        {
+            var skin = Asset<SkinData_CollectibleGold>("Gold");
+            skin.gold = BlankSprite();
+            return skin;
+        }
+
+        static Sprite BlankSprite() => Sprite.Create(new Texture2D(8, 8), new Rect(0, 0, 8, 8), Vector2.zero);
+
+        /// <summary>A prefab holding the game's component, its references filled as the prefab file holds them.</summary>
+        static GameObject Prefab<T>(string name) where T : Component
+        {
+            GameObject prefab = GameObject.CreatePrefab(name);
+            if (typeof(T).Name.Contains("UI") || typeof(T).Name.Contains("Panel") || typeof(T).Name.Contains("Text") || typeof(T).Name.Contains("Tracker")) prefab.AddComponent<RectTransform>();
+            Fill(Add<T>(prefab), 6);
+            return prefab;
+        }
+
+        /// <summary>The sounds, effects, colours and text animations of a config or data object as blank assets.</summary>
+        static void Blanks(object target, int depth)
+        {
+            foreach (FieldInfo f in target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public)) {
+                Type ft = f.FieldType;
+                if (ft == typeof(SoundData) || ft == typeof(VFXData) || ft == typeof(CombatTextAnimation) || ft == typeof(ColorConfigData) || ft == typeof(ColorData) || ft == typeof(TMPro.TMP_ColorGradient)) {
+                    if (f.GetValue(target) as UnityEngine.Object != null) continue;
+                    var blank = AsRead(ScriptableObject.CreateInstance(ft == typeof(CombatTextAnimation) ? typeof(DamageTextAnimation) : ft));
+                    blank.name = f.Name;
+                    if (blank is VFXData vfx) vfx.prefab = vfxPrefab;
+                    f.SetValue(target, blank);
+                } else if (depth > 0 && ft.IsClass && ft.Assembly == typeof(Bootstrap).Assembly && !typeof(UnityEngine.Object).IsAssignableFrom(ft) && f.GetValue(target) is object nested) {
+                    Blanks(nested, depth - 1);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Fills a game script as its scene or prefab file holds it: each unset object reference gets the
+        /// ancestor that holds one, or a blank child holding the asked component (filled in turn), or a blank
+        /// asset. The GUI base makes its inventory from InventoryConfig's prefab when the scene leaves it unset.
+        /// </summary>
+        internal static void Fill(Component target, int depth) => Fill(target, depth, new HashSet<object>());
+
+        static void Fill(Component owner, int depth, HashSet<object> seen)
+        {
+            if (depth <= 0 || !seen.Add(owner)) return;
+            for (Type t = owner.GetType(); t != null && t.Assembly == typeof(Bootstrap).Assembly; t = t.BaseType) {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+                    if (f.IsNotSerialized || f.IsInitOnly) continue;
+                    object current = f.GetValue(owner);
+                    if (current is Component existing && existing != null && existing.GetType().Assembly == typeof(Bootstrap).Assembly) Fill(existing, depth - 1, seen);
+                    if (current is UnityEngine.Object o ? o != null : current != null) continue;
+                    Type ft = f.FieldType;
+                    if (owner is GUIBase && ft == typeof(InventoryViewControllerV2)) continue;
+                    if (ft == typeof(GameObject)) {
+                        f.SetValue(owner, UIChild(owner.gameObject, f.Name));
+                    } else if (ft == typeof(Transform) || ft == typeof(RectTransform)) {
+                        f.SetValue(owner, UIChild(owner.gameObject, f.Name).transform);
+                    } else if (typeof(Component).IsAssignableFrom(ft) && Ancestor(owner, ft) is Component parent) {
+                        // A reference up the hierarchy (a menu's scene, a panel's controller).
+                        f.SetValue(owner, parent);
+                    } else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract) {
+                        Component added = AsRead(UIChild(owner.gameObject, f.Name).AddComponent(ft));
+                        f.SetValue(owner, added);
+                        Fill(added, depth - 1, seen);
+                    } else if (typeof(ScriptableObject).IsAssignableFrom(ft) && !ft.IsAbstract) {
+                        ScriptableObject asset = AsRead(ScriptableObject.CreateInstance(ft));
+                        asset.name = f.Name;
+                        f.SetValue(owner, asset);
+                    }
+                }
+            }
+        }
+
+        static Component Ancestor(Component c, Type type)
+        {
+            for (Transform t = c.transform; t != null; t = t.parent) {
+                Component found = t.gameObject.GetComponent(type);
+                if (found != null) return found;
+            }
+            return null;
+        }
+    }
+}

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using Entitas;
 using Rewired;
+using TMPro;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -345,7 +346,8 @@ namespace Tests
 
         /// <summary>
         /// Title ▸ Co-op opens the controller prompt: with two pads a button on the second gives it to
-        /// player 2, Cancel leaves the game solo; with one pad the warning shows until Submit.
+        /// player 2, Cancel leaves the game solo; with one pad the warning shows until Submit, in the
+        /// game's language.
         /// </summary>
         [Theory]
         [InlineData(2, RewiredConsts.Action.UISubmit, true)]
@@ -361,6 +363,8 @@ namespace Tests
             bool wasPlaying = player2.isPlaying;
             var joysticks = new List<Joystick>();
             Canvas prompt = Object.FindObjectOfType<ControllerPrompt>().GetComponent<Canvas>();
+            TextMeshProUGUI message = Field<TextMeshProUGUI>(prompt.GetComponent<ControllerPrompt>(), "messageBoxText");
+            string language = I2.Loc.LocalizationManager.CurrentLanguage;
             GameObject root = FrontEndScenes.Root("GameModeMenu");
             var menu = FrontEndScenes.Add<TitleSceneGameModeMenu>(root);
             root.SetActive(true);
@@ -384,7 +388,20 @@ namespace Tests
                 Assert.Equal(joined, gameMenuShown);
                 Assert.Equal(joined ? GameMode.TwoPlayer : GameMode.SinglePlayer, gameState.gameMode.value);
                 Assert.Equal(InputState.UI, InputCtx.inputState.value);
+                if (pads == 1) {
+                    // The warning was in English; opened again after the language is changed, as the
+                    // language select changes it, it is in that language.
+                    Assert.Equal("Co-op needs two controllers. Please connect a second controller.", message.text);
+                    system.SetButton(actionId, false);
+                    LocalizationHelper.SetLanguage("Japanese");
+                    menu.HandleInput(0, UIInputActions.Submit);
+                    Harness.Frames(30);
+                    system.SetButton(actionId, true);
+                    Assert.True(Harness.RunUntil(() => !prompt.enabled, 60));
+                    Assert.Equal("協力プレイにはコントローラーが2つ必要です。2つ目のコントローラーを接続してください。", message.text);
+                }
             } finally {
+                LocalizationHelper.SetLanguage(language);
                 system.SetButton(actionId, false);
                 system.controllers.lastActiveController = null;
                 menu.TearDown();

@@ -203,6 +203,13 @@ namespace Host
             bridge.blockedMoveLineColor = Asset<ColorData>("BlockedMoveLine");
             bridge.targetLineColor = Asset<ColorData>("TargetLine");
             bridge.blockedTargetLineColor = Asset<ColorData>("BlockedTargetLine");
+            // The skill ring: held half a second (the skill UI's own trigger time) within the inner radius of
+            // player 1, released between the outer and max radii. Radii in pixels of the 1920-wide design
+            // screen; the max is the skill UI's own, 350 tripled.
+            bridge.triggerTime = 0.5f;
+            bridge.innerRadius = 100f;
+            bridge.outerRadius = 150f;
+            bridge.maxRadius = 1050f;
             return bridge;
         }
 

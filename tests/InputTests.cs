@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Com.LuisPedroFonseca.ProCamera2D;
 using Entitas;
 using Rewired;
 using UnityEngine;
@@ -345,13 +346,15 @@ namespace Tests
 
         /// <summary>
         /// Title ▸ Co-op opens the controller prompt: with two pads a button on the second gives it to
-        /// player 2, Cancel leaves the game solo; with one pad the warning shows until Submit.
+        /// player 2, Cancel leaves the game solo; with one pad the warning shows until Submit. A pad
+        /// plugged in after the first was unplugged has an id of its own and is given alone.
         /// </summary>
         [Theory]
         [InlineData(2, RewiredConsts.Action.UISubmit, true)]
         [InlineData(2, RewiredConsts.Action.UIExit, false)]
         [InlineData(1, RewiredConsts.Action.UISubmit, false)]
-        public void J14_CoopGivesPlayer2ThePadThatPressesAButton(int pads, int actionId, bool joined)
+        [InlineData(2, RewiredConsts.Action.UISubmit, true, true)]
+        public void J14_CoopGivesPlayer2ThePadThatPressesAButton(int pads, int actionId, bool joined, bool replugged = false)
         {
             Heroes();
             var gameState = Contexts.sharedInstance.gameState;
@@ -367,6 +370,13 @@ namespace Tests
             bool gameMenuShown = false;
             try {
                 for (int i = 0; i < pads; i++) joysticks.Add(ReInput.controllers.AddJoystick("Pad" + i, Guid.Empty));
+                if (replugged) {
+                    Joystick unplugged = joysticks[0];
+                    ReInput.controllers.RemoveJoystick(unplugged);
+                    joysticks.RemoveAt(0);
+                    joysticks.Add(ReInput.controllers.AddJoystick("Pad" + pads, Guid.Empty));
+                    Assert.Equal(3, joysticks.Select(j => j.id).Append(unplugged.id).Distinct().Count());
+                }
                 SetState(InputState.UI);
                 menu.Initialize(() => gameMenuShown = true);
                 menu.Show();
@@ -439,6 +449,10 @@ namespace Tests
                 Harness.Frames(1);
                 Assert.True(InputCtx.hasInputMoveTarget);
                 Assert.False(InputCtx.hasInputSelectedGameEntity);
+                // The touched point of the ground (z 0), as the start's camera sees it.
+                Ray ray = ProCamera2D.Instance.GameCamera.ScreenPointToRay(ground);
+                Vector3 touched = ray.GetPoint(-ray.origin.z / ray.direction.z);
+                Assert.True(Vector3.Distance(touched, InputCtx.inputMoveTarget.value.position) < 0.01f);
                 TouchKit.SetTouch(0, ground, TouchPhase.Ended);
                 Harness.Frames(1);
 

@@ -146,6 +146,7 @@ namespace Rewired {
 
         public class ControllerHelper {
             readonly List<Joystick> joysticks = new List<Joystick>();
+            int nextJoystickId;
 
             public Keyboard Keyboard { get; private set; }
             public Mouse Mouse { get; private set; }
@@ -159,9 +160,9 @@ namespace Rewired {
                 get { return joysticks; }
             }
 
-            /// <summary>Host input: connects a pad and raises ControllerConnectedEvent.</summary>
+            /// <summary>Host input: connects a pad, with an id that no pad has had, and raises ControllerConnectedEvent.</summary>
             internal Joystick AddJoystick(string name, Guid hardwareTypeGuid) {
-                Joystick joystick = new Joystick(joysticks.Count, name, hardwareTypeGuid);
+                Joystick joystick = new Joystick(nextJoystickId++, name, hardwareTypeGuid);
                 joysticks.Add(joystick);
                 if (ControllerConnectedEvent != null) ControllerConnectedEvent(new ControllerStatusChangedEventArgs(name, joystick.id, ControllerType.Joystick));
                 return joystick;

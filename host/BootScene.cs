@@ -141,6 +141,12 @@ namespace Host
             Set(skillUI, "backgroundCanvas", Add<CanvasGroup>(UIChild(skill, "Background")));
             Set(skillUI, "innerCircle", Add<Image>(UIChild(skill, "InnerCircle")));
             Set(skillUI, "timerCircle", Add<Image>(UIChild(skill, "TimerCircle")));
+            // The ring's four spell orbs, in the order of the spell slots: up, right, down, left.
+            foreach (string direction in new[] { "Up", "Right", "Down", "Left" }) {
+                var orb = Add<SkillOrb2>(UIChild(skill, "Orb" + direction));
+                Set(orb, "image", Add<Image>(orb.gameObject));
+                Set(orb, "costText", Add<TextMeshProUGUI>(UIChild(orb.gameObject, "Cost")));
+            }
             hudController.skillUI = skillUI;
             guiBase.hUDController = hudController;
             return prefab;

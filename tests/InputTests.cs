@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using CatQuest.Data;
 using Com.LuisPedroFonseca.ProCamera2D;
 using Entitas;
 using Rewired;
@@ -463,6 +464,50 @@ namespace Tests
                 SetState(InputState.None);
                 InputCtx.ReplaceInputSystemType(InputSystemType.Console);
                 Harness.RunUntil(() => !p1.isRolling, 120);
+            }
+        }
+
+        /// <summary>A hold on player 1 opens the skill ring; sliding out to the right and letting go casts the right slot's spell.</summary>
+        [Fact]
+        public void J18_HoldOnPlayer1OpensTheSkillRingAndASlideCastsThatDirectionsSpell()
+        {
+            var (p1, _) = Heroes();
+            var gameState = Contexts.sharedInstance.gameState;
+            GUIBase gui = Contexts.sharedInstance.gUI.gUIBase.value;
+            SpellData spell = SpellDatabase.Instance.entries[0];
+            Owner owner = gameState.isPlayer1Cat ? Owner.Cat : Owner.Dog;
+            var cast = new List<SpellData>();
+            IGroup<CombatEntity> spellCommands = Contexts.sharedInstance.combat.GetGroup(CombatMatcher.SpellCommand);
+            GroupChanged<CombatEntity> onCast = (group, e, index, component) => { if (e.source.value == p1) cast.Add(e.spellData.data); };
+            // The ring centres on player 1, half its height up, as the start's camera shows it.
+            Vector2 center = ProCamera2D.Instance.GameCamera.WorldToScreenPoint(p1.position.value + Vector3.up * p1.size.value.y / 2f);
+            if (spell.vfx == null) WorldScenes.SpellPrefabs(spell, 2f);
+            try {
+                gameState.CreateAddSpellCommand(spell, 1);
+                Harness.Frames(1);
+                // Slot 1 is the ring's right.
+                gameState.CreateEquipSpellCommand(spell, owner, 1);
+                InputCtx.ReplaceInputSystemType(InputSystemType.Touch);
+                SetState(InputState.World);
+                spellCommands.OnEntityAdded += onCast;
+                TouchKit.SetTouch(0, center, TouchPhase.Began);
+                Assert.True(Harness.RunUntil(() => gui.skillUIShowing, 60));
+                Vector2 right = center + new Vector2(Screen.width / 4f, 0f);
+                TouchKit.SetTouch(0, right, TouchPhase.Moved);
+                Harness.Frames(1);
+                TouchKit.SetTouch(0, right, TouchPhase.Ended);
+                Harness.Frames(1);
+                Assert.Equal(new[] { spell }, cast);
+                Assert.False(gui.skillUIShowing);
+            } finally {
+                spellCommands.OnEntityAdded -= onCast;
+                TouchKit.SetTouch(0, center, TouchPhase.Ended);
+                Harness.Frames(1);
+                gameState.CreateUnequipSpellCommand(owner, 1);
+                gameState.CreateRemoveSpellCommand(spell, 1);
+                SetState(InputState.None);
+                InputCtx.ReplaceInputSystemType(InputSystemType.Console);
+                Harness.Frames(2);
             }
         }
     }

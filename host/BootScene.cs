@@ -143,6 +143,12 @@ namespace Host
             Set(skillUI, "backgroundCanvas", Add<CanvasGroup>(UIChild(skill, "Background")));
             Set(skillUI, "innerCircle", Add<Image>(UIChild(skill, "InnerCircle")));
             Set(skillUI, "timerCircle", Add<Image>(UIChild(skill, "TimerCircle")));
+            // The ring's four spell orbs, in the order of the spell slots: up, right, down, left.
+            foreach (string direction in new[] { "Up", "Right", "Down", "Left" }) {
+                var orb = Add<SkillOrb2>(UIChild(skill, "Orb" + direction));
+                Set(orb, "image", Add<Image>(orb.gameObject));
+                Set(orb, "costText", Add<TextMeshProUGUI>(UIChild(orb.gameObject, "Cost")));
+            }
             hudController.skillUI = skillUI;
             guiBase.hUDController = hudController;
             // The panels, the HUD's and the GUI base's other references: blank children as the prefab holds them.
@@ -208,6 +214,13 @@ namespace Host
             bridge.blockedMoveLineColor = Asset<ColorData>("BlockedMoveLine");
             bridge.targetLineColor = Asset<ColorData>("TargetLine");
             bridge.blockedTargetLineColor = Asset<ColorData>("BlockedTargetLine");
+            // The skill ring: held half a second (the skill UI's own trigger time) within the inner radius of
+            // player 1, released between the outer and max radii. Radii in pixels of the 1920-wide design
+            // screen; the max is the skill UI's own, 350 tripled.
+            bridge.triggerTime = 0.5f;
+            bridge.innerRadius = 100f;
+            bridge.outerRadius = 150f;
+            bridge.maxRadius = 1050f;
             return bridge;
         }
 

@@ -4,6 +4,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using CatQuest.Data;
+using Com.LuisPedroFonseca.ProCamera2D;
 using Entitas;
 using Rewired;
 using TMPro;
@@ -347,13 +349,15 @@ namespace Tests
         /// <summary>
         /// Title ▸ Co-op opens the controller prompt: with two pads a button on the second gives it to
         /// player 2, Cancel leaves the game solo; with one pad the warning shows until Submit, in the
-        /// game's language.
+        /// game's language. A pad plugged in after the first was unplugged has an id of its own and is
+        /// given alone.
         /// </summary>
         [Theory]
         [InlineData(2, RewiredConsts.Action.UISubmit, true)]
         [InlineData(2, RewiredConsts.Action.UIExit, false)]
         [InlineData(1, RewiredConsts.Action.UISubmit, false)]
-        public void J14_CoopGivesPlayer2ThePadThatPressesAButton(int pads, int actionId, bool joined)
+        [InlineData(2, RewiredConsts.Action.UISubmit, true, true)]
+        public void J14_CoopGivesPlayer2ThePadThatPressesAButton(int pads, int actionId, bool joined, bool replugged = false)
         {
             Heroes();
             var gameState = Contexts.sharedInstance.gameState;
@@ -371,6 +375,13 @@ namespace Tests
             bool gameMenuShown = false;
             try {
                 for (int i = 0; i < pads; i++) joysticks.Add(ReInput.controllers.AddJoystick("Pad" + i, Guid.Empty));
+                if (replugged) {
+                    Joystick unplugged = joysticks[0];
+                    ReInput.controllers.RemoveJoystick(unplugged);
+                    joysticks.RemoveAt(0);
+                    joysticks.Add(ReInput.controllers.AddJoystick("Pad" + pads, Guid.Empty));
+                    Assert.Equal(3, joysticks.Select(j => j.id).Append(unplugged.id).Distinct().Count());
+                }
                 SetState(InputState.UI);
                 menu.Initialize(() => gameMenuShown = true);
                 menu.Show();
@@ -456,6 +467,10 @@ namespace Tests
                 Harness.Frames(1);
                 Assert.True(InputCtx.hasInputMoveTarget);
                 Assert.False(InputCtx.hasInputSelectedGameEntity);
+                // The touched point of the ground (z 0), as the start's camera sees it.
+                Ray ray = ProCamera2D.Instance.GameCamera.ScreenPointToRay(ground);
+                Vector3 touched = ray.GetPoint(-ray.origin.z / ray.direction.z);
+                Assert.True(Vector3.Distance(touched, InputCtx.inputMoveTarget.value.position) < 0.01f);
                 TouchKit.SetTouch(0, ground, TouchPhase.Ended);
                 Harness.Frames(1);
 
@@ -466,6 +481,50 @@ namespace Tests
                 SetState(InputState.None);
                 InputCtx.ReplaceInputSystemType(InputSystemType.Console);
                 Harness.RunUntil(() => !p1.isRolling, 120);
+            }
+        }
+
+        /// <summary>A hold on player 1 opens the skill ring; sliding out to the right and letting go casts the right slot's spell.</summary>
+        [Fact]
+        public void J18_HoldOnPlayer1OpensTheSkillRingAndASlideCastsThatDirectionsSpell()
+        {
+            var (p1, _) = Heroes();
+            var gameState = Contexts.sharedInstance.gameState;
+            GUIBase gui = Contexts.sharedInstance.gUI.gUIBase.value;
+            SpellData spell = SpellDatabase.Instance.entries[0];
+            Owner owner = gameState.isPlayer1Cat ? Owner.Cat : Owner.Dog;
+            var cast = new List<SpellData>();
+            IGroup<CombatEntity> spellCommands = Contexts.sharedInstance.combat.GetGroup(CombatMatcher.SpellCommand);
+            GroupChanged<CombatEntity> onCast = (group, e, index, component) => { if (e.source.value == p1) cast.Add(e.spellData.data); };
+            // The ring centres on player 1, half its height up, as the start's camera shows it.
+            Vector2 center = ProCamera2D.Instance.GameCamera.WorldToScreenPoint(p1.position.value + Vector3.up * p1.size.value.y / 2f);
+            if (spell.vfx == null) WorldScenes.SpellPrefabs(spell, 2f);
+            try {
+                gameState.CreateAddSpellCommand(spell, 1);
+                Harness.Frames(1);
+                // Slot 1 is the ring's right.
+                gameState.CreateEquipSpellCommand(spell, owner, 1);
+                InputCtx.ReplaceInputSystemType(InputSystemType.Touch);
+                SetState(InputState.World);
+                spellCommands.OnEntityAdded += onCast;
+                TouchKit.SetTouch(0, center, TouchPhase.Began);
+                Assert.True(Harness.RunUntil(() => gui.skillUIShowing, 60));
+                Vector2 right = center + new Vector2(Screen.width / 4f, 0f);
+                TouchKit.SetTouch(0, right, TouchPhase.Moved);
+                Harness.Frames(1);
+                TouchKit.SetTouch(0, right, TouchPhase.Ended);
+                Harness.Frames(1);
+                Assert.Equal(new[] { spell }, cast);
+                Assert.False(gui.skillUIShowing);
+            } finally {
+                spellCommands.OnEntityAdded -= onCast;
+                TouchKit.SetTouch(0, center, TouchPhase.Ended);
+                Harness.Frames(1);
+                gameState.CreateUnequipSpellCommand(owner, 1);
+                gameState.CreateRemoveSpellCommand(spell, 1);
+                SetState(InputState.None);
+                InputCtx.ReplaceInputSystemType(InputSystemType.Console);
+                Harness.Frames(2);
             }
         }
     }

@@ -1,5 +1,6 @@
 // The start: the boot scene's objects, as the engine's boot scene holds them (art blank).
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using BehaviorDesigner.Runtime;
 using CatQuest.Data;
@@ -153,7 +154,20 @@ namespace Host
             guiBase.hUDController = hudController;
             // The panels, the HUD's and the GUI base's other references: blank children as the prefab holds them.
             Fill(guiBase, 6);
+            // The black mask and the heroes' HUD panels draw on canvases of their own; the HUD fades the
+            // second hero's panel and the companion's bar by their groups.
             guiBase.panelCollection.blackMask.gameObject.AddComponent<Canvas>();
+            hudController.player1WorldPanel.gameObject.AddComponent<Canvas>();
+            hudController.player2WorldPanel.gameObject.AddComponent<Canvas>();
+            hudController.player2WorldPanel.gameObject.AddComponent<CanvasGroup>();
+            hudController.aiHPBar.gameObject.AddComponent<CanvasGroup>();
+            // The item panel's stat rows: the four equipment stats, then the spell's.
+            ItemPanelViewController item = guiBase.panelCollection.item;
+            Set(item, "iconTexts", new List<IconText>(Array.ConvertAll(new int[5], i => {
+                var row = Add<IconText>(UIChild(item.gameObject, "Stat"));
+                Fill(row, 2);
+                return row;
+            })));
             return prefab;
         }
 

@@ -127,6 +127,7 @@ namespace Host
             guiBase.questArrowAnchor = Add<CanvasGroup>(UIChild(canvas, "QuestArrowAnchor")).transform;
             guiBase.worldButtonAnchor = Add<CanvasGroup>(UIChild(canvas, "WorldButtonAnchor")).transform;
             guiBase.panelCollection = Add<MasterPanelViewController>(UIChild(canvas, "Panels"));
+            guiBase.panelCollection.panelFadeTime = 0.25f;
             CoopPrompt(canvas);
             GameObject hud = UIChild(canvas, "HUD");
             var hudController = Add<HUDController>(hud);

@@ -104,6 +104,37 @@ namespace Tests
             }
         }
 
+        /// <summary>J22 rule: a critical hit (a sure one, by the passive of the hero's armour) deals the hero's attack times the config's critical multiplier.</summary>
+        [Fact]
+        public void ACriticalHitDealsTheMultipliersDamage()
+        {
+            CombatWorld.SpawnHeroes();
+            GameEntity hero = Hero;
+            var gameState = Contexts.sharedInstance.gameState;
+            Owner owner = hero.playerCharacter.value == PlayerCharacter.Cat ? Owner.Cat : Owner.Dog;
+            var armour = ScriptableObject.CreateInstance<CatQuest.Data.EquipmentItemData>();
+            armour.partType = CatQuest.Data.EquipmentPartType.Body;
+            armour.passiveAbility.type = PassiveType.CritChanceBuff;
+            armour.passiveAbility.intValue = 100;
+            gameState.CreateAddEquipmentCommand(armour, 1);
+            Harness.Frames(2);
+            gameState.CreateEquipItemCommand(armour, owner, armour.partType);
+            // Of a level whose health outlasts the hit.
+            GameEntity monster = Contexts.sharedInstance.game.CreateMonster(CombatWorld.Slime, 20, hero.position.value + new Vector3(0.8f, 0f), Vector2.left, 0f);
+            Harness.Frames(2);
+            int before = monster.health.value;
+            try {
+                hero.ReplaceAttackCommand(Vector2.right, Time.time);
+                Assert.True(Harness.RunUntil(() => monster.health.value < before, 60));
+                float multiplier = Contexts.sharedInstance.config.gameConfig.value.criticalDamageMultiplier;
+                Assert.Equal(Mathf.FloorToInt(hero.stats.attack.Value * multiplier), before - monster.health.value);
+            } finally {
+                gameState.CreateUnequipItemCommand(owner, armour.partType);
+                monster.ReplaceDespawnCommand(0f);
+                Harness.Frames(2);
+            }
+        }
+
         /// <summary>J21/J30 rule: a monster near the companion is its sensor's target once, and a despawned one leaves the sensor at once.</summary>
         [Fact]
         public void ADespawnedMonsterLeavesTheCompanionsSensorAtOnce()
@@ -353,22 +384,26 @@ namespace Tests
         }
 
         /// <summary>
-        /// J21: the companion tree picks the nearest of the monsters in its sensor (a task reading
-        /// another task of its own copy of the tree) and attacks it.
+        /// J21: in combat, the companion tree picks the nearest of the monsters in its sensor (a task
+        /// reading another task of its own copy of the tree) and attacks it, in bursts of the config's
+        /// size, once the human has hit it.
         /// </summary>
         [Fact]
         public void CompanionTreeAttacksTheNearestMonsterInItsSensor()
         {
             var (p1, p2) = CombatWorld.SpawnHeroes();
-            GameEntity companion = p1.isAIPlayer ? p1 : p2;
-            ExternalBehavior tree = Contexts.sharedInstance.config.gameConfig.value.companionBehaviour;
+            GameEntity companion = p1.isAIPlayer ? p1 : p2, human = p1.isAIPlayer ? p2 : p1;
+            GameConfigData config = Contexts.sharedInstance.config.gameConfig.value;
+            ExternalBehavior tree = config.companionBehaviour;
             var self = new SharedGameEntity { Name = Constants.Strings.GameEntity };
             var target = new SharedGameEntity { Name = "Target" };
             var sensor = new EntityUnitsWithinSensor { entity = self };
             tree.Root = new Sequence { Children = {
+                new CompanionIsInCombatMode { entity = self },
                 sensor,
                 new EntityPickNearestUnit { entity = self, task = sensor, storeIn = target },
                 new CompanionSetTarget { entity = self, targetEntity = target },
+                new CompanionCanAttack { entity = self },
                 new CompanionAttack { entity = self, targetEntity = target } } };
             GameEntity near = null, far = null;
             try {
@@ -376,10 +411,37 @@ namespace Tests
                 companion.RemoveAIBehavior();
                 Harness.Frames(1);
                 companion.AddAIBehavior(tree);
+                Assert.True(Harness.RunUntil(() => !companion.isInCombatMode, 600), "the companion stayed in combat");
                 far = CombatWorld.SpawnMonster(companion.position.value + new Vector3(0f, 2.8f));
-                near = CombatWorld.SpawnMonster(companion.position.value + new Vector3(1f, 0f));
+                // Beside both heroes, and of a level whose health outlasts the bursts.
+                Vector3 at = (companion.position.value + human.position.value) / 2f + new Vector3(0f, 0.8f);
+                near = Contexts.sharedInstance.game.CreateMonster(CombatWorld.Slime, 40, at, Vector2.left, 0f);
+                Harness.Frames(2);
                 int health = near.health.value;
-                Assert.True(Harness.RunUntil(() => near.health.value < health, 60), "near monster not hurt");
+                // Out of combat the companion leaves the monsters in its sensor alone.
+                Harness.Frames(30);
+                Assert.Equal(health, near.health.value);
+
+                human.ReplaceAttackCommand((near.position.value - human.position.value).normalized, Time.time);
+                Assert.True(Harness.RunUntil(() => near.health.value < health, 60), "the human's attack missed");
+                health = near.health.value;
+                // Each attack spends one of the burst; a spent burst is refilled after a delay. The
+                // first burst is the one attack that a companion out of combat holds.
+                var bursts = new System.Collections.Generic.List<int>();
+                int left = companion.companionAIState.attacksLeft, attacks = 0;
+                for (int frame = 0; frame < 600 && companion.isInCombatMode && bursts.Count < 3; frame++) {
+                    Harness.Frames(1);
+                    int now = companion.companionAIState.attacksLeft;
+                    if (now < left) attacks += left - now;
+                    else if (now > left && companion.isInCombatMode) {
+                        bursts.Add(attacks);
+                        attacks = 0;
+                    }
+                    left = now;
+                }
+                Assert.True(near.health.value < health, "the companion did not attack");
+                Assert.True(bursts.Count > 1, $"bursts {string.Join(",", bursts)}");
+                Assert.All(bursts.GetRange(1, bursts.Count - 1), n => Assert.InRange(n, config.companionAttacksMin, config.companionAttacksMax));
                 Assert.Contains(far, companion.unitViewController.value.combatSensor.targets);
                 Assert.Equal(near, companion.companionAIState.target);
             } finally {

@@ -37,9 +37,6 @@ namespace Tests
         public void TimeScalePauseFreezesTimeAndUnpauseRestoresTheGameSpeed(MewGameFlags flags, float speed)
         {
             CombatWorld.SpawnHeroes();
-            var mewGame = Contexts.sharedInstance.config.gameConfig.value.mewGameSettings;
-            float mewSpeed = mewGame.timeScale;
-            mewGame.timeScale = 1.5f;
             GameState.ReplaceMewGameFlags(flags);
             try {
                 GameState.CreatePauseCommand(PauseFlags.TimeScale);
@@ -52,7 +49,6 @@ namespace Tests
                 Assert.Equal(speed, Time.timeScale);
                 Assert.Equal(PauseFlags.None, GameState.pause.flags);
             } finally {
-                mewGame.timeScale = mewSpeed;
                 GameState.ReplaceMewGameFlags(MewGameFlags.None);
                 GameState.CreateUnpauseCommand();
                 Harness.Frames(1);

@@ -35,13 +35,13 @@ namespace Tests
         static T Field<T>(object target, string name) =>
             (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
 
-        /// <summary>Holds Submit of player 0 past the long press (a menu's press), then lets it go.</summary>
-        static void HoldSubmit()
+        /// <summary>Holds a button of player 0 past the long press (a menu's press), then lets it go.</summary>
+        static void Hold(GameActions action)
         {
             Rewired.Player player = Rewired.ReInput.players.GetPlayer(0);
-            player.SetButton((int)GameActions.UISubmit, true);
+            player.SetButton((int)action, true);
             Harness.Frames(20);
-            player.SetButton((int)GameActions.UISubmit, false);
+            player.SetButton((int)action, false);
             Harness.Frames(30);
         }
 
@@ -70,6 +70,10 @@ namespace Tests
                     go.SetActive(true);
                 }
             }
+            ItemPanelViewController item = gui.panelCollection.item;
+            if (Field<System.Collections.Generic.List<IconText>>(item, "iconTexts").Count == 0)
+                FrontEndScenes.Set(item, "iconTexts", new System.Collections.Generic.List<IconText>(Array.ConvertAll(new int[5],
+                    i => FrontEndScenes.Add<IconText>(FrontEndScenes.Child(item.gameObject, "IconText")))));
         }
 
         static int LevelOf(EquipmentItemData data) => GameState.GetObtainedEquipment(data)?.level ?? 0;
@@ -137,33 +141,58 @@ namespace Tests
                 spellDataObject = new FsmObject { Value = Flamepurr }, level = new FsmInt { Value = 1 },
                 autoEquip = new FsmBool { Value = true }, character = Owner.Dog });
 
-            Assert.Equal(level + 1, GameState.GetObtainedSpell(Flamepurr).level);
-            Assert.Same(Flamepurr, GameState.equippedSpells.dogSpells[0].data);
+            try {
+                Assert.Equal(level + 1, GameState.GetObtainedSpell(Flamepurr).level);
+                Assert.Same(Flamepurr, GameState.equippedSpells.dogSpells[0].data);
+            } finally {
+                // A spell left on the companion would be cast in a later test's fight.
+                GameState.CreateUnequipSpellCommand(Owner.Dog, 0);
+                GameState.CreateRemoveSpellCommand(Flamepurr, 1);
+                Harness.Frames(2);
+            }
         }
 
-        // J42: at Hottdoggo's, Submit on the owned sword and Submit on the confirmation buy a level for its cost in gold.
+        // J42: at Kit Kat's, Submit on the worn armour, Right twice and Submit on the confirmation buy three
+        // levels for their cost in gold, and the wearer's attack grows by the equipment growth; the
+        // Submit that closes the item reveal opens no new confirmation, though the gold would buy a level.
         [Fact]
         public void AShopUpgradeTakesItsCostInGold()
         {
             CombatWorld.SpawnHeroes();
-            if (LevelOf(Sword) == 0) GameState.CreateAddEquipmentCommand(Sword, 1);
+            GameEntity cat = Contexts.sharedInstance.game.GetEntityWithPlayerCharacter(PlayerCharacter.Cat);
+            EquipmentItemData armour = NewItem();
+            (armour.attack, armour.baseUpgradeCost) = (5, 10);
+            GameState.CreateAddEquipmentCommand(armour, 2);
             Harness.Frames(2);
-            int level = LevelOf(Sword);
-            int cost = CatQuest.Formula.GetEquipmentUpgradeCost(level, Sword.baseUpgradeCost, 1);
-            GameState.ReplaceGold(GameState.gold.value + cost);
+            GameState.CreateEquipItemCommand(armour, Owner.Cat, armour.partType);
+            Harness.Frames(2);
+            int attack = cat.stats.attack.Value;
+            int cost = CatQuest.Formula.GetEquipmentUpgradeCost(2, armour.baseUpgradeCost, 3);
+            GameState.ReplaceGold(GameState.gold.value + cost + CatQuest.Formula.GetEquipmentUpgradeCost(5, armour.baseUpgradeCost, 1));
             int gold = GameState.gold.value;
             GUIBase gui = Contexts.sharedInstance.gUI.gUIBase.value;
             UpgradePanelContent(gui);
+            var confirmation = Field<UpgradeConfirmationPanelViewController>(Field<UpgradePanelViewControllerV2>(gui, "upgradePanelViewController"), "confirmationPanel");
 
-            gui.ShowUpgradePanel(UpgradePanelType.Hottdoggo);
+            gui.ShowUpgradePanel(UpgradePanelType.KitKat);
             Harness.Frames(30);
             try {
-                HoldSubmit();
-                HoldSubmit();
+                Hold(GameActions.UISubmit);
+                Hold(GameActions.GlobalDirectionRight);
+                Hold(GameActions.GlobalDirectionRight);
+                Hold(GameActions.UISubmit);
                 Assert.Equal(gold - cost, GameState.gold.value);
-                Assert.Equal(level + 1, LevelOf(Sword));
+                Assert.Equal(5, LevelOf(armour));
+                float growth = Contexts.sharedInstance.config.gameConfig.value.equipmentAttackGrowthMultiplier;
+                Assert.True(cat.stats.attack.Value > attack, "no growth");
+                Assert.Equal(attack + 3 * Mathf.CeilToInt(armour.attack * growth), cat.stats.attack.Value);
+
+                Hold(GameActions.UISubmit);
+                Assert.False(gui.panelCollection.item.baseCanvas.enabled);
+                Assert.False(confirmation.baseCanvas.enabled);
             } finally {
                 gui.HideUpradePanel();
+                GameState.CreateUnequipItemCommand(Owner.Cat, armour.partType);
                 Harness.Frames(30);
             }
         }

@@ -52,7 +52,7 @@ namespace Host
             prefabs.tracker = Prefab<TargetTrackerViewController>("Tracker");
             prefabs.fullscreenImagePanelPrefab = Prefab<FullscreenImagePanel>("FullscreenImagePanel");
             InventoryConfig.Instance.inventoryViewControllerPrefab = InventoryPrefab();
-            InventoryConfig.Instance.upgradePanelViewControllerPrefab = Prefab<UpgradePanelViewControllerV2>("UpgradePanel");
+            InventoryConfig.Instance.upgradePanelViewControllerPrefab = UpgradePanelPrefab();
             Blanks(InventoryConfig.Instance, 0);
 
             GameConfigData.Skins skins = config.skins;
@@ -222,20 +222,45 @@ namespace Host
         static GameObject InventoryPrefab()
         {
             GameObject prefab = Prefab<InventoryViewControllerV2>("Inventory");
-            foreach (PagerViewController pager in prefab.GetComponentsInChildren<PagerViewController>(true)) {
-                FieldInfo mark = typeof(PagerViewController).GetField("pageIndicatorPrefab", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                ((GameObject)mark.GetValue(pager)).AddComponent<Image>();
-            }
+            PageMarks(prefab);
             foreach (ButtonBindingsViewController bindings in prefab.GetComponentsInChildren<ButtonBindingsViewController>(true)) BindingsScreen(bindings);
-            foreach (CharacterSpellSlotsViewController slots in prefab.GetComponentsInChildren<CharacterSpellSlotsViewController>(true)) {
-                Set(slots, "slots", Array.ConvertAll(new int[4], i => {
-                    SpellSlot slot = Add<SpellSlot>(UIChild(slots.gameObject, "Slot"));
-                    Fill(slot, 6);
-                    return slot;
-                }));
+            foreach (CharacterSpellSlotsViewController slots in prefab.GetComponentsInChildren<CharacterSpellSlotsViewController>(true))
+                Set(slots, "slots", Array.ConvertAll(new int[4], i => Filled<SpellSlot>(slots.gameObject, "Slot")));
+            return prefab;
+        }
+
+        /// <summary>The upgrade panel: the grid's twelve cells, the pager's page marks, the confirmation's yes and no buttons animated.</summary>
+        static GameObject UpgradePanelPrefab()
+        {
+            GameObject prefab = Prefab<UpgradePanelViewControllerV2>("UpgradePanel");
+            PageMarks(prefab);
+            foreach (UpgradeGridViewController grid in prefab.GetComponentsInChildren<UpgradeGridViewController>(true))
+                Set(grid, "gridCellViewControllers", Array.ConvertAll(new int[12], i => Filled<GridCellViewController>(grid.gameObject, "Cell")));
+            foreach (UpgradeConfirmationPanelViewController confirmation in prefab.GetComponentsInChildren<UpgradeConfirmationPanelViewController>(true)) {
+                foreach (string button in new[] { "Yes", "No" }) {
+                    var animated = Add<AnimatedButton>(Get<Button>(confirmation, button.ToLower() + "Button").gameObject);
+                    Fill(animated, 6);
+                    Set(confirmation, "animated" + button + "Button", animated);
+                }
             }
             return prefab;
         }
+
+        static void PageMarks(GameObject prefab)
+        {
+            foreach (PagerViewController pager in prefab.GetComponentsInChildren<PagerViewController>(true)) Get<GameObject>(pager, "pageIndicatorPrefab").AddComponent<Image>();
+        }
+
+        /// <summary>A child holding the game's component, its references filled.</summary>
+        static T Filled<T>(GameObject parent, string name) where T : Component
+        {
+            T component = Add<T>(UIChild(parent, name));
+            Fill(component, 6);
+            return component;
+        }
+
+        static T Get<T>(object target, string field) =>
+            (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
 
         /// <summary>A button bindings screen: its rows' prefab, each column's content, and the black background's canvas.</summary>
         internal static void BindingsScreen(ButtonBindingsViewController bindings)

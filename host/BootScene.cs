@@ -164,11 +164,7 @@ namespace Host
             hudController.aiHPBar.gameObject.AddComponent<CanvasGroup>();
             // The item panel's stat rows: the four equipment stats, then the spell's.
             ItemPanelViewController item = guiBase.panelCollection.item;
-            Set(item, "iconTexts", new List<IconText>(Array.ConvertAll(new int[5], i => {
-                var row = Add<IconText>(UIChild(item.gameObject, "Stat"));
-                Fill(row, 2);
-                return row;
-            })));
+            Set(item, "iconTexts", new List<IconText>(Array.ConvertAll(new int[5], i => Filled<IconText>(item.gameObject, "Stat"))));
             return prefab;
         }
 

@@ -45,37 +45,6 @@ namespace Tests
             Harness.Frames(30);
         }
 
-        /// <summary>
-        /// The GUI's upgrade panel as its prefab holds it: the grid's twelve cells, the pager's page
-        /// mark, the confirmation's yes and no buttons animated (art blank).
-        /// </summary>
-        static void UpgradePanelContent(GUIBase gui)
-        {
-            var panel = Field<UpgradePanelViewControllerV2>(gui, "upgradePanelViewController");
-            var grid = Field<UpgradeGridViewController>(panel, "gridViewController");
-            if (Field<GridCellViewController[]>(grid, "gridCellViewControllers").Length == 0) {
-                FrontEndScenes.Set(grid, "gridCellViewControllers", Array.ConvertAll(new int[12], i => {
-                    GameObject cell = FrontEndScenes.Child(grid.gameObject, "Cell");
-                    cell.SetActive(false);
-                    var view = FrontEndScenes.Add<GridCellViewController>(cell);
-                    cell.SetActive(true);
-                    return view;
-                }));
-                Field<GameObject>(Field<PagerViewController>(grid, "pagerViewController"), "pageIndicatorPrefab").AddComponent<UnityEngine.UI.Image>();
-                var confirmation = Field<UpgradeConfirmationPanelViewController>(panel, "confirmationPanel");
-                foreach (string button in new[] { "Yes", "No" }) {
-                    GameObject go = Field<UnityEngine.UI.Button>(confirmation, button.ToLower() + "Button").gameObject;
-                    go.SetActive(false);
-                    FrontEndScenes.Set(confirmation, "animated" + button + "Button", FrontEndScenes.Add<AnimatedButton>(go));
-                    go.SetActive(true);
-                }
-            }
-            ItemPanelViewController item = gui.panelCollection.item;
-            if (Field<System.Collections.Generic.List<IconText>>(item, "iconTexts").Count == 0)
-                FrontEndScenes.Set(item, "iconTexts", new System.Collections.Generic.List<IconText>(Array.ConvertAll(new int[5],
-                    i => FrontEndScenes.Add<IconText>(FrontEndScenes.Child(item.gameObject, "IconText")))));
-        }
-
         static int LevelOf(EquipmentItemData data) => GameState.GetObtainedEquipment(data)?.level ?? 0;
 
         [Fact]
@@ -171,7 +140,6 @@ namespace Tests
             GameState.ReplaceGold(GameState.gold.value + cost + CatQuest.Formula.GetEquipmentUpgradeCost(5, armour.baseUpgradeCost, 1));
             int gold = GameState.gold.value;
             GUIBase gui = Contexts.sharedInstance.gUI.gUIBase.value;
-            UpgradePanelContent(gui);
             var confirmation = Field<UpgradeConfirmationPanelViewController>(Field<UpgradePanelViewControllerV2>(gui, "upgradePanelViewController"), "confirmationPanel");
 
             gui.ShowUpgradePanel(UpgradePanelType.KitKat);

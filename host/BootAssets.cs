@@ -32,6 +32,7 @@ namespace Host
             prefabs.unitViewController = UnitViewPrefab();
             prefabs.spellViewController = Prefab<SpellViewController>("SpellViewController");
             prefabs.caveChest = ChestPrefab();
+            prefabs.spikeTrap = SpikeTrapPrefab();
             prefabs.gold = Orb("Gold", Collectible.CollectibleType.GOLD);
             prefabs.exp = Orb("Exp", Collectible.CollectibleType.EXP);
             prefabs.worldButton = Prefab<WorldUIButtonViewController>("WorldButton");
@@ -82,7 +83,7 @@ namespace Host
         {
             var pools = new List<UnityGameObjectPoolService.PoolData>();
             GameConfigData.Prefabs p = config.prefabs;
-            foreach (GameObject prefab in new[] { p.unitViewController, config.catUnitData.prefab, config.dogUnitData.prefab, p.spellViewController, p.caveChest,
+            foreach (GameObject prefab in new[] { p.unitViewController, config.catUnitData.prefab, config.dogUnitData.prefab, p.spellViewController, p.caveChest, p.spikeTrap,
                 p.combatText, p.attackTell, vfxPrefab, p.gold, p.exp, p.worldButton, p.reviveBar, p.healthBar, p.playerArrow, p.reviveCircle })
                 pools.Add(new UnityGameObjectPoolService.PoolData { prefab = prefab, initialSize = 0 });
             foreach (GameObject prefab in new[] { p.tracker, Prefab<WorldUIQuestObjectiveViewController>("QuestObjective"), ProjectilePrefab(), Prefab<ProjectileView>("ProjectileView") })
@@ -271,6 +272,18 @@ namespace Host
             if (bindings.blackBackgroundCanvasGroup.GetComponent<Canvas>() == null) bindings.blackBackgroundCanvasGroup.gameObject.AddComponent<Canvas>();
             foreach (ScrollRect column in bindings.GetComponentsInChildren<ScrollRect>(true))
                 column.content = UIChild(column.gameObject, "Content").GetComponent<RectTransform>();
+        }
+
+        /// <summary>The spike trap: its trigger circle, blank spikes and clips.</summary>
+        static GameObject SpikeTrapPrefab()
+        {
+            GameObject prefab = GameObject.CreatePrefab("SpikeTrap");
+            var circle = prefab.AddComponent<CircleCollider2D>();
+            circle.isTrigger = true;
+            var trap = Add<SpikeTrapBehaviour>(prefab);
+            Set(trap, "collider", circle);
+            Fill(trap, 10);
+            return prefab;
         }
 
         /// <summary>A projectile: its body and trigger circle on the one object, which the controller moves.</summary>

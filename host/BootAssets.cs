@@ -73,6 +73,11 @@ namespace Host
             launch.projectileMotionData = Asset<ProjectileMotionData>("Projectile");
             launch.projectileMotionData.motionPhases = new[] { new MotionPhase { driver = MotionDriverType.Guidance, speed = 10f, maxSpeed = 10f } };
             config.weaponSettings.logicalRangedWeapon = ranged;
+            // A hero's worn weapon swaps in the same logical weapons, and animators with the heroes' states.
+            GameConfigData.EquipmentAnimation equipment = config.equipmentAnimation;
+            equipment.meleeData = (SimpleMeleeWeaponItemData)config.weaponSettings.logicalMeleeWeapon;
+            equipment.rangedData = ranged;
+            equipment.meleeAnimatorController = equipment.rangedAnimatorController = equipment.longWeaponMeleeAnimatorController = UnitAnimator();
 
             config.catUnitData = HeroData("CatUnitData");
             config.dogUnitData = HeroData("DogUnitData");

@@ -104,6 +104,38 @@ namespace Tests
             }
         }
 
+        /// <summary>J40 rule: a hero wearing the sword, and after taking it off, still swings at a monster and hurts it.</summary>
+        [Fact]
+        public void AHeroSwingsWithTheSwordOnAndAfterTakingItOff()
+        {
+            CombatWorld.SpawnHeroes();
+            GameEntity hero = Hero;
+            var gameState = Contexts.sharedInstance.gameState;
+            Owner owner = hero.playerCharacter.value == PlayerCharacter.Cat ? Owner.Cat : Owner.Dog;
+            CatQuest.Data.EquipmentItemData sword = CatQuest.Data.EquipmentDatabase.Instance.entries[0];
+            bool owned = gameState.GetObtainedEquipment(sword) != null;
+            if (!owned) gameState.CreateAddEquipmentCommand(sword, 1);
+            Harness.Frames(2);
+            try {
+                foreach (bool worn in new[] { true, false }) {
+                    if (worn) gameState.CreateEquipItemCommand(sword, owner, sword.partType);
+                    else gameState.CreateUnequipItemCommand(owner, sword.partType);
+                    Harness.Frames(40);
+                    GameEntity monster = CombatWorld.SpawnMonster(hero.position.value + new Vector3(0.8f, 0f));
+                    int before = monster.health.value;
+                    hero.ReplaceAttackCommand(Vector2.right, Time.time);
+                    bool hurt = Harness.RunUntil(() => monster.health.value < before, 60);
+                    if (monster.isEnabled) monster.ReplaceDespawnCommand(0f);
+                    Harness.Frames(2);
+                    Assert.True(hurt, worn ? "no swing with the sword on" : "no swing after taking it off");
+                }
+            } finally {
+                gameState.CreateUnequipItemCommand(owner, sword.partType);
+                if (!owned) gameState.CreateRemoveEquipmentCommand(sword, 1);
+                Harness.Frames(2);
+            }
+        }
+
         /// <summary>J22 rule: a critical hit (a sure one, by the passive of the hero's armour) deals the hero's attack times the config's critical multiplier.</summary>
         [Fact]
         public void ACriticalHitDealsTheMultipliersDamage()

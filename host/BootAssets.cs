@@ -200,7 +200,7 @@ namespace Host
             string key = type == Collectible.CollectibleType.GOLD ? "gold" : "exp";
             animation.AddClip(new AnimationClip { length = 1f }, key);
             animation.AddClip(Clip(0.2f, ("OnCollect", 0.1f)), key + "_collect");
-            var collectible = AsRead(prefab.AddComponent<Collectible>());
+            var collectible = Add<Collectible>(prefab);
             collectible.type = type;
             Set(collectible, "animation", animation);
             Fill(collectible, 2);
@@ -218,7 +218,7 @@ namespace Host
             const string On = "AnimationEvent_OnChest";
             animator.runtimeAnimatorController.AddState("chest_open", Clip(0.5f, (On + "Opened", 0.1f), ("AnimationEvent_OnShowItemReward", 0.2f), (On + "OpenAnimEnd", 0.3f)));
             animator.runtimeAnimatorController.AddState("chest_close", Clip(0.3f, (On + "CloseAnimEnd", 0.1f)));
-            var view = AsRead(prefab.AddComponent<ChestViewController>());
+            var view = Add<ChestViewController>(prefab);
             Set(view, "animator", animator);
             Fill(view, 2);
             return prefab;
@@ -274,7 +274,7 @@ namespace Host
             GameObject row = GameObject.CreatePrefab("ButtonBindingsListItem");
             Fill(Add<ButtonBindingsListItem>(row), 10);
             Set(bindings, "listItemPrefab", row);
-            if (bindings.blackBackgroundCanvasGroup.GetComponent<Canvas>() == null) bindings.blackBackgroundCanvasGroup.gameObject.AddComponent<Canvas>();
+            bindings.blackBackgroundCanvasGroup.gameObject.AddComponent<Canvas>();
             foreach (ScrollRect column in bindings.GetComponentsInChildren<ScrollRect>(true))
                 column.content = UIChild(column.gameObject, "Content").GetComponent<RectTransform>();
         }

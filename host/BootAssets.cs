@@ -16,7 +16,7 @@ namespace Host
 
         /// <summary>
         /// The config asset's prefabs, skins, logical weapons, hero unit data, and its sounds, effects and
-        /// text animations as blank assets; InventoryConfig's panel prefabs.
+        /// text animations as blank assets; InventoryConfig's panel prefabs; each database spell's effect.
         /// </summary>
         static void ConfigAssets(GameConfigData config)
         {
@@ -81,9 +81,30 @@ namespace Host
 
             config.catUnitData = HeroData("CatUnitData");
             config.dogUnitData = HeroData("DogUnitData");
+            foreach (SpellData spell in SpellDatabase.Instance.entries) spell.vfx = SpellEffect(spell.name);
         }
 
-        /// <summary>The pool service's pools: the config's pooled prefabs, the heroes' models, and the views the game asks for by type.</summary>
+        /// <summary>A spell's effect: its area (a trigger circle), and from Inactive the Play trigger into a cast state whose clip casts and hits.</summary>
+        static VFXData SpellEffect(string name)
+        {
+            GameObject prefab = GameObject.CreatePrefab(name + "VFX");
+            var vfx = Add<VFX>(prefab);
+            vfx.animationEventHandler = prefab.AddComponent<SpellAnimationEventHandler>();
+            var area = prefab.AddComponent<CircleCollider2D>();
+            area.radius = 2f;
+            area.isTrigger = true;
+            vfx.spellCollider = area;
+            vfx.animator = prefab.AddComponent<Animator>();
+            RuntimeAnimatorController controller = vfx.animator.runtimeAnimatorController = new RuntimeAnimatorController();
+            controller.AddState("Inactive");
+            controller.AddState("Cast", Clip(0.5f, ("SpellCast", 0.1f), ("SpellCastHit", 0.2f)), ScriptableObject.CreateInstance<VFXActiveAnimatorStateBehaviour>());
+            controller.AddTransition("Play", "Cast");
+            var data = Asset<VFXData>(prefab.name);
+            data.prefab = prefab;
+            return data;
+        }
+
+        /// <summary>The pool service's pools: the config's pooled prefabs, the heroes' models, the spells' effects, and the views the game asks for by type.</summary>
         static List<UnityGameObjectPoolService.PoolData> PoolList(GameConfigData config)
         {
             var pools = new List<UnityGameObjectPoolService.PoolData>();
@@ -91,6 +112,8 @@ namespace Host
             foreach (GameObject prefab in new[] { p.unitViewController, config.catUnitData.prefab, config.dogUnitData.prefab, p.spellViewController, p.caveChest, p.spikeTrap,
                 p.combatText, p.attackTell, vfxPrefab, p.gold, p.exp, p.worldButton, p.reviveBar, p.healthBar, p.playerArrow, p.reviveCircle })
                 pools.Add(new UnityGameObjectPoolService.PoolData { prefab = prefab, initialSize = 0 });
+            foreach (SpellData spell in SpellDatabase.Instance.entries)
+                pools.Add(new UnityGameObjectPoolService.PoolData { prefab = spell.vfx.prefab, initialSize = 0 });
             foreach (GameObject prefab in new[] { p.tracker, Prefab<WorldUIQuestObjectiveViewController>("QuestObjective"), ProjectilePrefab(), Prefab<ProjectileView>("ProjectileView") })
                 pools.Add(new UnityGameObjectPoolService.PoolData { prefab = prefab, initialSize = 0, indexByType = true });
             return pools;

@@ -80,6 +80,11 @@ namespace Host
             config.scenes.mainOverworld = Scene("MainOverworld");
             config.scenes.title = Scene("Title");
             config.scenes.intro = Scene("Intro");
+            config.spellDataReferences.flamepurr = Spell("Flamepurr");
+            config.spellDataReferences.freezepaw = Spell("Freezepaw");
+            config.spellDataReferences.darkSmash = Spell("DarkSmash");
+            config.royalArtsSettings.rollAttack = Spell("RollAttack");
+            config.royalArtsSettings.royalSmash = Spell("RoyalSmash");
             GameObject behaviorTreeController = GameObject.CreatePrefab("BehaviorTreeController");
             Set(Add<BehaviorTreeController>(behaviorTreeController), "bt", behaviorTreeController.AddComponent<BehaviorTree>());
             config.behaviorTreeControllerPrefab = behaviorTreeController;
@@ -239,6 +244,9 @@ namespace Host
 
         /// <summary>A scene asset of the game's own SceneDatabase (loaded from Resources).</summary>
         static SceneData Scene(string sceneName) => SceneDatabase.Instance.entries.Find(s => s.sceneName == sceneName);
+
+        /// <summary>A spell of the game's own SpellDatabase (loaded from Resources).</summary>
+        static SpellData Spell(string spellName) => SpellDatabase.Instance.entries.Find(s => s.spellName == spellName);
 
         static GameObject Root(string name)
         {

@@ -167,6 +167,43 @@ namespace Tests
             }
         }
 
+        /// <summary>J22 rule: a smash strike (a sure one, by the passive of the hero's armour) casts the config's dark smash, which hurts the monster it lands on.</summary>
+        [Fact]
+        public void ASmashStrikeCastsTheDarkSmashThatHurtsTheMonsterStruck()
+        {
+            CombatWorld.SpawnHeroes();
+            GameEntity hero = Hero;
+            var gameState = Contexts.sharedInstance.gameState;
+            Owner owner = hero.playerCharacter.value == PlayerCharacter.Cat ? Owner.Cat : Owner.Dog;
+            var armour = ScriptableObject.CreateInstance<CatQuest.Data.EquipmentItemData>();
+            armour.partType = CatQuest.Data.EquipmentPartType.Body;
+            armour.passiveAbility.type = PassiveType.SmashOnStrikeChance;
+            armour.passiveAbility.intValue = 100;
+            gameState.CreateAddEquipmentCommand(armour, 1);
+            Harness.Frames(2);
+            gameState.CreateEquipItemCommand(armour, owner, armour.partType);
+            GameEntity monster = Contexts.sharedInstance.game.CreateMonster(CombatWorld.Slime, 20, hero.position.value + new Vector3(0.8f, 0f), Vector2.left, 0f);
+            Harness.Frames(2);
+            // The monster's health when the smash's damage (of the smash's element) comes to it.
+            ElementalType smash = Contexts.sharedInstance.config.gameConfig.value.spellDataReferences.darkSmash.elementalType;
+            int atSmash = -1;
+            Entitas.IGroup<CombatEntity> damages = Contexts.sharedInstance.combat.GetGroup(CombatMatcher.AllOf(CombatMatcher.Damage, CombatMatcher.ElementalType));
+            Entitas.GroupChanged<CombatEntity> onDamage = (g, e, i, c) => { if (e.target.value == monster && e.elementalType.value == smash) atSmash = monster.health.value; };
+            damages.OnEntityAdded += onDamage;
+            try {
+                hero.ReplaceAttackCommand(Vector2.right, Time.time);
+                Assert.True(Harness.RunUntil(() => atSmash >= 0, 90), "no dark smash landed");
+                Harness.Frames(2);
+                Assert.True(monster.health.value < atSmash);
+            } finally {
+                damages.OnEntityAdded -= onDamage;
+                gameState.CreateUnequipItemCommand(owner, armour.partType);
+                gameState.CreateRemoveEquipmentCommand(armour, 1);
+                monster.ReplaceDespawnCommand(0f);
+                Harness.Frames(2);
+            }
+        }
+
         /// <summary>J21/J30 rule: a monster near the companion is its sensor's target once, and a despawned one leaves the sensor at once.</summary>
         [Fact]
         public void ADespawnedMonsterLeavesTheCompanionsSensorAtOnce()

@@ -496,7 +496,6 @@ namespace Tests
             var cast = new List<SpellData>();
             IGroup<CombatEntity> spellCommands = Contexts.sharedInstance.combat.GetGroup(CombatMatcher.SpellCommand);
             GroupChanged<CombatEntity> onCast = (group, e, index, component) => { if (e.source.value == p1) cast.Add(e.spellData.data); };
-            if (spell.vfx == null) WorldScenes.SpellPrefabs(spell, 2f);
             // The ring centres on player 1, half its height up, as the start's camera shows it once it has caught up.
             Harness.Frames(120);
             Vector2 center = ProCamera2D.Instance.GameCamera.WorldToScreenPoint(p1.position.value + Vector3.up * p1.size.value.y / 2f);

@@ -123,31 +123,6 @@ namespace Tests
             Harness.Frames(2);
         }
 
-        // The pooled spell effect: an area, a clip that casts and hits.
-        public static void SpellPrefabs(SpellData spell, float radius)
-        {
-            GameObject prefab = GameObject.CreatePrefab(spell.name + "VFX");
-            var vfx = Host.BootScene.AsRead(prefab.AddComponent<VFX>());
-            vfx.animationEventHandler = prefab.AddComponent<SpellAnimationEventHandler>();
-            vfx.spellCollider = prefab.AddComponent<CircleCollider2D>();
-            ((CircleCollider2D)vfx.spellCollider).radius = radius;
-            vfx.spellCollider.isTrigger = true;
-            vfx.animator = prefab.AddComponent<Animator>();
-            vfx.animator.runtimeAnimatorController = new RuntimeAnimatorController();
-            vfx.animator.runtimeAnimatorController.AddState("Inactive");
-            vfx.animator.runtimeAnimatorController.AddState("Cast", Clip(0.5f, "SpellCast", "SpellCastHit"), ScriptableObject.CreateInstance<VFXActiveAnimatorStateBehaviour>());
-            vfx.animator.runtimeAnimatorController.AddTransition("Play", "Cast");
-            spell.vfx = Asset<VFXData>(spell.name + "VFX");
-            CombatWorld.Pool(spell.vfx.prefab = prefab);
-        }
-
-        static AnimationClip Clip(float length, params string[] events)
-        {
-            var clip = new AnimationClip { length = length };
-            for (int i = 0; i < events.Length; i++) clip.AddEvent(new AnimationEvent { functionName = events[i], time = 0.1f * (i + 1) });
-            return clip;
-        }
-
         public static T Asset<T>(string name) where T : ScriptableObject
         {
             var asset = ScriptableObject.CreateInstance<T>();

@@ -208,7 +208,7 @@ namespace Host
             return prefab;
         }
 
-        /// <summary>The cave chest: its open and close clips raise the chest's events.</summary>
+        /// <summary>The cave chest: its open clips (plain, and epic for a chest with an item) and close clip raise the chest's events.</summary>
         static GameObject ChestPrefab()
         {
             GameObject prefab = GameObject.CreatePrefab("CaveChest");
@@ -216,7 +216,8 @@ namespace Host
             animator.runtimeAnimatorController = new RuntimeAnimatorController();
             animator.runtimeAnimatorController.AddState("chest_idle");
             const string On = "AnimationEvent_OnChest";
-            animator.runtimeAnimatorController.AddState("chest_open", Clip(0.5f, (On + "Opened", 0.1f), ("AnimationEvent_OnShowItemReward", 0.2f), (On + "OpenAnimEnd", 0.3f)));
+            foreach (string open in new[] { "chest_open", "chest_open_epic" })
+                animator.runtimeAnimatorController.AddState(open, Clip(0.5f, (On + "Opened", 0.1f), ("AnimationEvent_OnShowItemReward", 0.2f), (On + "OpenAnimEnd", 0.3f)));
             animator.runtimeAnimatorController.AddState("chest_close", Clip(0.3f, (On + "CloseAnimEnd", 0.1f)));
             var view = Add<ChestViewController>(prefab);
             Set(view, "animator", animator);

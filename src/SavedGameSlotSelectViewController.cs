@@ -653,11 +653,11 @@ public class SavedGameSlotSelectViewController : BaseViewController, IUIInputLis
 				ShowMeowdifierConfirmationPanel();
 			} else {
 				meowdifierSelectPanel.Hide();
-				Show();
+				Show(null, false);
 			}
 		});
 		meowdifierSelectPanel.Show();
-		Hide();
+		Hide(null, false);
 	}
 
 	private void NewGamePlusFlow(SaveFileInfoPanel slot, GameFlowArg gameFlowArg, bool restart) {
@@ -982,11 +982,11 @@ public class SavedGameSlotSelectViewController : BaseViewController, IUIInputLis
 				});
 			} else {
 				meowdifierSelectPanel.Hide();
-				Show();
+				Show(null, false);
 			}
 		});
 		meowdifierSelectPanel.Show();
 		Contexts.sharedInstance.input.ShowCursor();
-		Hide();
+		Hide(null, false);
 	}
 }

@@ -1,6 +1,7 @@
 // Start-up, scenes and the front end (jobs J1-J11), each from its own entry point.
 using System.IO;
 using CatQuest.Data;
+using CatQuest.Game.Meowdifier.UI;
 using System.Linq;
 using Gardaro.Framework.FileSystem;
 using I2.Loc;
@@ -204,15 +205,7 @@ namespace Tests
 
         static void StartANewGameFromTheTitle()
         {
-            Press(Gardaro.Platforms.PS4Utility.GetSubmitActionId());
-            Object.FindObjectOfType<TitleSceneCanvasAnimator>().gameObject.SendMessage("AnimationEvent_OnMenuBecameVisible");
-            Harness.Frames(30);
-            UIInput(UIInputActions.Submit); // Solo
-            Assert.Equal(GameMode.SinglePlayer, Contexts.sharedInstance.gameState.gameMode.value);
-            Harness.Frames(30);
-
-            var gameMenu = Field<TitleSceneGameMenu>(Field<TitleSceneMenuViewController>(Object.FindObjectOfType<TitleScene>(), "menu"), "gameMenu");
-            EventSystem.current.Click(Field<Button>(Field<TitleSceneMenuItemView>(gameMenu, "newGameMenuItem"), "button").gameObject);
+            ClickOnTheTitle("newGameMenuItem");
             Harness.Frames(30);
             UIInput(UIInputActions.Submit); // the first slot
             Harness.Frames(30);
@@ -221,6 +214,67 @@ namespace Tests
             Assert.Equal(SavedGameHelper.savedGamePaths[0], Contexts.sharedInstance.gameState.savedGame.value.path);
             Assert.Same(Contexts.sharedInstance.gameState.savedGame.value, SavedGameHelper.localSavedGames[0]);
             Assert.True(RunUntilIn("Intro"));
+        }
+
+        /// <summary>Any button, Solo, then the game menu's item; the game menu.</summary>
+        static TitleSceneGameMenu ClickOnTheTitle(string gameMenuItem)
+        {
+            Press(Gardaro.Platforms.PS4Utility.GetSubmitActionId());
+            Object.FindObjectOfType<TitleSceneCanvasAnimator>().gameObject.SendMessage("AnimationEvent_OnMenuBecameVisible");
+            Harness.Frames(30);
+            UIInput(UIInputActions.Submit); // Solo
+            Assert.Equal(GameMode.SinglePlayer, Contexts.sharedInstance.gameState.gameMode.value);
+            Harness.Frames(30);
+
+            var gameMenu = Field<TitleSceneGameMenu>(Field<TitleSceneMenuViewController>(Object.FindObjectOfType<TitleScene>(), "menu"), "gameMenu");
+            EventSystem.current.Click(Field<Button>(Field<TitleSceneMenuItemView>(gameMenu, gameMenuItem), "button").gameObject);
+            return gameMenu;
+        }
+
+        // J44: the save-slot screen's Mew Game, with the pad: the first (empty) slot opens the modifier
+        // panel listing the eight modifiers; Down and Sort pick the second, Submit confirms the pick and then
+        // the confirmation, and a Mew Game with that one modifier starts in the slot.
+        [Fact]
+        public void AMewGameStartsFromTheSaveSlotScreenWithTheModifierPickedWithThePad()
+        {
+            Harness.Boot();
+            bool started = Bootstrap.AreGameSystemsStarted();
+            if (started) Bootstrap.StopGameSystems();
+            var gameState = Contexts.sharedInstance.gameState;
+            IFileSystem fileSystem = Framework.fileSystemService.value;
+            string finished = fileSystem.GetFilePath(SavedGameHelper.savedGamePaths[1]);
+            byte[] saved = File.Exists(finished) ? File.ReadAllBytes(finished) : null;
+            try {
+                // The title offers a Mew Game once a game is finished; the first slot is empty.
+                new SavedGame(SavedGameHelper.savedGamePaths[1]) { isFinalQuestCompleted = true }.Save();
+                fileSystem.Delete(SavedGameHelper.savedGamePaths[0]);
+                OnLoad("Title", TitleScene);
+                Assert.True(GoTo("Title"));
+                Harness.Frames(5);
+                var slots = Field<SavedGameSlotSelectViewController>(ClickOnTheTitle("mewGameMenuItem"), "savedGameSlotSelect");
+                Harness.Frames(30);
+                UIInput(UIInputActions.Submit); // the first slot
+                Harness.Frames(30);
+                var modifiers = Field<MeowdifierSelectPanelViewController>(slots, "meowdifierSelectPanel");
+                Assert.Equal(8, modifiers.GetComponentsInChildren<MeowdifiersSelectListItem>().Length);
+                UIInput(UIInputActions.Down);
+                UIInput(UIInputActions.Sort);
+                UIInput(UIInputActions.Submit); // the pick
+                Harness.Frames(30);
+                UIInput(UIInputActions.Submit); // the confirmation
+
+                Assert.True(gameState.isMewGame);
+                Assert.Equal(MewGameFlags.NakedPaws, gameState.mewGameFlags.value);
+                Assert.Equal(SavedGameHelper.savedGamePaths[0], gameState.savedGame.value.path);
+                Assert.True(RunUntilIn("MainOverworld"));
+            } finally {
+                Restore(finished, saved);
+                gameState.Reset();   // the next game starts from its own state, not this Mew Game's
+                if (started && !Bootstrap.AreGameSystemsStarted()) {
+                    Bootstrap.StartGameSystems();
+                    CombatWorld.SpawnHeroes();
+                }
+            }
         }
 
         static T Field<T>(object target, string name) =>
@@ -248,12 +302,22 @@ namespace Tests
             Add<EventSystem>(Child(root, "EventSystem"));
             var title = root.AddComponent<TitleScene>();
             var menu = Add<TitleSceneMenuViewController>(Child(root, "Menu"), ("titleScene", title));
-            // What the scene's lists and prefabs hold: six save slots, the language and binding list items.
+            // What the scene's lists and prefabs hold: six save slots, the language, binding and modifier list items.
             foreach (var slots in root.GetComponentsInChildren<SavedGameSlotSelectViewController>(true))
                 Set(slots, "savedGameSlotViews", Enumerable.Range(1, 6)
                     .Select(i => Add<SaveFileInfoPanel_SavedGame>(Child(slots.gameObject, "Slot" + i))).ToList());
             Prefab<LanguageSelectViewController, LanguageSelectListItem>(root);
             Prefab<ButtonBindingsViewController, ButtonBindingsListItem>(root);
+            Prefab<MeowdifierSelectPanelViewController, MeowdifiersSelectListItem>(root);
+            // A modifier row holds its button hint; a modifier listing, its indicator and group prefabs.
+            Add<ButtonHint>(Child(Field<GameObject>(root.GetComponentInChildren<MeowdifierSelectPanelViewController>(true), "listItemPrefab"), "ButtonHint"));
+            foreach (MeowdifierListing listing in root.GetComponentsInChildren<MeowdifierListing>(true)) {
+                GameObject indicator = GameObject.CreatePrefab("MeowdifierItemIndicator"), group = GameObject.CreatePrefab("MeowdifierItemGroup");
+                Add<MeowdifierItemIndicator>(indicator);
+                Add<MeowdifierItemGroup>(group, ("maxChildCount", 4));
+                Set(listing, "indicatorPrefab", indicator);
+                Set(listing, "groupPrefab", group);
+            }
             Add<TitleScene>(root, ("menu", menu), ("introSceneData", Scene("Intro")), ("introTransitionData", Transition), ("transitionData", Transition));
             return root;
         }

@@ -81,19 +81,38 @@ namespace Host
 
             config.catUnitData = HeroData("CatUnitData");
             config.dogUnitData = HeroData("DogUnitData");
+            Turret(config.globalTurretSettings.ruinsTurretSettings, "Ruins");
+            Turret(config.globalTurretSettings.tombTurretSettings, "Tomb");
         }
 
-        /// <summary>The pool service's pools: the config's pooled prefabs, the heroes' models, and the views the game asks for by type.</summary>
+        /// <summary>The pool service's pools: the config's pooled prefabs, the heroes' models, the turrets, and the views the game asks for by type.</summary>
         static List<UnityGameObjectPoolService.PoolData> PoolList(GameConfigData config)
         {
             var pools = new List<UnityGameObjectPoolService.PoolData>();
             GameConfigData.Prefabs p = config.prefabs;
             foreach (GameObject prefab in new[] { p.unitViewController, config.catUnitData.prefab, config.dogUnitData.prefab, p.spellViewController, p.caveChest, p.spikeTrap,
-                p.combatText, p.attackTell, vfxPrefab, p.gold, p.exp, p.worldButton, p.reviveBar, p.healthBar, p.playerArrow, p.reviveCircle })
+                p.combatText, p.attackTell, vfxPrefab, p.gold, p.exp, p.worldButton, p.reviveBar, p.healthBar, p.playerArrow, p.reviveCircle,
+                config.globalTurretSettings.ruinsTurretSettings.prefab, config.globalTurretSettings.tombTurretSettings.prefab })
                 pools.Add(new UnityGameObjectPoolService.PoolData { prefab = prefab, initialSize = 0 });
             foreach (GameObject prefab in new[] { p.tracker, Prefab<WorldUIQuestObjectiveViewController>("QuestObjective"), ProjectilePrefab(), Prefab<ProjectileView>("ProjectileView") })
                 pools.Add(new UnityGameObjectPoolService.PoolData { prefab = prefab, initialSize = 0, indexByType = true });
             return pools;
+        }
+
+        /// <summary>
+        /// A turret type's prefab (its view with launch point, sorting group, visibility, and an animator) and
+        /// its shot: a projectile straight to the turret's aim point at the turret's speed (its blank effect
+        /// and sound come with the config's).
+        /// </summary>
+        static void Turret(TurretTrapSettings turret, string name)
+        {
+            turret.prefab = Prefab<TurretViewController>(name + "Turret");
+            turret.prefab.AddComponent<Animator>();
+            ProjectileLaunchParams launch = turret.projectileLaunchParams;
+            launch.projectileSkinData = Asset<ProjectileSkinData_Basic>(name + "Shot");
+            Blanks(launch.projectileSkinData, 0);
+            launch.projectileMotionData = Asset<ProjectileMotionData>(name + "Shot");
+            launch.projectileMotionData.motionPhases = new[] { new MotionPhase { driver = MotionDriverType.Guidance, maxSpeed = 20f } };
         }
 
         /// <summary>A hero's unit data (Resources) with its model and animator.</summary>
@@ -168,6 +187,7 @@ namespace Host
             GameObject clickboxContainer = Child(prefab, "ClickboxContainer");
             Set(view, "clickboxContainer", clickboxContainer.transform);
             view.clickbox = Child(clickboxContainer, "Clickbox").AddComponent<SphereCollider>();
+            view.clickbox.gameObject.layer = LayerMask.NameToLayer("Clickable");
             GameObject collector = Child(prefab, "Collector");
             collector.layer = Constants.Layer.Collector;
             view.collectorBox = collector.AddComponent<CircleCollider2D>();

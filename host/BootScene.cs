@@ -80,6 +80,7 @@ namespace Host
             config.scenes.mainOverworld = Scene("MainOverworld");
             config.scenes.title = Scene("Title");
             config.scenes.intro = Scene("Intro");
+            config.scenes.restartMewGame = Scene("RestartMewGame");
             GameObject behaviorTreeController = GameObject.CreatePrefab("BehaviorTreeController");
             Set(Add<BehaviorTreeController>(behaviorTreeController), "bt", behaviorTreeController.AddComponent<BehaviorTree>());
             config.behaviorTreeControllerPrefab = behaviorTreeController;
@@ -225,6 +226,7 @@ namespace Host
             bridge.blockedMoveLineColor = Asset<ColorData>("BlockedMoveLine");
             bridge.targetLineColor = Asset<ColorData>("TargetLine");
             bridge.blockedTargetLineColor = Asset<ColorData>("BlockedTargetLine");
+            Set(bridge, "targetSelectSFX", Asset<SoundData>("TargetSelect"));
             // The skill ring: held half a second (the skill UI's own trigger time) within the inner radius of
             // player 1, released between the outer and max radii. Radii in pixels of the 1920-wide design
             // screen; the max is the skill UI's own, 350 tripled.

@@ -207,6 +207,35 @@ namespace Tests
             }
         }
 
+        /// <summary>J23: a scene's turret, Ruins or any other type (the tomb's), fires its type's shot from the config, which takes the config's share of a hero's health.</summary>
+        [Theory]
+        [InlineData(TurretTrapType.Ruins)]
+        [InlineData((TurretTrapType)1)]
+        public void ATurretsShotTakesItsShareOfAHerosHealth(TurretTrapType type)
+        {
+            CombatWorld.SpawnHeroes();
+            GameEntity hero = Hero;
+            int defence = hero.defence.value, before = hero.health.value;
+            hero.ReplaceDefence(0);
+            // On the side away from the companion, aiming right through the hero.
+            var go = new GameObject("TurretTrapSpawner");
+            go.SetActive(false);
+            go.transform.position = hero.position.value - new Vector3(2f, 0f);
+            var turret = go.AddComponent<TurretTrapSpawner>();
+            (turret.turretTrapType, turret.distance, turret.speed, turret.interval) = (type, 4f, 8f, 10f);
+            try {
+                go.SetActive(true);
+                Assert.True(Harness.RunUntil(() => hero.health.value < before, 120), "no hit");
+                float share = Contexts.sharedInstance.config.gameConfig.value.globalTurretSettings.percentageDamageToPlayer;
+                Assert.Equal(Mathf.CeilToInt((Utils.GetMaxHealth(hero) + Utils.GetMaxDefence(hero)) * share), before - hero.health.value);
+            } finally {
+                Object.Destroy(go);
+                Harness.Frames(2);
+                hero.ReplaceHealth(Utils.GetMaxHealth(hero));
+                hero.ReplaceDefence(defence);
+            }
+        }
+
         /// <summary>J24: a killed monster plays its death, drops gold, and the hero picking it up raises the game's gold.</summary>
         [Fact]
         public void KilledMonsterDropsGoldThatTheHeroCollects()
@@ -341,6 +370,43 @@ namespace Tests
                 gameState.ReplaceGameOver(false);
                 input.CreateInputStateCommand(InputStateCommand.Set, inputState);
                 Harness.Frames(2);
+            }
+        }
+
+        /// <summary>J26: a game over in a Nine Lives Mew Game with no life left, as the last death leaves it, changes to the config's restart scene, which is handed the saved game.</summary>
+        [Fact]
+        public void AGameOverWithNoNineLivesLeftChangesToTheRestartScene()
+        {
+            var (p1, p2) = CombatWorld.SpawnHeroes();
+            var gameState = Contexts.sharedInstance.gameState;
+            var config = Contexts.sharedInstance.config;
+            InputState inputState = Contexts.sharedInstance.input.inputState.value;
+            string home = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+            (Vector3 at1, Vector3 at2) = (p1.position.value, p2.position.value);
+            (bool mew, MewGameFlags flags, MewGameInfo info) = (gameState.isMewGame, gameState.mewGameFlags.value, gameState.mewGameInfo.info);
+            gameState.isMewGame = true;
+            gameState.ReplaceMewGameFlags(MewGameFlags.NineLives);
+            gameState.ReplaceMewGameInfo(new MewGameInfo { remainingLives = 0 });
+            try {
+                gameState.ReplaceGameOver(true);
+                Assert.True(FrontEndScenes.RunUntilIn("RestartMewGame"));
+                Assert.Same(gameState.savedGame.value, config.restartMewGame.savedGame);
+            } finally {
+                if (config.hasRestartMewGame) config.RemoveRestartMewGame();
+                gameState.isMewGame = mew;
+                gameState.ReplaceMewGameFlags(flags);
+                gameState.ReplaceMewGameInfo(info);
+                // The saved game and its file, which the game over saved as a Mew Game, take the game's mode back.
+                gameState.SavePlayerProgress();
+                gameState.ReplaceGameOver(false);
+                gameState.CreateUnpauseCommand();
+                Contexts.sharedInstance.combat.SetSpellAnimationEventsActive(true);
+                // The game over took the heroes out of sight.
+                ScriptingUtils.Teleport(p1, at1, Vector2.right);
+                ScriptingUtils.Teleport(p2, at2, Vector2.left);
+                FrontEndScenes.GoTo(home);
+                Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Set, inputState);
+                Harness.Frames(1);
             }
         }
 

@@ -100,6 +100,7 @@ namespace Tests
             data.moveSpeed = moveSpeed;
             data.rollDistance = 3f;
             data.hitboxSize = 0.5f;
+            data.clickboxRadius = 0.5f;
             data.moverSize = 0.3f;
             data.sensorRadius = 3f;
             data.aggroRadius = 4f;

@@ -455,9 +455,10 @@ namespace Tests
         }
 
         [Fact]
-        public void J18_TapOnGroundSetsTheMoveTargetAndDoubleTapRollsPlayer0()
+        public void J18_TapOnGroundSetsTheMoveTargetDoubleTapRollsPlayer0AndTapOnAMonsterSelectsIt()
         {
             var (p1, _) = Heroes();
+            GameEntity monster = null;
             var ground = new Vector2(Screen.width * 0.25f, Screen.height * 0.5f);
             try {
                 InputCtx.ReplaceInputSystemType(InputSystemType.Touch);
@@ -477,7 +478,20 @@ namespace Tests
                 Tap(ground);
                 // The roll state may take the command in the frame it is given.
                 Assert.True(p1.hasRollCommand || p1.isRolling);
+
+                // A tap on a monster where the camera shows it selects it, its sound played without an exception.
+                Camera camera = ProCamera2D.Instance.GameCamera;
+                ray = camera.ScreenPointToRay(new Vector2(Screen.width * 0.75f, Screen.height * 0.5f));
+                monster = CombatWorld.SpawnMonster(ray.GetPoint(-ray.origin.z / ray.direction.z));
+                var thrown = new List<string>();
+                Application.LogCallback onLog = (message, stack, type) => { if (type == LogType.Exception) thrown.Add(message); };
+                Application.logMessageReceived += onLog;
+                Tap(camera.WorldToScreenPoint(monster.position.value));
+                Application.logMessageReceived -= onLog;
+                Assert.Same(monster, InputCtx.inputSelectedGameEntity.value);
+                Assert.Empty(thrown);
             } finally {
+                monster?.ReplaceDespawnCommand(0f);
                 SetState(InputState.None);
                 InputCtx.ReplaceInputSystemType(InputSystemType.Console);
                 Harness.RunUntil(() => !p1.isRolling, 120);

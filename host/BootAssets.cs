@@ -125,21 +125,29 @@ namespace Host
         }
 
         /// <summary>
-        /// The unit animator: Idle (default), and the states whose behaviours run the game's rules. A
-        /// hero's attack clip swings by its event; a monster's marks the hit that its state swings at.
+        /// The unit animator: Idle (default), and the states whose behaviours run the game's rules. The
+        /// combo's three attack states, Attack, Attack2 and Attack3, each lead to the next at its end while
+        /// IsAttacking holds. A hero's attack clips swing by their event, which carries the swing's number; a
+        /// monster's marks the hit that its state swings at.
         /// </summary>
         internal static RuntimeAnimatorController UnitAnimator(string attackEvent = "OnWeaponSwing")
         {
             var controller = new RuntimeAnimatorController();
             controller.AddState("Idle");
-            controller.AddState("Attack", Clip(0.3f, (attackEvent, 0.1f)), ScriptableObject.CreateInstance<UnitAttackAnimatorStateBehaviour>());
+            foreach (int swing in new[] { 1, 2, 3 }) {
+                AnimationClip clip = Clip(0.3f, (attackEvent, 0.1f));
+                clip.events[0].intParameter = swing;
+                controller.AddState(swing == 1 ? "Attack" : "Attack" + swing, clip, ScriptableObject.CreateInstance<UnitAttackAnimatorStateBehaviour>());
+            }
             controller.AddState("Roll", Clip(0.3f), ScriptableObject.CreateInstance<UnitRollAnimatorStateBehaviour>());
             controller.AddState("Hit", Clip(0.2f), ScriptableObject.CreateInstance<UnitHitAnimatorStateBehaviour>());
             controller.AddState("Die", Clip(0.3f), ScriptableObject.CreateInstance<UnitDieAnimatorStateBehaviour>());
             controller.AddState("Swap", Clip(0.3f, ("AnimationEvent_OnTeleportOutEnd", 0.1f)), ScriptableObject.CreateInstance<UnitSwapAnimatorStateBehaviour>());
             controller.AddState("Wake", Clip(0.3f, ("AnimationEvent_OnWakeAnimEnd", 0.25f)), ScriptableObject.CreateInstance<UnitWakeAnimatorStateBehaviour>());
             controller.AddTransition("IsRolling", "Roll");
-            controller.AddTransition("IsAttacking", "Attack");
+            controller.AddTransition("Idle", "IsAttacking", "Attack");
+            controller.AddTransition("Attack", "IsAttacking", "Attack2", atEnd: true);
+            controller.AddTransition("Attack2", "IsAttacking", "Attack3", atEnd: true);
             controller.AddTransition("Attack", "Attack");
             controller.AddTransition("Hit", "Hit");
             controller.AddTransition("Die", "Die");

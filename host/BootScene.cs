@@ -153,6 +153,7 @@ namespace Host
             }
             hudController.skillUI = skillUI;
             guiBase.hUDController = hudController;
+            GameOverPanel(guiBase.panelCollection);
             // The panels, the HUD's and the GUI base's other references: blank children as the prefab holds them.
             Fill(guiBase, 6);
             // The black mask and the heroes' HUD panels draw on canvases of their own; the HUD fades the
@@ -166,6 +167,23 @@ namespace Host
             ItemPanelViewController item = guiBase.panelCollection.item;
             Set(item, "iconTexts", new List<IconText>(Array.ConvertAll(new int[5], i => Filled<IconText>(item.gameObject, "Stat"))));
             return prefab;
+        }
+
+        /// <summary>
+        /// The game-over panel and its animator: UI_GameOver and UI_GameOver_LivesLeftDeduct on layers of their
+        /// own, each after a blank default state; the deduct clip's event changes the lives counter.
+        /// </summary>
+        static void GameOverPanel(MasterPanelViewController panels)
+        {
+            panels.gameOver = Add<GameOverPanelViewController>(UIChild(panels.gameObject, "gameOver"));
+            var controller = new RuntimeAnimatorController();
+            controller.AddState("GameOverHidden");
+            controller.AddState("UI_GameOver", Clip(1f));
+            controller.AddState(1, "LivesLeftHidden");
+            controller.AddState(1, "UI_GameOver_LivesLeftDeduct", Clip(1f, ("AnimEvent_ChangeValueNow", 0.5f)));
+            var animator = panels.gameOver.gameObject.AddComponent<Animator>();
+            animator.runtimeAnimatorController = controller;
+            Set(panels.gameOver, "animator", animator);
         }
 
         /// <summary>The controller prompt over the menus: its canvas, message box, submit hint and back button.</summary>

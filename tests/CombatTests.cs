@@ -1,11 +1,13 @@
 // Core gameplay (jobs J19-J27, J29, and the skins of J55): heroes and monsters spawned as a gameplay
 // scene does, driven by the commands that input and the behaviour trees give, through the game's
 // systems and animator states.
+using System.Collections.Generic;
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
 using CatQuest;
 using CQ2.Code.BehaviourTree;
 using CQ2.Code.BehaviourTree.Pathfinding;
+using Entitas;
 using UnityEngine;
 using Xunit;
 
@@ -162,6 +164,41 @@ namespace Tests
                 Assert.Equal(Mathf.FloorToInt(hero.stats.attack.Value * multiplier), before - monster.health.value);
             } finally {
                 gameState.CreateUnequipItemCommand(owner, armour.partType);
+                monster.ReplaceDespawnCommand(0f);
+                Harness.Frames(2);
+            }
+        }
+
+        /// <summary>J22 rule: attack held plays the combo's states in turn, swings 1, 2, 3, and with no passive crit only third swings crit.</summary>
+        [Fact]
+        public void HeldAttackSwingsTheComboAndOnlyTheThirdSwingCrits()
+        {
+            CombatWorld.SpawnHeroes();
+            GameEntity hero = Hero;
+            GameEntity monster = CombatWorld.SpawnMonster(hero.position.value + new Vector3(0.8f, 0f));
+            var swings = new List<int>();
+            var crits = new List<int>();
+            GroupChanged<CombatEntity> swung = (g, e, i, c) => { if (e.source.value == hero) swings.Add(e.weaponSwingNumber.value); };
+            GroupChanged<CombatEntity> crit = (g, e, i, c) => { if (e.isAttackHit && e.source.value == hero) crits.Add(swings[^1]); };
+            IGroup<CombatEntity> attacks = Contexts.sharedInstance.combat.GetGroup(CombatMatcher.WeaponSwingNumber);
+            IGroup<CombatEntity> criticalHits = Contexts.sharedInstance.combat.GetGroup(CombatMatcher.CriticalHit);
+            attacks.OnEntityAdded += swung;
+            criticalHits.OnEntityAdded += crit;
+            // Neither is hurt: no hit breaks the combo, and the monster stays to be struck.
+            foreach (GameEntity unit in new[] { hero, monster }) unit.ReplaceUnitFlags(Utils.SetUnitFlag(unit.unitFlags.value, UnitFlags.CannotTakeDamage));
+            try {
+                bool done = Harness.RunUntil(() => {
+                    hero.ReplaceAttackCommand(Vector2.right, Time.time);
+                    return swings.Count >= 9 && crits.Count > 0;
+                }, 6000);
+                Assert.True(done, $"swings {string.Join(",", swings)}, crits {crits.Count}");
+                for (int i = 0; i < swings.Count; i++) Assert.Equal(i % 3 + 1, swings[i]);
+                Assert.All(crits, swing => Assert.Equal(3, swing));
+            } finally {
+                attacks.OnEntityAdded -= swung;
+                criticalHits.OnEntityAdded -= crit;
+                Harness.Frames(60);
+                hero.ReplaceUnitFlags(Utils.UnsetUnitFlag(hero.unitFlags.value, UnitFlags.CannotTakeDamage));
                 monster.ReplaceDespawnCommand(0f);
                 Harness.Frames(2);
             }
@@ -339,6 +376,43 @@ namespace Tests
                     hero.ReplaceHealth(Utils.GetMaxHealth(hero));
                 }
                 gameState.ReplaceGameOver(false);
+                input.CreateInputStateCommand(InputStateCommand.Set, inputState);
+                Harness.Frames(2);
+            }
+        }
+
+        /// <summary>J26 rule: a Nine Lives death's game-over panel shows the lives before the death, then the deduct clip's event shows those left.</summary>
+        [Fact]
+        public void NineLivesGameOverPanelCountsDownTheLifeLost()
+        {
+            var (p1, p2) = CombatWorld.SpawnHeroes();
+            var gameState = Contexts.sharedInstance.gameState;
+            var input = Contexts.sharedInstance.input;
+            InputState inputState = input.inputState.value;
+            (bool mew, MewGameFlags flags, MewGameInfo info) = (gameState.isMewGame, gameState.mewGameFlags.value, gameState.mewGameInfo.info);
+            GameOverPanelViewController panel = Contexts.sharedInstance.gUI.gUIBase.value.panelCollection.gameOver;
+            var lives = (TMPro.TextMeshProUGUI)typeof(GameOverPanelViewController).GetField("txtLivesLeftValue", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(panel);
+            gameState.isMewGame = true;
+            gameState.ReplaceMewGameFlags(MewGameFlags.NineLives);
+            gameState.ReplaceMewGameInfo(new MewGameInfo { remainingLives = 3 });
+            try {
+                foreach (GameEntity hero in new[] { p1, p2 })
+                    Contexts.sharedInstance.combat.CreateDamage(hero, Utils.GetMaxHealth(hero), DamageType.Neutral, ElementalType.Physical);
+                Assert.True(Harness.RunUntil(() => gameState.gameOver.value, 300), "no game over");
+                Assert.True(Harness.RunUntil(() => lives.text == "3", 10), lives.text);
+                Assert.True(Harness.RunUntil(() => lives.text == "2", 180), lives.text);
+                Assert.Equal(2, gameState.mewGameInfo.info.remainingLives);
+            } finally {
+                // The sequence with lives left resets the game and revives the heroes, as a plain game over does.
+                Harness.RunUntil(() => !p1.isKilled && !p2.isKilled && !gameState.gameOver.value, 1200);
+                foreach (GameEntity hero in new[] { p1, p2 }) {
+                    hero.isKilled = false;
+                    hero.ReplaceHealth(Utils.GetMaxHealth(hero));
+                }
+                gameState.ReplaceGameOver(false);
+                gameState.isMewGame = mew;
+                gameState.ReplaceMewGameFlags(flags);
+                gameState.ReplaceMewGameInfo(info);
                 input.CreateInputStateCommand(InputStateCommand.Set, inputState);
                 Harness.Frames(2);
             }

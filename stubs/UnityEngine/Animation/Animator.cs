@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (headless): Animator state machine (states that last their clip, parameters, StateMachineBehaviour callbacks).
+// Stand-in for the Unity engine (headless): Animator state machine (layers of states that last their clip, parameters, transitions, StateMachineBehaviour callbacks).
 using System;
 using System.Collections.Generic;
 
@@ -35,7 +35,7 @@ namespace UnityEngine {
 
     /// <summary>
     /// The states of an animator controller. There are no controller assets here: the host or a test
-    /// builds them with AddState/AddTransition. The first state added is the default state.
+    /// builds them with AddState/AddTransition. The first state added to a layer is its default state.
     /// </summary>
     public class RuntimeAnimatorController : Object {
         /// <summary>How long a state without a clip lasts, in seconds.</summary>
@@ -43,6 +43,7 @@ namespace UnityEngine {
 
         internal class State {
             public string name;
+            public int layer;
             public int shortNameHash;
             public int fullPathHash;
             public AnimationClip clip;
@@ -52,6 +53,8 @@ namespace UnityEngine {
             /// <summary>A float parameter that scales the state's speed, if any.</summary>
             public string speedParameter;
             public StateMachineBehaviour[] behaviours = new StateMachineBehaviour[0];
+            /// <summary>Transitions out of this state: to a state when a parameter holds, at once or at the state's end.</summary>
+            public List<(int parameter, string to, bool atEnd)> transitions = new List<(int, string, bool)>();
         }
 
         readonly List<State> states = new List<State>();
@@ -69,11 +72,16 @@ namespace UnityEngine {
         internal virtual List<KeyValuePair<int, string>> Transitions => transitions;
         internal virtual AnimationClip ClipOf(State state) => state.clip;
 
-        internal State AddState(string name, AnimationClip clip = null, params StateMachineBehaviour[] behaviours) {
+        internal State AddState(string name, AnimationClip clip = null, params StateMachineBehaviour[] behaviours) =>
+            AddState(0, name, clip, behaviours);
+
+        /// <summary>A state on the given layer (0 the base layer).</summary>
+        internal State AddState(int layer, string name, AnimationClip clip = null, params StateMachineBehaviour[] behaviours) {
             var state = new State {
                 name = name,
+                layer = layer,
                 shortNameHash = Animator.StringToHash(name),
-                fullPathHash = Animator.StringToHash("Base Layer." + name),
+                fullPathHash = Animator.StringToHash((layer == 0 ? "Base Layer." : "Layer " + layer + ".") + name),
                 clip = clip,
                 loop = clip != null && clip.isLooping,
                 behaviours = behaviours ?? new StateMachineBehaviour[0],
@@ -85,6 +93,16 @@ namespace UnityEngine {
         /// <summary>From any state, go to state when the trigger of this name is set or the bool of this name is true.</summary>
         internal void AddTransition(string parameter, string state) =>
             transitions.Add(new KeyValuePair<int, string>(Animator.StringToHash(parameter), state));
+
+        /// <summary>From state from, go to state to when the trigger of this name is set or the bool of this name is true: at once, or with atEnd once from has played through.</summary>
+        internal void AddTransition(string from, string parameter, string to, bool atEnd = false) =>
+            Find(from).transitions.Add((Animator.StringToHash(parameter), to, atEnd));
+
+        internal int LayerCount {
+            get { int count = 1; foreach (var s in States) count = Math.Max(count, s.layer + 1); return count; }
+        }
+
+        internal State DefaultOf(int layer) => States.Find(s => s.layer == layer);
 
         internal State Find(int hash) {
             foreach (var s in States) if (s.shortNameHash == hash || s.fullPathHash == hash) return s;
@@ -147,9 +165,10 @@ namespace UnityEngine {
     }
 
     /// <summary>
-    /// One layer. A state entered by Play, CrossFade or a transition lasts its clip's length (scaled by
-    /// speed), then goes to its next state or the default state; a looping state stays. Advanced each
-    /// frame after Update, and by Update(deltaTime).
+    /// Each layer plays one state. A state entered by Play, CrossFade or a transition lasts its clip's
+    /// length (scaled by speed), then goes to the state of a transition of its end whose parameter holds,
+    /// or its next state, or its layer's default state; a looping state stays. Advanced each frame after
+    /// Update, and by Update(deltaTime).
     /// </summary>
     public class Animator : Behaviour {
         static Animator() {
@@ -164,13 +183,7 @@ namespace UnityEngine {
         RuntimeAnimatorController controller;
         // Play state: not copied by Instantiate.
         [NonSerialized] Dictionary<RuntimeAnimatorController.State, StateMachineBehaviour[]> behaviours;
-        [NonSerialized] RuntimeAnimatorController.State current;
-        [NonSerialized] int currentHash;
-        [NonSerialized] float stateTime;
-        [NonSerialized] bool started;
-        [NonSerialized] bool hasPending;
-        [NonSerialized] int pendingHash;
-        [NonSerialized] float pendingNormalizedTime;
+        [NonSerialized] List<Layer> layers = new List<Layer>();
         [NonSerialized] Dictionary<int, float> floats = new Dictionary<int, float>();
         [NonSerialized] Dictionary<int, bool> bools = new Dictionary<int, bool>();
         [NonSerialized] Dictionary<int, int> ints = new Dictionary<int, int>();
@@ -188,10 +201,25 @@ namespace UnityEngine {
                 if (controller == value) return;
                 controller = value;
                 behaviours = null;
-                current = null;
-                currentHash = 0;
-                started = false;
+                layers.Clear();
             }
+        }
+
+        /// <summary>A layer's play state: its state and time, and a Play waiting for the next update.</summary>
+        sealed class Layer {
+            public int index;
+            public RuntimeAnimatorController.State current;
+            public int currentHash;
+            public float stateTime;
+            public bool started;
+            public bool hasPending;
+            public int pendingHash;
+            public float pendingNormalizedTime;
+        }
+
+        Layer LayerAt(int index) {
+            while (layers.Count <= index) layers.Add(new Layer { index = layers.Count });
+            return layers[index];
         }
 
         public static int StringToHash(string name) {
@@ -227,12 +255,17 @@ namespace UnityEngine {
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) =>
             Play(StringToHash(stateName), layer, normalizedTime);
 
-        /// <summary>Enters the state at the next animator update (normalizedTime -infinity keeps a state that is already playing).</summary>
+        /// <summary>
+        /// Enters the state at the next animator update, on the given layer or (-1) on the layer that holds
+        /// it (normalizedTime -infinity keeps a state that is already playing).
+        /// </summary>
         public void Play(int stateNameHash, int layer = -1, float normalizedTime = float.NegativeInfinity) {
-            if (controller != null && controller.States.Count > 0 && controller.Find(stateNameHash) == null) return;
-            hasPending = true;
-            pendingHash = stateNameHash;
-            pendingNormalizedTime = normalizedTime;
+            var state = controller != null ? controller.Find(stateNameHash) : null;
+            if (controller != null && controller.States.Count > 0 && state == null) return;
+            Layer l = LayerAt(layer >= 0 ? layer : state != null ? state.layer : 0);
+            l.hasPending = true;
+            l.pendingHash = stateNameHash;
+            l.pendingNormalizedTime = normalizedTime;
         }
 
         public void CrossFade(string stateName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = float.NegativeInfinity) =>
@@ -256,20 +289,17 @@ namespace UnityEngine {
             return found.ToArray();
         }
 
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => StateInfo();
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => StateInfo(LayerAt(layerIndex));
         public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) => default;
 
-        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) => ClipInfo();
+        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) => ClipInfo(LayerAt(layerIndex));
 
         /// <summary>The clip of the state being entered or playing (a blank clip when it has none).</summary>
-        public AnimatorClipInfo[] GetNextAnimatorClipInfo(int layerIndex) => ClipInfo();
+        public AnimatorClipInfo[] GetNextAnimatorClipInfo(int layerIndex) => ClipInfo(LayerAt(layerIndex));
 
         /// <summary>Back to the default state with all parameters cleared.</summary>
         public void Rebind() {
-            current = null;
-            currentHash = 0;
-            started = false;
-            hasPending = false;
+            layers.Clear();
             floats.Clear();
             bools.Clear();
             ints.Clear();
@@ -300,96 +330,113 @@ namespace UnityEngine {
         StateMachineBehaviour[] BehavioursOf(RuntimeAnimatorController.State state) =>
             state != null && Behaviours().TryGetValue(state, out var list) ? list : new StateMachineBehaviour[0];
 
-        float Length => current != null ? controller.LengthOf(current) : RuntimeAnimatorController.DefaultStateLength;
-        bool Loops => current != null && current.loop;
+        float LengthOf(Layer l) => l.current != null ? controller.LengthOf(l.current) : RuntimeAnimatorController.DefaultStateLength;
+        static bool Loops(Layer l) => l.current != null && l.current.loop;
 
-        float SpeedMultiplier {
-            get {
-                if (current == null || string.IsNullOrEmpty(current.speedParameter)) return 1f;
-                return GetFloat(current.speedParameter);
-            }
+        float SpeedMultiplier(Layer l) {
+            if (l.current == null || string.IsNullOrEmpty(l.current.speedParameter)) return 1f;
+            return GetFloat(l.current.speedParameter);
         }
 
-        AnimatorStateInfo StateInfo() {
-            if (currentHash == 0) return default;
+        AnimatorStateInfo StateInfo(Layer l) {
+            if (l.currentHash == 0) return default;
             return new AnimatorStateInfo {
-                shortNameHash = currentHash,
-                fullPathHash = current != null ? current.fullPathHash : currentHash,
-                normalizedTime = stateTime / Length,
-                length = Length,
+                shortNameHash = l.currentHash,
+                fullPathHash = l.current != null ? l.current.fullPathHash : l.currentHash,
+                normalizedTime = l.stateTime / LengthOf(l),
+                length = LengthOf(l),
                 speed = 1f,
-                speedMultiplier = SpeedMultiplier,
-                loop = Loops,
+                speedMultiplier = SpeedMultiplier(l),
+                loop = Loops(l),
             };
         }
 
-        AnimatorClipInfo[] ClipInfo() {
-            var clip = current != null ? controller.ClipOf(current) : null;
+        AnimatorClipInfo[] ClipInfo(Layer l) {
+            var clip = l.current != null ? controller.ClipOf(l.current) : null;
             return new[] { new AnimatorClipInfo { clip = clip ?? new AnimationClip(), weight = 1f } };
         }
 
         void Advance(float deltaTime) {
+            int count = controller != null ? controller.LayerCount : 1;
+            for (int i = 0; i < count; i++) Advance(LayerAt(i), deltaTime);
+        }
+
+        void Advance(Layer l, float deltaTime) {
             bool entered = false;
-            if (!started) {
-                started = true;
-                if (!hasPending && currentHash == 0 && controller != null && controller.States.Count > 0) {
-                    Enter(controller.States[0], 0f);
+            if (!l.started) {
+                l.started = true;
+                var first = controller != null ? controller.DefaultOf(l.index) : null;
+                if (!l.hasPending && l.currentHash == 0 && first != null) {
+                    Enter(l, first, 0f);
                     entered = true;
                 }
             }
-            if (hasPending) {
-                hasPending = false;
-                var target = controller != null ? controller.Find(pendingHash) : null;
-                bool same = currentHash == pendingHash || (current != null && current == target);
-                if (!(same && float.IsNegativeInfinity(pendingNormalizedTime))) {
-                    float start = float.IsNegativeInfinity(pendingNormalizedTime) ? 0f : pendingNormalizedTime;
-                    if (target != null) Enter(target, start);
-                    else EnterBare(pendingHash, start);
+            if (l.hasPending) {
+                l.hasPending = false;
+                var target = controller != null ? controller.Find(l.pendingHash) : null;
+                bool same = l.currentHash == l.pendingHash || (l.current != null && l.current == target);
+                if (!(same && float.IsNegativeInfinity(l.pendingNormalizedTime))) {
+                    float start = float.IsNegativeInfinity(l.pendingNormalizedTime) ? 0f : l.pendingNormalizedTime;
+                    if (target != null) Enter(l, target, start);
+                    else EnterBare(l, l.pendingHash, start);
                     entered = true;
                 }
             }
             if (controller != null) {
+                RuntimeAnimatorController.State to = null;
                 foreach (var t in controller.Transitions) {
-                    bool fire = triggers.Contains(t.Key) || (GetBool(t.Key) && (current == null || current.name != t.Value));
+                    bool fire = triggers.Contains(t.Key) || (GetBool(t.Key) && (l.current == null || l.current.name != t.Value));
                     var target = controller.Find(t.Value);
-                    if (!fire || target == null) continue;
+                    if (!fire || target == null || target.layer != l.index) continue;
                     triggers.Remove(t.Key);
-                    Enter(target, 0f);
-                    entered = true;
+                    to = target;
                     break;
                 }
+                to = to ?? Leave(l.current, false);
+                if (to != null) {
+                    Enter(l, to, 0f);
+                    entered = true;
+                }
             }
-            if (currentHash == 0) return;
+            if (l.currentHash == 0) return;
 
-            float prev = stateTime;
-            stateTime += deltaTime * speed * SpeedMultiplier;
-            var clip = current != null ? controller.ClipOf(current) : null;
-            if (clip != null && fireEvents) clip.FireEventsBetween(gameObject, prev, stateTime, Loops);
+            float prev = l.stateTime;
+            l.stateTime += deltaTime * speed * SpeedMultiplier(l);
+            var clip = l.current != null ? controller.ClipOf(l.current) : null;
+            if (clip != null && fireEvents) clip.FireEventsBetween(gameObject, prev, l.stateTime, Loops(l));
             if (!entered) {
-                var info = StateInfo();
-                foreach (var b in BehavioursOf(current)) Callback(() => b.OnStateUpdate(this, info, 0));
+                var info = StateInfo(l);
+                foreach (var b in BehavioursOf(l.current)) Callback(() => b.OnStateUpdate(this, info, l.index));
             }
 
-            if (Loops || stateTime < Length || current == null) return;
-            var next = controller.Find(current.next) ?? (controller.States.Count > 0 ? controller.States[0] : null);
-            if (next != null && (next != current || current.next != null)) Enter(next, 0f);
+            if (Loops(l) || l.stateTime < LengthOf(l) || l.current == null) return;
+            var next = Leave(l.current, true) ?? controller.Find(l.current.next) ?? controller.DefaultOf(l.index);
+            if (next != null && (next != l.current || l.current.next != null)) Enter(l, next, 0f);
         }
 
-        void Enter(RuntimeAnimatorController.State state, float normalizedTime) {
-            Exit();
-            current = state;
-            currentHash = state.shortNameHash;
-            stateTime = normalizedTime * controller.LengthOf(state);
-            var info = StateInfo();
-            foreach (var b in BehavioursOf(state)) Callback(() => b.OnStateEnter(this, info, 0));
+        /// <summary>The state that a transition of state goes to, at once or at its end, when the transition's parameter holds (a trigger is used up).</summary>
+        RuntimeAnimatorController.State Leave(RuntimeAnimatorController.State state, bool atEnd) {
+            if (state == null) return null;
+            foreach (var t in state.transitions)
+                if (t.atEnd == atEnd && (triggers.Remove(t.parameter) || GetBool(t.parameter))) return controller.Find(t.to);
+            return null;
+        }
+
+        void Enter(Layer l, RuntimeAnimatorController.State state, float normalizedTime) {
+            Exit(l);
+            l.current = state;
+            l.currentHash = state.shortNameHash;
+            l.stateTime = normalizedTime * controller.LengthOf(state);
+            var info = StateInfo(l);
+            foreach (var b in BehavioursOf(state)) Callback(() => b.OnStateEnter(this, info, l.index));
         }
 
         /// <summary>A state that no controller describes (no controller, or one with no states): it only has a name hash.</summary>
-        void EnterBare(int hash, float normalizedTime) {
-            Exit();
-            current = null;
-            currentHash = hash;
-            stateTime = normalizedTime * RuntimeAnimatorController.DefaultStateLength;
+        void EnterBare(Layer l, int hash, float normalizedTime) {
+            Exit(l);
+            l.current = null;
+            l.currentHash = hash;
+            l.stateTime = normalizedTime * RuntimeAnimatorController.DefaultStateLength;
         }
 
         /// <summary>As in Unity, an exception in a behaviour is logged and the state machine goes on.</summary>
@@ -397,11 +444,11 @@ namespace UnityEngine {
             try { call(); } catch (Exception e) { Debug.LogException(e, this); }
         }
 
-        void Exit() {
-            if (currentHash == 0) return;
-            var info = StateInfo();
-            var old = current;
-            foreach (var b in BehavioursOf(old)) Callback(() => b.OnStateExit(this, info, 0));
+        void Exit(Layer l) {
+            if (l.currentHash == 0) return;
+            var info = StateInfo(l);
+            var old = l.current;
+            foreach (var b in BehavioursOf(old)) Callback(() => b.OnStateExit(this, info, l.index));
         }
     }
 }

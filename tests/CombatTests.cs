@@ -187,6 +187,7 @@ namespace Tests
             // Neither is hurt: no hit breaks the combo, and the monster stays to be struck.
             foreach (GameEntity unit in new[] { hero, monster }) unit.ReplaceUnitFlags(Utils.SetUnitFlag(unit.unitFlags.value, UnitFlags.CannotTakeDamage));
             try {
+                // Held: the command is given anew each frame.
                 bool done = Harness.RunUntil(() => {
                     hero.ReplaceAttackCommand(Vector2.right, Time.time);
                     return swings.Count >= 9 && crits.Count > 0;

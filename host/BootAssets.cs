@@ -156,7 +156,7 @@ namespace Host
             return clip;
         }
 
-        /// <summary>A unit's view: body and mover, hitbox, clickbox, collector and its combat and aggro sensors.</summary>
+        /// <summary>A unit's view: body and mover, hitbox, clickbox (clickable), collector and its combat and aggro sensors.</summary>
         static GameObject UnitViewPrefab()
         {
             GameObject prefab = GameObject.CreatePrefab("UnitViewController");
@@ -168,6 +168,7 @@ namespace Host
             GameObject clickboxContainer = Child(prefab, "ClickboxContainer");
             Set(view, "clickboxContainer", clickboxContainer.transform);
             view.clickbox = Child(clickboxContainer, "Clickbox").AddComponent<SphereCollider>();
+            view.clickbox.gameObject.layer = LayerMask.NameToLayer("Clickable");
             GameObject collector = Child(prefab, "Collector");
             collector.layer = Constants.Layer.Collector;
             view.collectorBox = collector.AddComponent<CircleCollider2D>();

@@ -83,10 +83,10 @@ namespace Host
             GameObject behaviorTreeController = GameObject.CreatePrefab("BehaviorTreeController");
             Set(Add<BehaviorTreeController>(behaviorTreeController), "bt", behaviorTreeController.AddComponent<BehaviorTree>());
             config.behaviorTreeControllerPrefab = behaviorTreeController;
-            config.playerBehaviour = Asset<ExternalBehaviorTree>("PlayerBehaviour");
-            config.companionBehaviour = Asset<ExternalBehaviorTree>("CompanionBehaviour");
-            config.monsterBehaviour = Asset<ExternalBehaviorTree>("MonsterBehaviour");
-            config.npcMoverBehaviour = Asset<ExternalBehaviorTree>("NPCMoverBehaviour");
+            config.playerBehaviour = Tree("PlayerBehaviour", PlayerTree());
+            config.companionBehaviour = Tree("CompanionBehaviour", CompanionTree());
+            config.monsterBehaviour = Tree("MonsterBehaviour", MonsterTree());
+            config.npcMoverBehaviour = Tree("NPCMoverBehaviour", NPCMoverTree());
             ConfigAssets(config);
             return config;
         }

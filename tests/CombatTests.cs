@@ -1,11 +1,7 @@
 // Core gameplay (jobs J19-J27, J29, and the skins of J55): heroes and monsters spawned as a gameplay
 // scene does, driven by the commands that input and the behaviour trees give, through the game's
 // systems and animator states.
-using BehaviorDesigner.Runtime;
-using BehaviorDesigner.Runtime.Tasks;
 using CatQuest;
-using CQ2.Code.BehaviourTree;
-using CQ2.Code.BehaviourTree.Pathfinding;
 using UnityEngine;
 using Xunit;
 
@@ -201,7 +197,7 @@ namespace Tests
                 // It hits at the hitbox, not where it first enters the hero's collector.
                 Assert.True(Vector2.Distance(projectile.projectileState.currentPosition, hero.position.value) < 1f);
             } finally {
-                // Without a behaviour tree to stop it, the shooter would keep firing: it leaves the world.
+                // Nothing ends the attack command it was given, so the shooter would keep firing: it leaves the world.
                 shooter.isDespawned = true;
                 Harness.Frames(30);
             }
@@ -365,51 +361,32 @@ namespace Tests
         }
 
         /// <summary>
-        /// J29: the monster tree's attack runs until the can-attack check before it turns, so a hero in
-        /// range is hurt once per attack interval.
+        /// J29: the start's monster tree brings a monster that senses the hero into attack range, and its
+        /// attack runs until the can-attack check before it turns, so the hero is hurt once per attack
+        /// interval. In a two-player game, so that no companion fights the monster.
         /// </summary>
         [Fact]
         public void MonsterTreeHurtsAHeroInRangeOncePerAttackInterval()
         {
             CombatWorld.SpawnHeroes();
             GameEntity hero = Hero;
-            ExternalBehavior tree = Contexts.sharedInstance.config.gameConfig.value.monsterBehaviour;
-            var self = new SharedGameEntity { Name = Constants.Strings.GameEntity };
-            var player = new SharedGameEntity { Name = "Player1" };
-            var radius = new SharedFloat { Name = "SensorRadius" };
-            var range = new SharedFloat { Name = "AttackRange" };
-            var interval = new SharedFloat { Name = "AttackInterval" };
-            var last = new SharedFloat { Name = "LastAttackTime" };
-            tree.Root = new Sequence { Children = {
-                new GetPlayer1Entity { storeIn = player },
-                new GetSensorRadius { entity = self, storeIn = radius },
-                new SensePlayer1 { entity = self, sensorRadius = radius },
-                new GetAttackRange { entity = self, storeIn = range },
-                new GetAttackInterval { entity = self, storeIn = interval },
-                new Selector { Children = {
-                    new Sequence { abortType = AbortType.Both, Children = {
-                        new EntityIsTargetWithinDistance { entity = self, targetEntity = player, distance = range },
-                        new MonsterCanAttack { entity = self, attackInterval = interval, lastAttackTime = last },
-                        new EntityLookAt { entity = self, targetEntity = player },
-                        new EntityAttack { entity = self, targetEntity = player, lastAttackTime = last } } },
-                    new EntityMoveTowards { entity = self, targetEntity = player, followDistance = range } } } } };
             GameEntity monster = null;
+            var gameState = Contexts.sharedInstance.gameState;
+            GameMode mode = gameState.gameMode.value;
             try {
+                gameState.ReplaceGameMode(GameMode.TwoPlayer);
                 hero.ReplaceHealth(Utils.GetMaxHealth(hero));
-                monster = CombatWorld.SpawnMonster(hero.position.value + new Vector3(0f, 0.8f));
-                Assert.True(Harness.RunUntil(() => hero.health.value < Utils.GetMaxHealth(hero), 60), "no hit");
+                monster = CombatWorld.SpawnMonster(hero.position.value + new Vector3(0f, 2f), CombatWorld.Biter);
+                Assert.True(Harness.RunUntil(() => hero.health.value < Utils.GetMaxHealth(hero), 120), "no hit");
                 int hits = 1, health = hero.health.value;
-                for (float end = Time.time + 2.5f * CombatWorld.Slime.attackInterval; Time.time < end; health = hero.health.value) {
+                for (float end = Time.time + 2.5f * CombatWorld.Biter.attackInterval; Time.time < end; health = hero.health.value) {
                     Harness.Frames(1);
                     if (hero.health.value < health) hits++;
                 }
                 Assert.Equal(3, hits);
             } finally {
-                tree.Root = null;
-                if (monster != null) {
-                    if (monster.hasBehaviorTreeController) monster.behaviorTreeController.value.Load(tree);
-                    monster.ReplaceDespawnCommand(0f);
-                }
+                if (monster != null) monster.ReplaceDespawnCommand(0f);
+                gameState.ReplaceGameMode(mode);
                 hero.ReplaceHealth(Utils.GetMaxHealth(hero));
                 Harness.Frames(2);
             }
@@ -426,25 +403,11 @@ namespace Tests
             var (p1, p2) = CombatWorld.SpawnHeroes();
             GameEntity companion = p1.isAIPlayer ? p1 : p2, human = p1.isAIPlayer ? p2 : p1;
             GameConfigData config = Contexts.sharedInstance.config.gameConfig.value;
-            ExternalBehavior tree = config.companionBehaviour;
-            var self = new SharedGameEntity { Name = Constants.Strings.GameEntity };
-            var target = new SharedGameEntity { Name = "Target" };
-            var sensor = new EntityUnitsWithinSensor { entity = self };
-            tree.Root = new Sequence { Children = {
-                new CompanionIsInCombatMode { entity = self },
-                sensor,
-                new EntityPickNearestUnit { entity = self, task = sensor, storeIn = target },
-                new CompanionSetTarget { entity = self, targetEntity = target },
-                new CompanionCanAttack { entity = self },
-                new CompanionAttack { entity = self, targetEntity = target } } };
             GameEntity near = null, far = null;
             try {
-                // The companion's controller goes back to its pool and comes out with the tree.
-                companion.RemoveAIBehavior();
-                Harness.Frames(1);
-                companion.AddAIBehavior(tree);
                 Assert.True(Harness.RunUntil(() => !companion.isInCombatMode, 600), "the companion stayed in combat");
-                far = CombatWorld.SpawnMonster(companion.position.value + new Vector3(0f, 2.8f));
+                // A shooter keeps to its range of the human, in the companion's sensor.
+                far = CombatWorld.SpawnMonster(companion.position.value + new Vector3(0f, 2.8f), CombatWorld.Shooter);
                 // Beside both heroes, and of a level whose health outlasts the bursts.
                 Vector3 at = (companion.position.value + human.position.value) / 2f + new Vector3(0f, 0.8f);
                 near = Contexts.sharedInstance.game.CreateMonster(CombatWorld.Slime, 40, at, Vector2.left, 0f);
@@ -477,10 +440,8 @@ namespace Tests
                 Assert.Contains(far, companion.unitViewController.value.combatSensor.targets);
                 Assert.Equal(near, companion.companionAIState.target);
             } finally {
-                tree.Root = null;
-                companion.behaviorTreeController.value.Load(tree);
                 companion.companionAIState.target = null;
-                foreach (GameEntity m in new[] { near, far }) if (m != null) m.ReplaceDespawnCommand(0f);
+                foreach (GameEntity m in new[] { near, far }) if (m != null && m.isEnabled) m.ReplaceDespawnCommand(0f);
                 Harness.Frames(2);
             }
         }

@@ -9,7 +9,7 @@ namespace Tests
     static class CombatWorld
     {
         static bool built;
-        public static UnitData Slime, Shooter;
+        public static UnitData Slime, Biter, Shooter;
         public static readonly Vector3 P1 = new Vector3(10f, 0f), P2 = new Vector3(11f, 0f);
         static GameConfigData Config => Contexts.sharedInstance.config.gameConfig.value;
         public static UnitData Cat => Config.catUnitData;
@@ -26,15 +26,17 @@ namespace Tests
             Slime.numberGoldOrbsDropped = 1;
             Slime.baseExpDrop = 10;
             Slime.numberExpOrbsDropped = 1;
-            Slime.attackInterval = 1f;
-            Slime.animatorOverrideController = Host.BootScene.UnitAnimator("OnAttackAnimationHit");
+            // A biter attacks heroes in its range once a second (a slime, without an attack interval, never does).
+            Biter = Data("BiterBasic", 30, 5, 2f);
+            Biter.attackInterval = 1f;
+            Biter.animatorOverrideController = Host.BootScene.UnitAnimator("OnAttackAnimationHit");
             // A shooter fires the config's ranged weapon: one projectile straight at its target.
             Shooter = Data("SlimeShooter", 30, 5, 2f);
             Shooter.isRanged = true;
             Shooter.magic = 5;
             Shooter.attackRange = 3f;
             Shooter.projectileFiringPattern = new ProjectileFiringPattern { type = ProjectileFiringPattern.PatternType.Direct };
-            Pool(Slime.prefab, Shooter.prefab);
+            Pool(Slime.prefab, Biter.prefab, Shooter.prefab);
         }
 
         /// <summary>The scene's own prefabs join the pool service's pools.</summary>

@@ -424,6 +424,16 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// The camera follows the lead hero again, as when it spawned: a test that restarted the game
+        /// systems leaves the camera without targets, and a touch walks the hero under touch input.
+        /// </summary>
+        static void FollowLeadHero(GameEntity p1)
+        {
+            p1.ReplaceCameraFollowTarget(p1.cameraFollowTarget.transform);
+            Harness.Frames(1);
+        }
+
         static void Tap(Vector2 screenPoint)
         {
             TouchKit.SetTouch(0, screenPoint, TouchPhase.Began);
@@ -484,6 +494,28 @@ namespace Tests
             }
         }
 
+        /// <summary>J17/J18: under touch input the start's player tree walks the hero to a tapped point of the ground.</summary>
+        [Fact]
+        public void J18_ATappedGroundPointBringsTheHeroThere()
+        {
+            var (p1, p2) = Heroes();
+            try {
+                InputCtx.ReplaceInputSystemType(InputSystemType.Touch);
+                SetState(InputState.World);
+                FollowLeadHero(p1);
+                // Beside the hero on the screen, out of the skill ring's inner circle, away from its partner
+                // (walking into it, the hero's collider would stop the walk).
+                Vector2 hero = ProCamera2D.Instance.GameCamera.WorldToScreenPoint(p1.position.value);
+                Tap(hero + new Vector2(p1.position.value.x < p2.position.value.x ? -250f : 250f, 0f));
+                Vector3 point = InputCtx.inputMoveTarget.value.position;
+                Assert.True(Harness.RunUntil(() => !p1.isMoving && Vector3.Distance(point, p1.position.value) < 0.1f, 300), $"at {p1.position.value}, not {point}");
+            } finally {
+                SetState(InputState.None);
+                InputCtx.ReplaceInputSystemType(InputSystemType.Console);
+                Harness.Frames(1);
+            }
+        }
+
         /// <summary>A hold on player 1 opens the skill ring; sliding out to the right and letting go casts the right slot's spell.</summary>
         [Fact]
         public void J18_HoldOnPlayer1OpensTheSkillRingAndASlideCastsThatDirectionsSpell()
@@ -498,6 +530,7 @@ namespace Tests
             GroupChanged<CombatEntity> onCast = (group, e, index, component) => { if (e.source.value == p1) cast.Add(e.spellData.data); };
             if (spell.vfx == null) WorldScenes.SpellPrefabs(spell, 2f);
             // The ring centres on player 1, half its height up, as the start's camera shows it once it has caught up.
+            FollowLeadHero(p1);
             Harness.Frames(120);
             Vector2 center = ProCamera2D.Instance.GameCamera.WorldToScreenPoint(p1.position.value + Vector3.up * p1.size.value.y / 2f);
             try {

@@ -12,16 +12,17 @@ namespace Tests
         static Contexts C => Contexts.sharedInstance;
         static bool built;
         static QuestSystemsRunner questRunner;
-        public static UnitData Monster;
+        public static UnitData Monster, Npc;
 
-        // The gameplay scene's monster and its pool, then the game systems.
+        // The gameplay scene's monster and NPC and their pools, then the game systems.
         public static void Build()
         {
             CombatWorld.Build();
             if (built) return;
             built = true;
             Monster = Data("WorldBasic", 500);
-            CombatWorld.Pool(Monster.prefab);
+            Npc = Data("Villager", 100);
+            CombatWorld.Pool(Monster.prefab, Npc.prefab);
         }
 
         // Both heroes, spawned as SceneController does.

@@ -1,5 +1,6 @@
 // Stand-in for TouchKit (touch gesture recognizers, headless). Touches come from the host
-// (TouchKit.SetTouch); updateTouches hands them to the recognizers, highest zIndex first.
+// (TouchKit.SetTouch), and show in Input's touches too; updateTouches hands them to the recognizers,
+// highest zIndex first.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -197,7 +198,12 @@ public class TouchKit : MonoBehaviour {
         }
         touch.position = position;
         touch.phase = phase;
+        ShowInInput();
     }
+
+    /// <summary>The fingers on the screen show in Input's touches too, as on a device.</summary>
+    static void ShowInInput() =>
+        Input.SetTouches(instance.touches.ConvertAll(t => new Touch { fingerId = t.fingerId, position = t.position, phase = t.phase }).ToArray());
 
     void Update() {
         if (shouldAutoUpdateTouches) updateTouches();
@@ -228,5 +234,6 @@ public class TouchKit : MonoBehaviour {
         }
         touches.RemoveAll(t => t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled);
         foreach (TKTouch touch in touches) touch.phase = TouchPhase.Stationary;
+        ShowInInput();
     }
 }

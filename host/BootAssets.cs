@@ -206,7 +206,7 @@ namespace Host
             return clip;
         }
 
-        /// <summary>A unit's view: body and mover, hitbox, clickbox, collector and its combat and aggro sensors.</summary>
+        /// <summary>A unit's view: body and mover, hitbox, clickbox (clickable), collector and its combat and aggro sensors.</summary>
         static GameObject UnitViewPrefab()
         {
             GameObject prefab = GameObject.CreatePrefab("UnitViewController");

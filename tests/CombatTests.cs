@@ -555,6 +555,8 @@ namespace Tests
                 gameState.ReplaceGameMode(GameMode.TwoPlayer);
                 hero.ReplaceHealth(Utils.GetMaxHealth(hero));
                 monster = CombatWorld.SpawnMonster(hero.position.value + new Vector3(0f, 2f), CombatWorld.Biter);
+                // It is not hurt, so nothing that fights it ends it before its hits are counted.
+                monster.ReplaceUnitFlags(Utils.SetUnitFlag(monster.unitFlags.value, UnitFlags.CannotTakeDamage));
                 Assert.True(Harness.RunUntil(() => hero.health.value < Utils.GetMaxHealth(hero), 120), "no hit");
                 int hits = 1, health = hero.health.value;
                 for (float end = Time.time + 2.5f * CombatWorld.Biter.attackInterval; Time.time < end; health = hero.health.value) {

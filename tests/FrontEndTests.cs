@@ -355,6 +355,8 @@ namespace Tests
                 Assert.True(GoTo("Title"));
                 Assert.False(Bootstrap.AreGameSystemsStarted());
             } finally {
+                // The overworld was left before the heroes' wake ended, which turns the camera's follow back on.
+                Com.LuisPedroFonseca.ProCamera2D.ProCamera2D.Instance.enabled = true;
                 if (!Bootstrap.AreGameSystemsStarted()) Bootstrap.StartGameSystems();
                 CombatWorld.SpawnHeroes();
             }

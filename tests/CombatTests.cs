@@ -134,6 +134,20 @@ namespace Tests
             }
         }
 
+        /// <summary>Armour whose passive always triggers, added to the inventory and worn by the hero.</summary>
+        static CatQuest.Data.EquipmentItemData WearArmour(Owner owner, PassiveType passive)
+        {
+            var gameState = Contexts.sharedInstance.gameState;
+            var armour = ScriptableObject.CreateInstance<CatQuest.Data.EquipmentItemData>();
+            armour.partType = CatQuest.Data.EquipmentPartType.Body;
+            armour.passiveAbility.type = passive;
+            armour.passiveAbility.intValue = 100;
+            gameState.CreateAddEquipmentCommand(armour, 1);
+            Harness.Frames(2);
+            gameState.CreateEquipItemCommand(armour, owner, armour.partType);
+            return armour;
+        }
+
         /// <summary>J22 rule: a critical hit (a sure one, by the passive of the hero's armour) deals the hero's attack times the config's critical multiplier.</summary>
         [Fact]
         public void ACriticalHitDealsTheMultipliersDamage()
@@ -142,13 +156,7 @@ namespace Tests
             GameEntity hero = Hero;
             var gameState = Contexts.sharedInstance.gameState;
             Owner owner = hero.playerCharacter.value == PlayerCharacter.Cat ? Owner.Cat : Owner.Dog;
-            var armour = ScriptableObject.CreateInstance<CatQuest.Data.EquipmentItemData>();
-            armour.partType = CatQuest.Data.EquipmentPartType.Body;
-            armour.passiveAbility.type = PassiveType.CritChanceBuff;
-            armour.passiveAbility.intValue = 100;
-            gameState.CreateAddEquipmentCommand(armour, 1);
-            Harness.Frames(2);
-            gameState.CreateEquipItemCommand(armour, owner, armour.partType);
+            var armour = WearArmour(owner, PassiveType.CritChanceBuff);
             // Of a level whose health outlasts the hit.
             GameEntity monster = Contexts.sharedInstance.game.CreateMonster(CombatWorld.Slime, 20, hero.position.value + new Vector3(0.8f, 0f), Vector2.left, 0f);
             Harness.Frames(2);
@@ -173,13 +181,7 @@ namespace Tests
             GameEntity hero = Hero;
             var gameState = Contexts.sharedInstance.gameState;
             Owner owner = hero.playerCharacter.value == PlayerCharacter.Cat ? Owner.Cat : Owner.Dog;
-            var armour = ScriptableObject.CreateInstance<CatQuest.Data.EquipmentItemData>();
-            armour.partType = CatQuest.Data.EquipmentPartType.Body;
-            armour.passiveAbility.type = PassiveType.SmashOnStrikeChance;
-            armour.passiveAbility.intValue = 100;
-            gameState.CreateAddEquipmentCommand(armour, 1);
-            Harness.Frames(2);
-            gameState.CreateEquipItemCommand(armour, owner, armour.partType);
+            var armour = WearArmour(owner, PassiveType.SmashOnStrikeChance);
             GameEntity monster = Contexts.sharedInstance.game.CreateMonster(CombatWorld.Slime, 20, hero.position.value + new Vector3(0.8f, 0f), Vector2.left, 0f);
             Harness.Frames(2);
             // The monster's health when the smash's damage (of the smash's element) comes to it.

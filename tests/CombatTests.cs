@@ -204,7 +204,7 @@ namespace Tests
             }
         }
 
-        /// <summary>J22 rule: attack held plays the combo's states in turn, swings 1, 2, 3, and with no passive crit only third swings crit.</summary>
+        /// <summary>J22 rule: the Attack button held on the pad plays the combo's states in turn, swings 1, 2, 3, and with no passive crit only third swings crit.</summary>
         [Fact]
         public void HeldAttackSwingsTheComboAndOnlyTheThirdSwingCrits()
         {
@@ -221,16 +221,18 @@ namespace Tests
             criticalHits.OnEntityAdded += crit;
             // Neither is hurt: no hit breaks the combo, and the monster stays to be struck.
             foreach (GameEntity unit in new[] { hero, monster }) unit.ReplaceUnitFlags(Utils.SetUnitFlag(unit.unitFlags.value, UnitFlags.CannotTakeDamage));
+            var input = Contexts.sharedInstance.input;
+            Rewired.Player player = Rewired.ReInput.players.GetPlayer(0);
+            input.CreateInputStateCommand(InputStateCommand.Push, InputState.World);
             try {
-                // Held: the command is given anew each frame.
-                bool done = Harness.RunUntil(() => {
-                    hero.ReplaceAttackCommand(Vector2.right, Time.time);
-                    return swings.Count >= 9 && crits.Count > 0;
-                }, 6000);
+                player.SetButton((int)GameActions.Attack, true);
+                bool done = Harness.RunUntil(() => swings.Count >= 9 && crits.Count > 0, 6000);
                 Assert.True(done, $"swings {string.Join(",", swings)}, crits {crits.Count}");
                 for (int i = 0; i < swings.Count; i++) Assert.Equal(i % 3 + 1, swings[i]);
                 Assert.All(crits, swing => Assert.Equal(3, swing));
             } finally {
+                player.SetButton((int)GameActions.Attack, false);
+                input.CreateInputStateCommand(InputStateCommand.Pop, InputState.None);
                 attacks.OnEntityAdded -= swung;
                 criticalHits.OnEntityAdded -= crit;
                 Harness.Frames(60);

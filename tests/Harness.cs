@@ -52,6 +52,20 @@ namespace Tests
             for (int i = 0; i < count; i++) EngineLoop.Step(1f / 60f);
         }
 
+        /// <summary>Holds a button of player 0 until its long press (a menu's press) has gone once, lets it go, then runs the given frames.</summary>
+        public static void Hold(int actionId, int framesAfter)
+        {
+            Rewired.Player player = Rewired.ReInput.players.GetPlayer(0);
+            int longPresses = 0;
+            Action<Rewired.InputActionEventData> count = e => longPresses++;
+            player.AddInputEventDelegate(count, Rewired.UpdateLoopType.Update, Rewired.InputActionEventType.ButtonLongPressed, actionId);
+            player.SetButton(actionId, true);
+            RunUntil(() => longPresses > 0, 60);
+            player.SetButton(actionId, false);
+            player.RemoveInputEventDelegate(count);
+            Frames(framesAfter);
+        }
+
         /// <summary>Runs frames until the condition holds; false if it does not within the limit.</summary>
         public static bool RunUntil(Func<bool> condition, int maxFrames = 1200)
         {

@@ -214,15 +214,7 @@ namespace Tests
             }
         }
 
-        /// <summary>Holds a button of player 0 past the long press, then lets it go.</summary>
-        static void Hold(GameActions action)
-        {
-            Player player = ReInput.players.GetPlayer(0);
-            player.SetButton((int)action, true);
-            Harness.Frames(20);
-            player.SetButton((int)action, false);
-            Harness.Frames(2);
-        }
+        static void Hold(GameActions action) => Harness.Hold((int)action, 2);
 
         internal static T Field<T>(object target, string name) =>
             (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);

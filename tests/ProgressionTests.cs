@@ -35,15 +35,7 @@ namespace Tests
         static T Field<T>(object target, string name) =>
             (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
 
-        /// <summary>Holds a button of player 0 past the long press (a menu's press), then lets it go.</summary>
-        static void Hold(GameActions action)
-        {
-            Rewired.Player player = Rewired.ReInput.players.GetPlayer(0);
-            player.SetButton((int)action, true);
-            Harness.Frames(20);
-            player.SetButton((int)action, false);
-            Harness.Frames(30);
-        }
+        static void Hold(GameActions action) => Harness.Hold((int)action, 30);
 
         static int LevelOf(EquipmentItemData data) => GameState.GetObtainedEquipment(data)?.level ?? 0;
 
@@ -155,6 +147,9 @@ namespace Tests
                 Assert.True(cat.stats.attack.Value > attack, "no growth");
                 Assert.Equal(attack + 3 * Mathf.CeilToInt(armour.attack * growth), cat.stats.attack.Value);
 
+                // The first Submit skips the reveal's level-up, the second closes it.
+                Hold(GameActions.UISubmit);
+                Assert.True(gui.panelCollection.item.baseCanvas.enabled);
                 Hold(GameActions.UISubmit);
                 Assert.False(gui.panelCollection.item.baseCanvas.enabled);
                 Assert.False(confirmation.baseCanvas.enabled);

@@ -36,7 +36,7 @@ namespace Rewired {
     /// <summary>
     /// Kinds of input events sent to the delegates added with Player.AddInputEventDelegate.
     /// JustPressed/JustReleased: the frame the button goes down/up. StillPressed: every later frame it
-    /// stays down. LongPressed: once, when it has been held for ReInput.longPressSeconds.
+    /// stays down. LongPressed: every frame it stays down once it has been held for ReInput.longPressSeconds.
     /// StillPressedWhenScreenFocusRestored: never sent headless (the screen never loses focus).
     /// </summary>
     public enum InputActionEventType {

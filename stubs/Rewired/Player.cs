@@ -11,7 +11,6 @@ namespace Rewired {
         Dictionary<int, float> current = new Dictionary<int, float>();
         Dictionary<int, float> previous = new Dictionary<int, float>();
         readonly Dictionary<int, float> pressedSince = new Dictionary<int, float>();
-        readonly HashSet<int> longPressSent = new HashSet<int>();
         readonly List<EventDelegate> eventDelegates = new List<EventDelegate>();
 
         public int id { get; private set; }
@@ -143,14 +142,10 @@ namespace Rewired {
                 bool wasDown = Value(previous, actionId) > 0f;
                 if (down && !wasDown) {
                     pressedSince[actionId] = now;
-                    longPressSent.Remove(actionId);
                     Send(actionId, InputActionEventType.ButtonJustPressed);
                 } else if (down) {
                     Send(actionId, InputActionEventType.ButtonStillPressed);
-                    if (!longPressSent.Contains(actionId) && now - pressedSince[actionId] >= ReInput.longPressSeconds) {
-                        longPressSent.Add(actionId);
-                        Send(actionId, InputActionEventType.ButtonLongPressed);
-                    }
+                    if (now - pressedSince[actionId] >= ReInput.longPressSeconds) Send(actionId, InputActionEventType.ButtonLongPressed);
                 } else if (wasDown) {
                     Send(actionId, InputActionEventType.ButtonJustReleased);
                 }

@@ -10,7 +10,7 @@ namespace Rewired {
     public static class ReInput {
         internal const int SystemPlayerId = 9999999;
 
-        /// <summary>How long a button must be held before ButtonLongPressed is sent (unscaled seconds).</summary>
+        /// <summary>How long a button must be held before ButtonLongPressed is sent, each frame from then on while it stays held (unscaled seconds).</summary>
         internal static float longPressSeconds = 0.25f;
 
         public static PlayerHelper players { get; private set; }

@@ -1,6 +1,7 @@
 // The start: the boot scene's objects, as the engine's boot scene holds them (art blank).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using BehaviorDesigner.Runtime;
 using CatQuest.Data;
@@ -54,6 +55,9 @@ namespace Host
             var particles = Add<ParticleSystemService>(Child(bootstrapObject, "ParticleSystemService"));
             particles.transform = particles.gameObject.transform;
             particles.followTransform = ProCamera2DOf(bootstrapObject).transform;
+            // A blank particle system for each key that the scenes' presets name.
+            particles.particleSystemData = SceneDatabase.Instance.entries.SelectMany(s => s.particleSystemPreset.keys).Distinct()
+                .Select(key => new ParticleSystemService.KeyValuePair { key = key, value = Add<ParticleSystem>(Child(particles.gameObject, key.name)) }).ToArray();
             bootstrap.particleSystemService = particles;
             Add<UnityGameObjectPoolService>(Child(bootstrapObject, "GameObjectPoolService")).poolDatas = PoolList(bootstrap.config);
             bootstrap.guiBasePrefab = GUIBasePrefab();
@@ -86,6 +90,7 @@ namespace Host
             config.spellDataReferences.darkSmash = Spell("DarkSmash");
             config.royalArtsSettings.rollAttack = Spell("RollAttack");
             config.royalArtsSettings.royalSmash = Spell("RoyalSmash");
+            config.keys.goldenKey = Key("Key_Golden");
             GameObject behaviorTreeController = GameObject.CreatePrefab("BehaviorTreeController");
             Set(Add<BehaviorTreeController>(behaviorTreeController), "bt", behaviorTreeController.AddComponent<BehaviorTree>());
             config.behaviorTreeControllerPrefab = behaviorTreeController;
@@ -267,6 +272,9 @@ namespace Host
 
         /// <summary>A spell of the game's own SpellDatabase (loaded from Resources).</summary>
         static SpellData Spell(string spellName) => SpellDatabase.Instance.entries.Find(s => s.spellName == spellName);
+
+        /// <summary>A key of the game's own KeyDatabase (loaded from Resources).</summary>
+        static KeyID Key(string keyName) => KeyDatabase.Instance.entries.Find(k => k.name == keyName);
 
         static GameObject Root(string name)
         {

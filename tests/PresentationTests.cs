@@ -55,18 +55,64 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// J53: a half pause keeps time running, takes the heroes out of combat and stops the monster tree: a
+        /// biter near the hero neither moves nor hits until the unpause. In a two-player game, so that no
+        /// companion fights the biter.
+        /// </summary>
         [Fact]
-        public void HalfPauseKeepsTimeRunningAndTakesTheHeroesOutOfCombat()
+        public void HalfPauseKeepsTimeRunningAndTakesTheHeroesOutOfCombatAndStopsTheMonsters()
         {
             GameEntity cat = CombatWorld.SpawnHeroes().p1;
+            GameMode mode = GameState.gameMode.value;
+            GameEntity biter = null;
             cat.isInCombatMode = true;
             try {
+                GameState.ReplaceGameMode(GameMode.TwoPlayer);
+                cat.ReplaceHealth(Utils.GetMaxHealth(cat));
+                biter = CombatWorld.SpawnMonster(cat.position.value + new Vector3(0f, 2f), CombatWorld.Biter);
+                biter.ReplaceUnitFlags(Utils.SetUnitFlag(biter.unitFlags.value, UnitFlags.CannotTakeDamage));
                 GameState.CreatePauseCommand(PauseFlags.Half);
                 Harness.Frames(1);
                 Assert.Equal(1f, Time.timeScale);
                 Assert.False(cat.isInCombatMode);
-            } finally {
+                Vector3 at = biter.position.value;
+                Harness.Frames(120);
+                Assert.Equal(at, biter.position.value);
+                Assert.Equal(Utils.GetMaxHealth(cat), cat.health.value);
+
                 GameState.CreateUnpauseCommand();
+                Assert.True(Harness.RunUntil(() => cat.health.value < Utils.GetMaxHealth(cat), 120), "no hit");
+                Assert.NotEqual(at, biter.position.value);
+            } finally {
+                if (biter != null) biter.ReplaceDespawnCommand(0f);
+                GameState.ReplaceGameMode(mode);
+                GameState.CreateUnpauseCommand();
+                cat.ReplaceHealth(Utils.GetMaxHealth(cat));
+                Harness.Frames(2);
+            }
+        }
+
+        // J50: entering the overworld plays its preset's particle systems; entering a cave, whose preset names none, stops them.
+        [Fact]
+        public void EnteringTheOverworldPlaysItsParticlesAndACaveStopsThem()
+        {
+            CombatWorld.SpawnHeroes();
+            ParticleSystemPreset preset = SceneDatabase.Instance.entries.Find(s => s.sceneName == "MainOverworld").particleSystemPreset;
+            var service = (ParticleSystemService)Contexts.sharedInstance.framework.particleSystemService.value;
+            ParticleSystem weather = Array.Find(service.particleSystemData, p => p.key == preset.keys[0]).value;
+            CQ2.Environment environment = GameState.environment.value;
+            SceneController overworld = WorldScenes.SceneOf("MainOverworld"), cave = null;
+            try {
+                Harness.Frames(1);
+                Assert.True(weather.isPlaying);
+                cave = WorldScenes.CaveScene();
+                Harness.Frames(1);
+                Assert.False(weather.isPlaying);
+            } finally {
+                UnityEngine.Object.Destroy(overworld.gameObject);
+                if (cave != null) UnityEngine.Object.Destroy(cave.gameObject);
+                GameState.ReplaceEnvironment(environment);
                 Harness.Frames(1);
             }
         }

@@ -96,13 +96,15 @@ namespace Tests
             UnityEngine.Object.Destroy(trigger.gameObject);
         }
 
-        // A cave scene's controller, its spawn points at the heroes, holding the given objects; woken as the scene loads.
-        public static SceneController CaveScene(params GameObject[] content)
+        public static SceneController CaveScene(params GameObject[] content) => SceneOf("Cave_001", content);
+
+        // A scene's controller, its spawn points at the heroes, holding the given objects; woken as the scene loads.
+        public static SceneController SceneOf(string sceneName, params GameObject[] content)
         {
-            var go = new GameObject("Cave_001");
+            var go = new GameObject(sceneName);
             go.SetActive(false);
             var scene = go.AddComponent<SceneController>();
-            Set(scene, "sceneData", SceneDatabase.Instance.entries.Find(s => s.sceneName == "Cave_001"));
+            Set(scene, "sceneData", SceneDatabase.Instance.entries.Find(s => s.sceneName == sceneName));
             Set(scene, "questsContainer", Child(go, "Quests"));
             Set(scene, "npcsContainer", Child(go, "NPCs"));
             for (int id = 0; id < 2; id++) {

@@ -572,6 +572,8 @@ namespace Tests
                 SetState(InputState.None);
                 InputCtx.ReplaceInputSystemType(InputSystemType.Console);
                 Harness.Frames(2);
+                // The cast spell ends here: in flight, it would land on the next test's monsters.
+                Harness.RunUntil(() => Contexts.sharedInstance.combat.GetGroup(CombatMatcher.SpellViewController).count == 0, 60);
             }
         }
     }

@@ -10,6 +10,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Tests.Harness;
 using static Tests.FrontEndScenes;
 
 namespace Tests
@@ -276,9 +277,6 @@ namespace Tests
                 }
             }
         }
-
-        static T Field<T>(object target, string name) =>
-            (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(target);
 
         static void UIInput(UIInputActions action)
         {

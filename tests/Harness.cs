@@ -52,6 +52,10 @@ namespace Tests
             for (int i = 0; i < count; i++) EngineLoop.Step(1f / 60f);
         }
 
+        /// <summary>A field of the object's own type, public or not, as a scene or prefab holds it.</summary>
+        public static T Field<T>(object target, string name) =>
+            (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(target);
+
         /// <summary>Holds a button of player 0 until its long press (a menu's press) has gone once, lets it go, then runs the given frames.</summary>
         public static void Hold(int actionId, int framesAfter)
         {

@@ -37,7 +37,7 @@ namespace Tests
         /// <summary>Options ▸ Button bindings, clicked.</summary>
         public void OpenBindings()
         {
-            Click(InputTests.Field<Button>(InputTests.Field<TextMenuItem>(options, "buttonBindings"), "menuItemButton"));
+            Click(Harness.Field<Button>(Harness.Field<TextMenuItem>(options, "buttonBindings"), "menuItemButton"));
             Harness.Frames(30);
             open = true;
         }
@@ -45,7 +45,7 @@ namespace Tests
         /// <summary>The bindings screen's back button, clicked: back to the options.</summary>
         public void CloseBindings()
         {
-            Click(InputTests.Field<Button>(InputTests.Field<TextMenuItem>(bindings.backButton, "menuItem"), "menuItemButton"));
+            Click(Harness.Field<Button>(Harness.Field<TextMenuItem>(bindings.backButton, "menuItem"), "menuItemButton"));
             Harness.Frames(30);
             open = false;
         }
@@ -54,7 +54,7 @@ namespace Tests
         public void ClickRow(string name)
         {
             ButtonBindingsListItem row = bindings.GetComponentsInChildren<ButtonBindingsListItem>(true).First(r => r.GetAction() == name);
-            Click(InputTests.Field<Button>(row, "button"));
+            Click(Harness.Field<Button>(row, "button"));
             Harness.Frames(2);
         }
 

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using CatQuest.Data;
 using Com.LuisPedroFonseca.ProCamera2D;
 using Entitas;
@@ -11,6 +10,7 @@ using Rewired;
 using TMPro;
 using UnityEngine;
 using Xunit;
+using static Tests.Harness;
 using Object = UnityEngine.Object;
 
 namespace Tests
@@ -215,9 +215,6 @@ namespace Tests
         }
 
         static void Hold(GameActions action) => Harness.Hold((int)action, 2);
-
-        internal static T Field<T>(object target, string name) =>
-            (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
 
         [Fact]
         public void J12_OptionsMenuStepsTheMusicVolumeAndSavesItOnClose()

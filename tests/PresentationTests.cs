@@ -10,6 +10,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static Tests.Harness;
 
 namespace Tests
 {
@@ -17,9 +18,6 @@ namespace Tests
     {
         static GameStateContext GameState => Contexts.sharedInstance.gameState;
         static GUIBase Gui => Contexts.sharedInstance.gUI.gUIBase.value;
-
-        static T Field<T>(object target, string name) =>
-            (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
 
         /// <summary>The game's log lines written while the action runs.</summary>
         static List<string> LogOf(Action action)

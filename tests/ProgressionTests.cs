@@ -6,6 +6,7 @@ using CQ2.Scripting.PlayMakerActions;
 using HutongGames.PlayMaker;
 using UnityEngine;
 using Xunit;
+using static Tests.Harness;
 
 namespace Tests
 {
@@ -31,9 +32,6 @@ namespace Tests
             item.partType = EquipmentPartType.Body;
             return item;
         }
-
-        static T Field<T>(object target, string name) =>
-            (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
 
         static void Hold(GameActions action) => Harness.Hold((int)action, 30);
 

@@ -36,11 +36,9 @@ public class ApplyOverTimeSpellEffectSystem : IExecuteSystem {
             //we just stop the effect loop while also remove active effects since we have already buffed 
             //the target so we need to cleanup the buses
             if (!target.hasHealth || target.isKilled || target.isDespawned) {
-                // Area effects do not go through the per-target stack, so a dead target only
-                // triggers stack cleanup for non-area effects.
-                if (!spellEffectEntity.isSpellAreaEffect) {
-                    CleanupActiveEffect(spellEffectEntity, true);   
-                }             
+                // A dead target ends every effect; CleanupActiveEffect leaves the per-target stack
+                // alone for area effects, which do not go through it.
+                CleanupActiveEffect(spellEffectEntity, true);
                 continue;
             }
             

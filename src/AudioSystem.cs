@@ -121,6 +121,7 @@ public sealed class AudioSystem : IInitializeSystem {
                 // Priority resets at once so any new request can take over while the fade-out
                 // runs.
                 handle.priority = 0;
+                handle.data = null;
             }
             else
             {

@@ -471,14 +471,18 @@ public class Bootstrap : MonoBehaviour {
 	void Application_LogMessageReceived(string condition, string stackTrace, LogType type) {
 		if (type == LogType.Exception) {
 			IFileSystem fileSystem = Contexts.sharedInstance.framework.fileSystemService.value;
-			string sessionPath = System.IO.Path.Combine("Crashes", System.DateTime.Now.ToString("yyyy-MM-dd_HHmmss"));
+			string sessionName = System.IO.Path.Combine("Crashes", System.DateTime.Now.ToString("yyyy-MM-dd_HHmmss"));
+			string sessionPath = sessionName;
+			for (int n = 1; System.IO.File.Exists(fileSystem.GetFilePath(System.IO.Path.Combine(sessionPath, "error.log"))); ++n) {
+				sessionPath = sessionName + "_" + n;
+			}
 			string errorPath = System.IO.Path.Combine(sessionPath, "error.log");
 			string errorContent = string.Format("{0}\n{1}", condition, stackTrace);
 			fileSystem.Write(errorPath, System.Text.Encoding.UTF8.GetBytes(errorContent));
 			string logFilePath = UnityEngine.Application.consoleLogPath;
 			string logDestPath = fileSystem.GetFilePath(System.IO.Path.Combine(sessionPath, "output_log.txt"));
-			// File.Copy throws if the target already exists, as when two exceptions share the same
-			// second.
+			// File.Copy throws if the target already exists, so exceptions in the same second get
+			// a numbered folder of their own.
 			System.IO.File.Copy(logFilePath, logDestPath);
 		}
 	}

@@ -142,7 +142,7 @@ public class ButtonBindingsListItem : InventoryMenuItem
 
         buttonHint.UpdateViewProhibitedKey(() =>
         {
-            onCompleteCallback();
+            onCompleteCallback?.Invoke();
             // Dropped after the first call so a repeated completion from the hint cannot run it
             // twice.
             onCompleteCallback = null;

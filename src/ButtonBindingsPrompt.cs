@@ -104,8 +104,8 @@ public class ButtonBindingsPrompt : MonoBehaviour, IUIInputListener
     }
 
     /// <summary>
-    /// The callback runs once, after a successful mapping or after Escape. It does not run when the
-    /// back button closes the prompt.
+    /// The callback runs once, after a successful mapping, after Escape, or when the back button
+    /// closes the prompt.
     /// </summary>
     public void ShowAssignmentDialog(string message, ButtonBindingsViewController.AssignAction action, ButtonBindingsListItem listItem, System.Action onCompleteCallback)
     {
@@ -181,7 +181,19 @@ public class ButtonBindingsPrompt : MonoBehaviour, IUIInputListener
 
     private void InitializeCloseButton()
     {
-        backButton.OnMenuItemSubmit.AddListener(Hide);
+        backButton.OnMenuItemSubmit.AddListener(CloseFromBackButton);
+    }
+
+    private void CloseFromBackButton()
+    {
+        StopAllCoroutines();
+        inputMapper_keyboard.Stop();
+        inputMapper_mouse.Stop();
+        player.controllers.maps.SetMapsEnabled(true, uiCategory);
+        // As after Escape, the list gets its input back through the callback.
+        warningCompleteCallback?.Invoke();
+        warningCompleteCallback = null;
+        Hide();
     }
 
     // A Callback that is called when input is successfully recognized and mapped.
@@ -380,7 +392,9 @@ public class ButtonBindingsPrompt : MonoBehaviour, IUIInputListener
         Contexts.sharedInstance.audio.CreateSFX(SingletonScriptableObject<InventoryConfig>.Instance.buttonNegativeSFX);
         _listItem.UpdateViewProhibitedKey(() =>
         {
-            StartCoroutine(StartRebind());
+            // The back button may have closed the prompt while the warning played.
+            if (warningCompleteCallback != null)
+                StartCoroutine(StartRebind());
         });
     }
 

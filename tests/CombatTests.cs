@@ -543,9 +543,8 @@ namespace Tests
         }
 
         /// <summary>
-        /// J29: the start's monster tree brings a monster that senses the hero into attack range, and its
-        /// attack runs until the can-attack check before it turns, so the hero is hurt once per attack
-        /// interval. In a two-player game, so that no companion fights the monster.
+        /// J29: the start's monster tree brings a monster that senses the hero into attack range, and it
+        /// attacks each time its can-attack check passes, so the hero is hurt once per attack interval. In a two-player game, so that no companion fights the monster.
         /// </summary>
         [Fact]
         public void MonsterTreeHurtsAHeroInRangeOncePerAttackInterval()

@@ -26,7 +26,7 @@ namespace CQ2.Code.BehaviourTree
             // This timestamp is what EntityCanAttack and MonsterCanAttack compare against the
             // attack interval.
             lastAttackTime.Value = Time.time;
-            return TaskStatus.Running;
+            return TaskStatus.Success;
         }
     }
 }

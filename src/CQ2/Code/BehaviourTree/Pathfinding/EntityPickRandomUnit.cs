@@ -14,9 +14,14 @@ namespace CQ2.Code.BehaviourTree.Pathfinding {
 	
 		public override TaskStatus OnUpdate() {
 			var e = entity.Value;
+			// Killed units and units flagged as untargetable are skipped, as in EntityPickNearestUnit.
+			var units = task.units.Where(unit => !unit.isKilled && !Utils.HasUnitFlag(unit.unitFlags.value, UnitFlags.CannotBeTargeted)).ToList();
+			if (units.Count == 0) {
+				return TaskStatus.Failure;
+			}
 			// The int Range excludes its upper bound, so the index runs from 0 to Count-1 with
 			// equal odds.
-			storeIn.Value = task.units.ElementAt(Random.Range(0, task.units.Count));
+			storeIn.Value = units[Random.Range(0, units.Count)];
 			return TaskStatus.Success;
 		}
 	}

@@ -31,6 +31,7 @@ namespace CQ2.Scripting.PlayMakerActions
             // Clears the grid position that CameraLockOn or CameraLookAt recorded.
             if (Contexts.sharedInstance.worldGrid.hasWorldGridActivePosition)
                 Contexts.sharedInstance.worldGrid.RemoveWorldGridActivePosition();
+            Finish();
         }
     }
 }

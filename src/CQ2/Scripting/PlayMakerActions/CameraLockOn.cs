@@ -37,6 +37,7 @@ namespace CQ2.Scripting.PlayMakerActions
             ProCamera2D.Instance.MoveCameraInstantlyToPosition(cameraPosition);
             // Records the locked point in the world grid. CameraLockOff removes it.
             Contexts.sharedInstance.worldGrid.ReplaceWorldGridActivePosition(cameraPosition);
+            Finish();
         }
     }
 }

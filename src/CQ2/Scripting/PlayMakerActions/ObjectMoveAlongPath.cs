@@ -44,6 +44,7 @@ namespace CQ2.Scripting.PlayMakerActions
             }
         }
         Vector3 startingPosition;
+        bool controlRemoved;
 
         public override void Reset ( )
         {
@@ -72,9 +73,10 @@ namespace CQ2.Scripting.PlayMakerActions
             }
             else
             {
-                // The input push and the pause are undone in OnComplete under the same condition.
+                // The input push and the pause are undone in OnComplete, or in OnEnd/OnCancel if the tween is stopped first.
                 if (removePlayerControl.Value)
                 {
+                    this.controlRemoved = true;
                     Contexts.sharedInstance.input.CreateInputStateCommand( InputStateCommand.Push, InputState.None );
                     Contexts.sharedInstance.gameState.CreatePauseCommand( PauseFlags.Half );
                 }
@@ -96,6 +98,7 @@ namespace CQ2.Scripting.PlayMakerActions
         public override void OnEnd ( )
         {
             this.SetObjectToPosition(this.startingPosition);
+            this.RestorePlayerControl();
         }
 
         /// <summary>
@@ -104,20 +107,23 @@ namespace CQ2.Scripting.PlayMakerActions
         public override void OnCancel ( )
         {
             this.SetObjectToPosition(this.pathPoints[this.pathPoints.Length-1]);
+            this.RestorePlayerControl();
         }
 
         void OnComplete ( )
         {
-            if (!nowait.Value)
-            {
-                if (removePlayerControl.Value)
-                {
-                    Contexts.sharedInstance.input.CreateInputStateCommand( InputStateCommand.Pop, InputState.None );
-                    Contexts.sharedInstance.gameState.CreateUnpauseCommand();
-                }
-            }
+            this.RestorePlayerControl();
 
             Finish();
+        }
+
+        void RestorePlayerControl ( )
+        {
+            if (!this.controlRemoved)
+                return;
+            this.controlRemoved = false;
+            Contexts.sharedInstance.input.CreateInputStateCommand( InputStateCommand.Pop, InputState.None );
+            Contexts.sharedInstance.gameState.CreateUnpauseCommand();
         }
 
         /// <summary>

@@ -20,12 +20,14 @@ namespace CQ2.Scripting.PlayMakerActions
         public float interval = 0.5f;
         public bool nowait = true;
         public FsmBool removePlayerControl;
+        private bool completed;
 
         public override void OnEnter ( )
         {
+            this.completed = false;
             foreach (QuestObject questObject in this.questObjects.objectReferences)
             {
-                // OnComplete is passed to every object, so it can be called once per object.
+                // OnComplete is passed to every object; only its first call counts.
                 questObject.Show(this.ticks, this.interval, this.OnComplete);
             }
 
@@ -48,6 +50,11 @@ namespace CQ2.Scripting.PlayMakerActions
 
         void OnComplete ( )
         {
+            if (this.completed)
+            {
+                return;
+            }
+            this.completed = true;
             // Unwinds the push and pause only on the same condition under which OnEnter applied
             // them.
             if (this.nowait == false && removePlayerControl.Value)

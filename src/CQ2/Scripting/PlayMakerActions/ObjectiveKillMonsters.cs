@@ -37,7 +37,7 @@ namespace CQ2.Scripting.PlayMakerActions
 		{
 			controller = Fsm.GameObject.GetComponent<QuestController>();
 			// The kill counter resets to zero on every entry of the state.
-			counted = 0;
+			counted.Value = 0;
 			spawner.OnMonsterKilled.AddListener(Spawner_OnMonsterKilled);
 		}
 

@@ -28,6 +28,7 @@ namespace CQ2.Scripting.PlayMakerActions
             // player control, so no push is left without a pop.
             if (time.Value <= 0f)
             {
+                completed = true;
                 Fsm.Event(finishEvent);
                 Finish();
                 return;
@@ -38,7 +39,7 @@ namespace CQ2.Scripting.PlayMakerActions
 
             if (removePlayerControl.Value)
             {
-                // Every push and pause here must be matched by the pop and unpause in Complete.
+                // Every push and pause here must be matched by the pop and unpause in Complete or OnExit.
                 Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Push, InputState.None);
                 Contexts.sharedInstance.gameState.CreatePauseCommand(PauseFlags.Half);
             }
@@ -59,6 +60,22 @@ namespace CQ2.Scripting.PlayMakerActions
             if (timer >= time.Value)
             {
                 Complete();
+            }
+        }
+
+        public override void OnExit()
+        {
+            base.OnExit();
+
+            // Leaving the state before the timer runs out restores control taken in OnEnter.
+            if (!completed)
+            {
+                completed = true;
+                if (removePlayerControl.Value)
+                {
+                    Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Pop, InputState.None);
+                    Contexts.sharedInstance.gameState.CreateUnpauseCommand();
+                }
             }
         }
 

@@ -124,6 +124,8 @@ namespace CatQuest.Data
                 // Category 2 uses the UI map; every other category uses the world map.
                 joystickMap = (actionCategoryId == 2) ? uiJoystickMap : worldJoystickMap;
             }
+            if(joystickMap == null)
+                return null;
 
             // If is movement axis then get the axis map
             ActionElementMap actionElementMap = null;

@@ -130,8 +130,9 @@ namespace CatQuest.Game.Meowdifier.UI
 					MeowdifiersSelectListItem currentItem = this.listItems[i];
 					currentItem.SetItem(i, flags);
 					currentItem.Show();
-					// Items are reused on every rebuild, so this submit listener is added again
-					// each time the flags change.
+					// Items are reused on every rebuild, so the submit listener is cleared before
+					// it is added.
+					currentItem.OnMenuItemSubmit.RemoveListener(listItem_OnMenuItemSubmit);
 					currentItem.OnMenuItemSubmit.AddListener(listItem_OnMenuItemSubmit);
 					Platform value = Contexts.sharedInstance.config.platform.value;
 					if (value == Platform.MacOS || value == Platform.Windows)
@@ -155,6 +156,7 @@ namespace CatQuest.Game.Meowdifier.UI
 			// Only the first activeFlagCount items are live; UpdateView and input navigation
 			// ignore the rest.
 			activeFlagCount = i;
+			this.currentInitFlags = availableFlags;
 			Canvas.ForceUpdateCanvases();
 		}
 

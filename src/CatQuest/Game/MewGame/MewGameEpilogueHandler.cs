@@ -64,6 +64,12 @@ namespace CatQuest.Game.MewGame
 
 		private void ClosedSavedGameSlotUI()
 		{
+			// Cleared first so a second close, or a selection, cannot pop again while the panel is
+			// fading out.
+			savedSlotSelect.SetClosedCallback(null);
+			savedSlotSelect.SetSelectedCallback(null);
+			Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Pop, InputState.None);
+			Contexts.sharedInstance.input.HideCursor();
 			savedSlotSelect.Hide(delegate
 			{
 				fsmRef.SendEvent("YES");
@@ -72,9 +78,10 @@ namespace CatQuest.Game.MewGame
 
 		private void SelectedSavedSlotToGive(SavedGame savedGame)
 		{
-			// Cleared first so a second selection cannot grant the item twice while the panel is
-			// fading out.
+			// Cleared first so a second selection cannot grant the item twice, nor a close pop
+			// again, while the panel is fading out.
 			savedSlotSelect.SetSelectedCallback(null);
+			savedSlotSelect.SetClosedCallback(null);
 			Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Pop, InputState.None);
 			Contexts.sharedInstance.input.HideCursor();
 			SavedGameComponent currentSavedGame = Contexts.sharedInstance.gameState.savedGame;

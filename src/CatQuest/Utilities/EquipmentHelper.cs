@@ -31,8 +31,7 @@ namespace CatQuest.Utilities
             PassiveType passiveType = equipment.itemData.passiveAbility.type;
 
             // Picks the stat the passive targets; both outputs stay null for None and
-            // IncreaseMagicBuff, so the default branch below would call AddModifier on null for
-            // IncreaseMagicBuff.
+            // IncreaseMagicBuff, so neither adds a passive modifier below.
             GetPassiveStat(target, passiveType, out equippedItem.passiveIntStat, out equippedItem.passiveFloatStat);
 
             // apply modifiers
@@ -50,6 +49,7 @@ namespace CatQuest.Utilities
                     // ReduceHP negates the flat value, so 15 becomes -15 on healthBuff.
                     equippedItem.passiveModifier = equippedItem.passiveIntStat.AddModifier(-equipment.itemData.passiveAbility.intValue);
                     break;
+                case PassiveType.IncreaseMagicBuff:
                 case PassiveType.None:
                     break;
                 case PassiveType.IncreaseMana:

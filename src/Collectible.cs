@@ -50,6 +50,7 @@ public class Collectible : PoolableMonoBehaviour
     void OnTriggerEnter2D(Collider2D collision)
     {
         if(collision.gameObject.layer == Constants.Layer.Collector) {
+            cachedCollider.enabled = false;
             var catEntity = Contexts.sharedInstance.game.GetEntityWithPlayerCharacter(PlayerCharacter.Cat);
             var dogEntity = Contexts.sharedInstance.game.GetEntityWithPlayerCharacter(PlayerCharacter.Dog);
 

@@ -5,6 +5,7 @@ using UnityEngine;
 /// </summary>
 public class ComponentViewController : MonoBehaviour
 {
+	[SerializeField]
 	private Animator[] components;
 
     protected void InitializeComponents()

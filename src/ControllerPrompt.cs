@@ -81,14 +81,17 @@ public class ControllerPrompt : MonoBehaviour
     }
 
     /// <summary>
-    /// Also reachable from the back button while the prompt is not open, which would invoke a null
-    /// callback. Unlike Assign, the callback is not cleared here.
+    /// Also reachable from the back button while the prompt is not open, in which case it does
+    /// nothing. Like Assign, the callback is cleared here.
     /// </summary>
     void CancelAssignment() {
+        if (assignmentCompleteCallback == null) return;
 
         ControllerManager.Instance.EndAssignment();
         
-        assignmentCompleteCallback(false);
+        var callback = assignmentCompleteCallback;
+        assignmentCompleteCallback = null;
+        callback(false);
 
         StopAllCoroutines();
     }
@@ -227,7 +230,7 @@ public class ControllerPrompt : MonoBehaviour
 			.SetEase(Ease.OutBack)
 			.SetUpdate(true)
 			.OnComplete(() => {
-				StartAssignment();
+				if (assignmentCompleteCallback != null) StartAssignment();
 			});
 
 		backButton.UpdateView();

@@ -211,6 +211,10 @@ public class ControllerSelectViewController : MonoBehaviour
     {
         Debug.Log("ControllerSelect::AssignNextPlayer");
         var nextGamePlayerId = GetNextGamePlayerId();
+        if(nextGamePlayerId >= controllerSelectWidgets.Count)
+        {
+            return;
+        }
         Player player = ReInput.players.GetPlayer(nextGamePlayerId);
         
         // Check the source of the "Submit" action for the System Player
@@ -239,6 +243,13 @@ public class ControllerSelectViewController : MonoBehaviour
     private void AssignKeyboardAndMouseToPlayer(Player player)
     {
         Debug.Log("ControllerSelect::AssignKeyboardAndMouseToPlayer");
+        foreach(var existingWidget in controllerSelectWidgets)
+        {
+            if(existingWidget.controllerType == ControllerSelectControllerType.KeyboardAndMouse)
+            {
+                return;
+            }
+        }
         player.controllers.hasKeyboard = true;
         player.controllers.hasMouse = true;
         // Keyboard and mouse use id 0; the final true replaces any map of that category already

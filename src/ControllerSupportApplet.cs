@@ -119,6 +119,7 @@ public class ControllerSupportApplet : SingletonMonoBehaviour<ControllerSupportA
         yield return null;
 
         this.type = type;
+        StartCoroutine(UnblockControllerSupportApplet());
 
         yield return null;
     }

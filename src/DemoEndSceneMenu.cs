@@ -75,8 +75,7 @@ public class DemoEndSceneMenu : MonoBehaviour, IInputHandler, ITransitionExitEnd
 
     public bool HandleInput(int playerId, UIInputActions action)
     {
-        var selectedMenuItem = menuItems[selectionIndex];
-        if (selectedMenuItem.HandleInput(playerId, action)) return true;
+        if (selectionIndex >= 0 && menuItems[selectionIndex].HandleInput(playerId, action)) return true;
         
         switch (action)
         {

@@ -149,6 +149,8 @@ public class DetailViewController : MonoBehaviour
         spellImage.sprite = spell.data.statIcon;
         spellImage.SetNativeSize();
         spellText.text = spellEffectValue.ToString(Utils.plusMinusStringFormat);
+        spellImage.enabled = true;
+        spellText.enabled = true;
     }
 
     public void SetButton(bool equipped)

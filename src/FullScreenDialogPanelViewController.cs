@@ -56,7 +56,7 @@ public class FullScreenDialogPanelViewController : BasePanelViewController, IPoi
 
         // A press during a fade finishes it at once instead of advancing. It takes a second press
         // to move on.
-        if (isAnimating)
+        if (isAnimating && messages != null)
         {
             EndMessageAnimation();
             return;

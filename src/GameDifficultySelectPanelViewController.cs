@@ -111,7 +111,7 @@ public class GameDifficultySelectPanelViewController : BasePanelViewController
     public override void ProcessInput(int playerID, UIInputActions action)
     {
         // The selected item gets the input first; if it handles Submit, navigation is skipped.
-        if( listItems[selectionIndex].HandleInput(playerID, action) )
+        if( selectionIndex >= 0 && listItems[selectionIndex].HandleInput(playerID, action) )
         {
             return;
         }

@@ -484,7 +484,7 @@ public class GameOptionsViewController : BaseViewController, IUIInputListener {
 
 		// The selected item gets the input first; list navigation happens only if it does not use
 		// the action.
-		if (menuItems[selectionIndex].HandleInput(playerID, action)) return;
+		if (selectionIndex >= 0 && menuItems[selectionIndex].HandleInput(playerID, action)) return;
 
 		switch (action)
 		{

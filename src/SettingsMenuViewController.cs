@@ -698,7 +698,7 @@ public class SettingsMenuViewController : InventorySubViewController, IInputHand
 		bool consumed = false;
 
 		//send directional input to item to handle and see if it consumes it
-		consumed = menuItems[selectionIndex].HandleInput(playerId, action);
+		consumed = selectionIndex >= 0 && menuItems[selectionIndex].HandleInput(playerId, action);
 
 		if (consumed) return true;
 

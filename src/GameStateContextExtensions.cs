@@ -211,18 +211,18 @@ public static class GameStateContextExtensions
 
   /// <summary>
   /// Compares the equipment by reference; the cat is searched first, so an item found on both
-  /// returns Cat. Slots are not null checked, unlike the spell lookup.
+  /// returns Cat. Null slots are skipped, as in the spell lookup.
   /// </summary>
   public static Owner GetEquipmentOwner (this GameStateContext context, Equipment equipment)
   {
     for (int i = 0; i < 3; i++)
     {
-      if (context.equippedItems.cat[i].equipment == equipment)
+      if (context.equippedItems.cat[i] != null && context.equippedItems.cat[i].equipment == equipment)
         return Owner.Cat;
     }
     for (int i = 0; i < 3; i++)
     {
-      if (context.equippedItems.dog[i].equipment == equipment)
+      if (context.equippedItems.dog[i] != null && context.equippedItems.dog[i].equipment == equipment)
         return Owner.Dog;
     }
     return Owner.None;

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
@@ -62,7 +63,7 @@ namespace Gardaro.Core {
           // "1.5" becomes float.
           if(int.TryParse(value, out n)) {
             finalvalue = n;
-          } else if (float.TryParse(value, out f)) {
+          } else if (float.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out f)) {
             finalvalue = f;
           }
 

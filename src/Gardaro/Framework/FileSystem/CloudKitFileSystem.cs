@@ -32,9 +32,10 @@ namespace Gardaro.Framework.FileSystem
 
 		public bool Initialize(string rootDirName)
 		{
-			// The root sits under Unity's temporary cache path, and no directory is created here.
+			// The root sits under Unity's temporary cache path, and its directory is created here.
 			string rootPath = Application.temporaryCachePath;
 			_rootDirPath = Path.Combine(rootPath, rootDirName);
+			Directory.CreateDirectory(_rootDirPath);
 
 			Debug.Log("[CKFS] Initialize - rootPath=" + rootPath);
 			return true;
@@ -79,14 +80,20 @@ namespace Gardaro.Framework.FileSystem
 
 		public void Delete(string fileName) 
 		{
+			string filePath = GetFilePath(fileName);
+
+			if (File.Exists(filePath))
+			{
+				File.Delete(filePath);
+			}
 		}
 
 
 		public bool Exists(string fileName) 
 		{
-			// Returns true for every non-empty name without checking the disk, because GetFilePath
-			// throws on an empty name and otherwise returns a non-empty path.
-			return (!string.IsNullOrEmpty(GetFilePath(fileName)));
+			// Returns true only when the file is present on disk; GetFilePath
+			// throws on an empty name.
+			return File.Exists(GetFilePath(fileName));
 		}
 		#endregion
 	}

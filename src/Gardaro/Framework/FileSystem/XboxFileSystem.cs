@@ -40,6 +40,7 @@ namespace Gardaro.Framework.FileSystem
 
 		public bool Initialize(string rootDirName)
 		{
+			_rootDirPath = System.IO.Path.Combine(Application.persistentDataPath, rootDirName);
 			return true;
 		}
 

@@ -116,7 +116,7 @@ namespace Gardaro.Framework.FileSystem
         {
 			path = GetFilePath(path);
 
-            bool exists = false;
+            bool exists = ckfs.Exists (path);
 
             if (!exists) {
                 // check backup on kvs

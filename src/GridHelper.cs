@@ -11,13 +11,13 @@ public static class GridHelper
         // Calculate the position relative to the center by subtracting the origin position
         Vector3 relativePosition = (position - grid.center) - grid.offset;
 
-        // Clamping keeps results in 0..columns and 0..rows, with both ends included.
+        // Clamping keeps results in 0..columns-1 and 0..rows-1, with both ends included.
         relativePosition.x = Mathf.Clamp(relativePosition.x, 0, grid.columns * grid.cellWidth);
         relativePosition.y = Mathf.Clamp(relativePosition.y, 0, grid.rows * grid.cellHeight);
 
         // Simple distance / cell width formula
-        int column = Mathf.FloorToInt(relativePosition.x / grid.cellWidth);
-        int row = Mathf.FloorToInt(relativePosition.y / grid.cellHeight);
+        int column = Mathf.Clamp(Mathf.FloorToInt(relativePosition.x / grid.cellWidth), 0, grid.columns - 1);
+        int row = Mathf.Clamp(Mathf.FloorToInt(relativePosition.y / grid.cellHeight), 0, grid.rows - 1);
 
         return new Vector2Int(column, row);
     }

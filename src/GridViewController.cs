@@ -325,7 +325,7 @@ public class GridViewController : InventorySubViewController, IEquippedItemsList
             SelectCell(p1ValidSelectionIndex, ref p1SelectionIndex);
         }
 
-        int p2ValidSelectionIndex                   = p2SelectionIndex = IsValidSelectionIndex(p2SelectionIndex) ? p2SelectionIndex : GetDefaultSelectionIndex();
+        int p2ValidSelectionIndex                   = IsValidSelectionIndex(p2SelectionIndex) ? p2SelectionIndex : GetDefaultSelectionIndex();
 
         if (p2ValidSelectionIndex != p2SelectionIndex)
         {

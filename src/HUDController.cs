@@ -45,6 +45,7 @@ public class HUDController :
 	GameEntity dog;
 	GameEntity previous;
 	GameMode mode;
+	bool touchControlsWired;
 
 	CanvasGroup aiHpCanvasGroup;
 	CanvasGroup player2WorldPanelCanvasGroup;
@@ -98,6 +99,7 @@ public class HUDController :
 		// handled in OnAnyInputSystemType.
 		if(Contexts.sharedInstance.input.inputSystemType.value == InputSystemType.Touch)
 		{
+			touchControlsWired = true;
 			mobileSwapButton.AddButtonPressed(OnSwapButtonPressed);
 			skillUI.gameObject.SetActive(true);
 			skillUI.updateRingPosition = true;
@@ -324,8 +326,10 @@ public class HUDController :
 
 	public void TearDown()
 	{
-		if (Contexts.sharedInstance.input.inputSystemType.value == InputSystemType.Touch)
+		if (touchControlsWired)
 		{
+			touchControlsWired = false;
+			mobileSwapButton.RemoveButtonPressed(OnSwapButtonPressed);
 			skillUI.TearDown();
 			swapOccurred -= skillUI.OnSwapOccurred;
 			skillUI.onSkillUIClose.RemoveListener(RevertPlayer1PanelOrder);
@@ -385,13 +389,14 @@ public class HUDController :
 	{
 		if (value == InputSystemType.Touch)
 		{
-			// An active skill UI means touch is already wired up. Returning here keeps handlers
+			// Touch may already be wired up. Returning here keeps handlers
 			// from being added twice.
-			if (skillUI.gameObject.activeSelf)
+			if (touchControlsWired)
 			{
 				return;
 			}
 			
+			touchControlsWired = true;
 			mobileSwapButton.AddButtonPressed(OnSwapButtonPressed);
 			// On a switch the skill UI only shows once at least one spell has been gained.
 			// Initialize still shows it whatever the count.
@@ -404,12 +409,14 @@ public class HUDController :
 		}
 		else
 		{
-			// An inactive skill UI means there is nothing to tear down.
-			if (!skillUI.gameObject.activeSelf)
+			// Touch not wired up means there is nothing to tear down.
+			if (!touchControlsWired)
 			{
 				return;
 			}
 			
+			touchControlsWired = false;
+			mobileSwapButton.RemoveButtonPressed(OnSwapButtonPressed);
 			skillUI.gameObject.SetActive(false);
 			skillUI.TearDown();
 			swapOccurred -= skillUI.OnSwapOccurred;

@@ -24,8 +24,8 @@ public class InventoryCharacterRenderer : MonoBehaviour
     #region Unity API
     private void Awake()
     {
-        // Square 500 by 500 colour textures with no depth buffer. Each camera is bound once here,
-        // and Enable only hands the textures to the images.
+        // Square 500 by 500 colour textures with no depth buffer. Each camera is bound here,
+        // and Enable binds the cameras again and hands the textures to the images.
         catRenderTexture                                = new RenderTexture(500, 500, 0, RenderTextureFormat.ARGB32);
         dogRenderTexture                                = new RenderTexture(500, 500, 0, RenderTextureFormat.ARGB32);
 
@@ -38,6 +38,9 @@ public class InventoryCharacterRenderer : MonoBehaviour
     #endregion
     public void Enable()
     {
+        catCamera.targetTexture                         = catRenderTexture;
+        dogCamera.targetTexture                         = dogRenderTexture;
+
         catCharacterImage.texture                       = catRenderTexture;
         dogCharacterImage.texture                       = dogRenderTexture;
 

@@ -181,7 +181,8 @@ public class InventoryCharacterViewController : MonoBehaviour
         // four spell slots; other controllers send Spell1 to Spell4 directly.
         if (isInSpellEquipMode)
         {
-            if (GetActiveController(playerId).type == Rewired.ControllerType.Joystick)
+            var activeController = GetActiveController(playerId);
+            if (activeController != null && activeController.type == Rewired.ControllerType.Joystick)
             {
                 switch (action)
                 {

@@ -212,6 +212,7 @@ public class InventoryViewControllerV2 : ComponentViewController, IUIInputListen
     public void Show(InventoryTabType tabType = InventoryTabType.Map, float t = 0.25f)
     {
         this.goldCounter.UpdateView();
+        this.canvasGroup.DOKill(true);
         this.canvas.enabled = true;
 
         // Equipment stays usable unless this is a mew game with the NakedPaws flag set. When it is

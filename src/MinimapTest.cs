@@ -105,8 +105,16 @@ public class MinimapTest : MonoBehaviour
     {
         // The follow camera is disabled first so it does not fight the tweens; ZoomIn turns it
         // back on only when the move tween completes.
+        // The follow camera is still off while a zoom-in runs; that zoom-in is stopped so its
+        // completion cannot turn the follow camera back on while zoomed out.
+        bool interrupted = !ProCamera2D.Instance.enabled;
         ProCamera2D.Instance.enabled = false;
         Transform cameraTransform = ProCamera2D.Instance.GameCamera.transform;
+        if (interrupted)
+        {
+            cameraTransform.DOKill();
+            ProCamera2D.Instance.GameCamera.DOKill();
+        }
         // The target is the midpoint of the followed targets, dropped by zoomedOutOffsetY and
         // pulled back to zoomedOutPositionZ, e.g. midpoint y 5 gives y -17 at z -34.
         Vector3 worldPosition = ProCamera2D.Instance.TargetsMidPoint;
@@ -115,9 +123,15 @@ public class MinimapTest : MonoBehaviour
         cameraTransform.DOLocalMove(worldPosition, zoomDuration).SetEase(zoomOutEase);
         // Field of view and rotation are cached before their tweens start so ZoomIn can restore
         // exactly what the follow camera had.
-        cachedFieldOfView = ProCamera2D.Instance.GameCamera.fieldOfView;
+        if (!interrupted)
+        {
+            cachedFieldOfView = ProCamera2D.Instance.GameCamera.fieldOfView;
+        }
         ProCamera2D.Instance.GameCamera.DOFieldOfView(30f, zoomDuration).SetEase(zoomOutEase);
-        cachedRotation = cameraTransform.rotation.eulerAngles;
+        if (!interrupted)
+        {
+            cachedRotation = cameraTransform.rotation.eulerAngles;
+        }
         cameraTransform.DOLocalRotate(new Vector3(zoomedOutRotationX, 0, 0), zoomDuration).
             SetEase(zoomOutRotationEase);
     }

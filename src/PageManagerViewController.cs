@@ -42,8 +42,8 @@ public class PageManagerViewController : MonoBehaviour
 
     public void SetNumberOfPages(int number)
     {
-        // Accepts 0 up to pageImages.Count - 1. Other values keep the previous count and dots.
-        if(number < 0 || number >= pageImages.Count)
+        // Accepts 0 up to pageImages.Count. Other values keep the previous count and dots.
+        if(number < 0 || number > pageImages.Count)
         {
             return;
         }

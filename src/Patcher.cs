@@ -85,7 +85,7 @@ public static class Patcher
 
     /// <summary>
     /// Copies settings and the three save slots from the documents folder to local app data;
-    /// File.Copy throws if a source is missing or the destination already exists.
+    /// missing sources are skipped, and File.Copy throws if the destination already exists.
     /// </summary>
     public static void PatchSavedGamesPath()
     {
@@ -103,6 +103,11 @@ public static class Patcher
             string relativePath = Path.Combine(Constants.Paths.BasePath, paths[i]);
             string source = Path.Combine(documentsPath, relativePath);
             string destination = Path.Combine(appDataPath, relativePath);
+            if (!File.Exists(source))
+            {
+                continue;
+            }
+            Directory.CreateDirectory(Path.GetDirectoryName(destination));
             File.Copy(source, destination);
         }
     }

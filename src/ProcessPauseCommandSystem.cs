@@ -86,8 +86,16 @@ public class ProcessPauseCommandSystem : ReactiveSystem<GameStateEntity>, ITearD
 
   private void TakeCharactersOutOfCombatMode ()
   {
-    gameContext.GetEntityWithPlayerCharacter(PlayerCharacter.Cat).isInCombatMode = false;
-    gameContext.GetEntityWithPlayerCharacter(PlayerCharacter.Dog).isInCombatMode = false;
+    var cat = gameContext.GetEntityWithPlayerCharacter(PlayerCharacter.Cat);
+    if (cat != null)
+    {
+      cat.isInCombatMode = false;
+    }
+    var dog = gameContext.GetEntityWithPlayerCharacter(PlayerCharacter.Dog);
+    if (dog != null)
+    {
+      dog.isInCombatMode = false;
+    }
   }
 
   private void EnableMonsterBehaviorTreeControllers ()

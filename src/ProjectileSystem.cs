@@ -256,10 +256,9 @@ public class ProcessProjectileAttackSystem : ReactiveSystem<GameEntity>
             {
                 for (int i = 0; i < firingPattern.numberOfProjectiles; i++)
                 {
-                    // Spreads the shots from -coneAngle/2 in steps of coneAngle/n, so the last
-                    // shot stops one step short of +coneAngle/2. With 60 and 3, the angles are
-                    // -30, -10 and 10.
-                    float angle = i * firingPattern.coneAngle / firingPattern.numberOfProjectiles -
+                    // Spreads the shots from -coneAngle/2 to +coneAngle/2 in steps of
+                    // coneAngle/(n-1). With 60 and 3, the angles are -30, 0 and 30.
+                    float angle = i * firingPattern.coneAngle / Mathf.Max(firingPattern.numberOfProjectiles - 1, 1) -
                                   firingPattern.coneAngle / 2f;
                     Vector3 radialDirection = Quaternion.Euler(0, 0, angle) * direction;
 
@@ -515,9 +514,9 @@ public class UpdateProjectileMoverStateSystem : IExecuteSystem
                     ExecuteMotionPhaseDriver(nextPhase, entity, dt, speedMultiplier, out nextPhaseSpeed,
                         out nextPhasePosition);
 
-                    // The fraction uses the raw phase point and not its offset from blendAt. For
-                    // example, blendAt 2, stopAt 4 and a point of 3 give 3 / 2 = 1.5.
-                    float blendValue = currentPhasePoint / (phase.stopAt - phase.blendAt);
+                    // The fraction uses the phase point's offset from blendAt. For example,
+                    // blendAt 2, stopAt 4 and a point of 3 give (3 - 2) / 2 = 0.5.
+                    float blendValue = (currentPhasePoint - phase.blendAt) / (phase.stopAt - phase.blendAt);
                     entity.moveSpeed.value = Formula.Blend(currentPhaseSpeed, nextPhaseSpeed, blendValue);
                     finalPosition = Formula.Blend(currentPhasePosition, nextPhasePosition, blendValue);
 

@@ -120,6 +120,8 @@ public class ProcessQuestCommandSystem : ReactiveSystem<QuestEntity>
 
     private void StartQuestController(QuestEntity e)
     {
+        if (!e.hasQuestController)
+            return;
         e.questController.value.LoadQuestController();
         e.questController.value.StartQuestController();
     }

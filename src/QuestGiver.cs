@@ -75,6 +75,7 @@ public class QuestGiver : MonoBehaviour, ICurrentQuestListener, INextQuestListen
         questEntity = null;
 
         Contexts.sharedInstance.gameState.currentQuestEntity.RemoveCurrentQuestListener(this, false);
+        Contexts.sharedInstance.gameState.nextQuestEntity.RemoveNextQuestListener(this, false);
 
         fsm.enabled = false;
         interactable.OnTriggerEnter.RemoveListener(TriggerEnterDelegate);

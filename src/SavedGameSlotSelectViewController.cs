@@ -417,9 +417,9 @@ public class SavedGameSlotSelectViewController : BaseViewController, IUIInputLis
 		} else {
 			// Input reaches the slot list only when no overlay canvas is enabled; the chain checks
 			// the plain confirmation panel first because it can sit on top of the others. With
-			// mouse and keyboard UpdateView sets selectionIndex to -1, so this indexer expects a
-			// controller-style input type whenever no panel is open.
-			if (saveFileInfoPanels[selectionIndex].HandleInput(playerID, action)) {
+			// mouse and keyboard UpdateView sets selectionIndex to -1, so no slot is asked to
+			// handle the input then and it goes straight to the switch below.
+			if (selectionIndex >= 0 && saveFileInfoPanels[selectionIndex].HandleInput(playerID, action)) {
 
 			} else {
 				switch (action) {

@@ -80,7 +80,7 @@ public class ScriptingUtils
     /// Shared one-slot buffer for the overlap check, so at most one trigger under the arrival point
     /// is examined.
     /// </summary>
-    static CircleCollider2D[] colliders = new CircleCollider2D[1];
+    static Collider2D[] colliders = new Collider2D[1];
 
     public static void TeleporterTeleport(GameEntity e, Vector3 position, Vector2 facing)
     {

@@ -9,7 +9,7 @@ public class TeleportUnitSystem : ReactiveSystem<GameEntity> {
     /// <summary>
     /// A buffer of one element, so only the first trigger collider that overlaps is ever checked.
     /// </summary>
-    CircleCollider2D[] colliders = new CircleCollider2D[1];
+    Collider2D[] colliders = new Collider2D[1];
 
     public TeleportUnitSystem(Contexts contexts) : base(contexts.game) {
     }

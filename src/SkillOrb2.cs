@@ -86,7 +86,7 @@ public class SkillOrb2 : MonoBehaviour, IManaListener
         
         // Only affordable spells change colour on selection, so greyed or dead slots keep their
         // colour and just scale.
-        if (spell != null && HasEnoughResource())
+        if (spell != null && !casterKilled && HasEnoughResource())
         {
             image.color = selected ? highLightColor : enabledColor;
         }

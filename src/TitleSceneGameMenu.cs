@@ -200,7 +200,7 @@ public class TitleSceneGameMenu : MonoBehaviour, IInputHandler
 		}
 		// The selected item gets the first chance at the action, for example a submit. Only
 		// actions it does not consume move the selection.
-		if (menuItems[selectionIndex].HandleInput(playerId, action))
+		if (selectionIndex >= 0 && menuItems[selectionIndex].HandleInput(playerId, action))
 		{
 			return true;
 		}
@@ -664,7 +664,7 @@ public class TitleSceneGameMenu : MonoBehaviour, IInputHandler
 	private void RefreshMenuAndView()
 	{
 		// With a mouse, UpdateView has set selectionIndex to -1, so there is no current item to
-		// look up and the list is not rebuilt here. Otherwise the selected item is remembered
+		// look up and the list is only rebuilt. Otherwise the selected item is remembered
 		// before RefreshMenu rebuilds the list, so the same entry stays highlighted at its new
 		// position.
 		if (selectionIndex != -1)
@@ -682,6 +682,10 @@ public class TitleSceneGameMenu : MonoBehaviour, IInputHandler
 			{
 				selectionIndex = 0;
 			}
+		}
+		else
+		{
+			RefreshMenu();
 		}
 		UpdateView();
 		titleSceneRef.RefreshKeyArt();

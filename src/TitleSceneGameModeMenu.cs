@@ -130,9 +130,8 @@ public class TitleSceneGameModeMenu : MonoBehaviour, IInputHandler {
 	/// </summary>
 	public bool HandleInput( int playerId, UIInputActions action ){
 
-		// With keyboard/mouse input selectionIndex is -1, so this indexing only holds while a
-		// controller is the input system.
-		if( menuItems[ selectionIndex ].HandleInput( playerId, action ) ){
+		// With keyboard/mouse input selectionIndex is -1, so no item is consulted in that case.
+		if( selectionIndex >= 0 && menuItems[ selectionIndex ].HandleInput( playerId, action ) ){
 			return true;
 		}
 

@@ -154,6 +154,10 @@ public class TouchKitBridge : MonoBehaviour, IKilledListener, IInputStateListene
 		{
 			inputContext.inputSystemTypeEntity.RemoveAnyInputSystemTypeListener(this);
 		}
+		if (inputContext.inputStateEntity.hasInputStateListener)
+		{
+			inputContext.inputStateEntity.RemoveInputStateListener(this);
+		}
 	}
 
 	public void Execute()

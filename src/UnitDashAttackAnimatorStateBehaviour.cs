@@ -70,9 +70,8 @@ public class UnitDashAttackAnimatorStateBehaviour : StateMachineBehaviour
         {
             source.isMovable = true;
             source.isAttacking = false;
-            // CannotRoll is not cleared here, so an exit before the exit time leaves the unit
-            // unable to roll.
-            source.unitFlags.value = Utils.UnsetUnitFlag(source.unitFlags.value, UnitFlags.CannotMoveOnItsOwn);
+            // CannotRoll is also cleared here, in case the state is left before the exit time.
+            source.unitFlags.value = Utils.UnsetUnitFlag(source.unitFlags.value, UnitFlags.CannotRoll | UnitFlags.CannotMoveOnItsOwn);
         }
     }
 

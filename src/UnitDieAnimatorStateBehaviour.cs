@@ -42,7 +42,7 @@ public class UnitDieAnimatorStateBehaviour : StateMachineBehaviour
             GameEntity source = animator.GetComponentInParent<Unit>().entity;
             if (!source.unit.data.isGiant)
             {
-                source.unitFlags.value = Utils.SetUnitFlag(source.unitFlags.value, UnitFlags.DieAnimEnded);
+                source.ReplaceUnitFlags(Utils.SetUnitFlag(source.unitFlags.value, UnitFlags.DieAnimEnded));
             }
         }
     }

@@ -184,7 +184,7 @@ namespace Host
             controller.AddState("Roll", Clip(0.3f), ScriptableObject.CreateInstance<UnitRollAnimatorStateBehaviour>());
             controller.AddState("Hit", Clip(0.2f), ScriptableObject.CreateInstance<UnitHitAnimatorStateBehaviour>());
             controller.AddState("Die", Clip(0.3f), ScriptableObject.CreateInstance<UnitDieAnimatorStateBehaviour>());
-            controller.AddState("Swap", Clip(0.3f, ("AnimationEvent_OnTeleportOutEnd", 0.1f)), ScriptableObject.CreateInstance<UnitSwapAnimatorStateBehaviour>());
+            controller.AddState("Swap", Clip(0.3f, ("AnimationEvent_OnTeleportOutEnd", 0.1f), ("AnimationEvent_OnTeleportInEnd", 0.25f)), ScriptableObject.CreateInstance<UnitSwapAnimatorStateBehaviour>());
             controller.AddState("Wake", Clip(0.3f, ("AnimationEvent_OnWakeAnimEnd", 0.25f)), ScriptableObject.CreateInstance<UnitWakeAnimatorStateBehaviour>());
             controller.AddTransition("IsRolling", "Roll");
             controller.AddTransition("Idle", "IsAttacking", "Attack");

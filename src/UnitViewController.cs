@@ -323,6 +323,7 @@ public class UnitViewController : PoolableMonoBehaviour, IInCombatModeListener, 
 
   public void SwapTeleport() {
     model.animationEventHandler.OnTeleportOutEnd += AnimationEventHandler_OnSwapTeleportOutEnd;
+    model.animationEventHandler.OnTeleportInEnd += AnimationEventHandler_OnSwapTeleportInEnd;
     model.SetAnimatorState(Constants.AnimatorHash.SwapState);
   }
 
@@ -355,10 +356,14 @@ public class UnitViewController : PoolableMonoBehaviour, IInCombatModeListener, 
 
   void AnimationEventHandler_OnSwapTeleportOutEnd() {
     entity.unitFlags.value |= UnitFlags.CanSwapTeleport;
+
+    model.animationEventHandler.OnTeleportOutEnd -= AnimationEventHandler_OnSwapTeleportOutEnd;
   }
 
   void AnimationEventHandler_OnSwapTeleportInEnd() {
     entity.unitFlags.value &= ~UnitFlags.CanSwapTeleport;
+
+    model.animationEventHandler.OnTeleportInEnd -= AnimationEventHandler_OnSwapTeleportInEnd;
   }
 
   public void SetAnimatorState(int stateNameHash) {

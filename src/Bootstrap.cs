@@ -161,11 +161,11 @@ public class Bootstrap : MonoBehaviour {
 	void Start() {
 		// In bootstrap mode the first scene is loaded; otherwise the scene already open is adopted
 		// as assumeScene.
+		sceneManagementService.Initialize(bootstrapMode);
 		if (bootstrapMode) {
 			Contexts.sharedInstance.framework.CreateSceneCommand(SceneCommand.Change, firstScene, transition);
 		}
 		else {
-			sceneManagementService.Initialize(bootstrapMode);
 			Contexts.sharedInstance.framework.CreateSceneCommand(SceneCommand.Bootstrap, assumeScene, null);
 		}
 	}

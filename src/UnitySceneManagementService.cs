@@ -116,7 +116,10 @@ public class UnitySceneManagementService : MonoBehaviour, ISceneManagementServic
         scenesToUnload.Clear();
         // Only the top scene is deactivated, because the scenes below it already had their roots
         // disabled when they were covered.
-        DeactivateScene(stack.Peek());
+        if (stack.Count > 0)
+        {
+            DeactivateScene(stack.Peek());
+        }
         while (stack.Count > 0)
         {
             var scene = stack.Pop();

@@ -102,12 +102,12 @@ public class UpgradeDetailViewController : MonoBehaviour {
         }
         if (action == UIInputActions.Submit) {
             Contexts.sharedInstance.audio.CreateSFX(InventoryConfig.Instance.buttonSFX);
-            if (selectedEquipment != null) {
-                UpgradeEquipment();
+            if (selectedSpell != null) {
+                UpgradeSpell();
                 return true;
             }
-            else if (selectedSpell != null) {
-                UpgradeSpell();
+            else if (selectedEquipment != null) {
+                UpgradeEquipment();
                 return true;
             }
         }

@@ -208,7 +208,7 @@ public class UpgradeGridViewController : MonoBehaviour
             SelectCell(p1NewSelectionIndex, ref p1SelectionIndex);
         }
 
-        var p2NewSelectionIndex = p2SelectionIndex =
+        var p2NewSelectionIndex =
             IsValidSelectionIndex(p2SelectionIndex) ? p2SelectionIndex : GetDefaultSelectionIndex();
 
         if (p2NewSelectionIndex != p2SelectionIndex)

@@ -6,7 +6,7 @@ public static class Utils {
 
   public static readonly string plusMinusStringFormat = "+#;-#;0";
 
-  public static readonly string plusMinusPercentageStringFormat = "+#'%';-#'%/;0'%'";
+  public static readonly string plusMinusPercentageStringFormat = "+#'%';-#'%';0'%'";
 
   /// <summary>
   /// True only when every bit in flags is set in the mask.

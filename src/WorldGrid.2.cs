@@ -149,6 +149,7 @@ public class WorldGrid
 
         // The activeCells contents are left in place but ignored once the count is 0.
         activeCellCount = 0;
+        lastCoord = new WorldGridCellCoord { r = int.MinValue, c = int.MinValue };
     }
 
     /// <summary>
@@ -236,6 +237,8 @@ public class WorldGrid
     {
         // The element must already be in a cell, because oldCell is used directly.
         var cellCoord = FromPosition(element.GetPosition());
+        cellCoord.r = Mathf.Clamp(cellCoord.r, 0, rows - 1);
+        cellCoord.c = Mathf.Clamp(cellCoord.c, 0, columns - 1);
         var currentCell = GetCellAt(cellCoord.r, cellCoord.c);
 
         var oldCell = element.cell;
@@ -244,7 +247,8 @@ public class WorldGrid
         if (currentCell != oldCell)
         {
             oldCell.RemoveElement(element);
-            currentCell.AddElement(element);
+            currentCell.elements.Add(element);
+            element.cell = currentCell;
 
             // These callbacks fire only when activity differs between the old and new cell.
             if (!oldCell.isActive && currentCell.isActive)
@@ -265,6 +269,8 @@ public class WorldGrid
     public void AddElement(IWorldGridCellElement element)
     {
         var cellCoord = FromPosition(element.GetPosition());
+        cellCoord.r = Mathf.Clamp(cellCoord.r, 0, rows - 1);
+        cellCoord.c = Mathf.Clamp(cellCoord.c, 0, columns - 1);
         var currentCell = GetCellAt(cellCoord.r, cellCoord.c);
 
         currentCell.AddElement(element);

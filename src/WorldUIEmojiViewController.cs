@@ -48,6 +48,7 @@ public class WorldUIEmojiViewController : PoolableMonoBehaviour
     protected internal override void OnReturnInstance()
     {
         OnAnimationEnd.RemoveAll();
+        CancelInvoke(nameof(AnimationEvent_OnAnimationEnd));
         animation.Stop();
         animation.enabled = false;
         trackedEntity = null;
@@ -79,6 +80,7 @@ public class WorldUIEmojiViewController : PoolableMonoBehaviour
     public void StopAnimation()
     {
         OnAnimationEnd.RemoveAll();
+        CancelInvoke(nameof(AnimationEvent_OnAnimationEnd));
         animation.Stop();
     }
 

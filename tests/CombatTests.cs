@@ -135,11 +135,12 @@ namespace Tests
         }
 
         /// <summary>Armour whose passive always triggers, added to the inventory and worn by the hero.</summary>
-        static CatQuest.Data.EquipmentItemData WearArmour(Owner owner, PassiveType passive)
+        static CatQuest.Data.EquipmentItemData WearArmour(Owner owner, PassiveType passive, int defence = 0)
         {
             var gameState = Contexts.sharedInstance.gameState;
             var armour = ScriptableObject.CreateInstance<CatQuest.Data.EquipmentItemData>();
             armour.partType = CatQuest.Data.EquipmentPartType.Body;
+            armour.defence = defence;
             armour.passiveAbility.type = passive;
             armour.passiveAbility.intValue = 100;
             gameState.CreateAddEquipmentCommand(armour, 1);
@@ -201,6 +202,54 @@ namespace Tests
                 gameState.CreateRemoveEquipmentCommand(armour, 1);
                 monster.ReplaceDespawnCommand(0f);
                 Harness.Frames(2);
+            }
+        }
+
+        /// <summary>Armour whose passive is a magic buff is worn all the same, and its defence counts.</summary>
+        [Fact]
+        public void ArmourWithAMagicBuffPassiveIsWornAndItsDefenceCounts()
+        {
+            CombatWorld.SpawnHeroes();
+            GameEntity hero = Hero;
+            var gameState = Contexts.sharedInstance.gameState;
+            Owner owner = hero.playerCharacter.value == PlayerCharacter.Cat ? Owner.Cat : Owner.Dog;
+            int defence = Utils.GetMaxDefence(hero);
+            var armour = WearArmour(owner, PassiveType.IncreaseMagicBuff, defence: 5);
+            try {
+                Harness.Frames(2);
+                Assert.True(Utils.GetMaxDefence(hero) > defence, $"defence {defence} -> {Utils.GetMaxDefence(hero)}");
+            } finally {
+                gameState.CreateUnequipItemCommand(owner, armour.partType);
+                gameState.CreateRemoveEquipmentCommand(armour, 1);
+                Harness.Frames(2);
+            }
+        }
+
+        /// <summary>An area's over-time effect on a monster that dies in it ends with the monster.</summary>
+        [Fact]
+        public void AnAreasOverTimeEffectEndsWhenItsMonsterDies()
+        {
+            CombatWorld.SpawnHeroes();
+            GameEntity hero = Hero;
+            // Freezepaw, whose area leaves a damage over time on the monsters in it.
+            CatQuest.Data.SpellData spell = SpellDatabase.Instance.entries.Find(s => s.overtimeEffects.Count > 0);
+            GameEntity monster = Contexts.sharedInstance.game.CreateMonster(CombatWorld.Slime, 20, hero.position.value + new Vector3(0.8f, 0f), Vector2.left, 0f);
+            Harness.Frames(2);
+            var combat = Contexts.sharedInstance.combat;
+            IGroup<CombatEntity> overTime = combat.GetGroup(CombatMatcher.SpellOverTimeEffect);
+            bool OnMonster() => System.Array.Exists(overTime.GetEntities(), e => e.target.value == monster);
+            try {
+                // The monster walks into the hero's spell area, as the area's trigger tells it.
+                combat.CreateSpellAreaCommand(hero, monster, spell, 1, true, new SpellCasterStatsComponent { magicStat = hero.stats.magic.Value }, monster.position.value);
+                Assert.True(Harness.RunUntil(OnMonster, 10), "no over-time effect");
+                combat.CreateDamage(monster, monster.health.value, DamageType.Neutral, ElementalType.Physical);
+                Assert.True(Harness.RunUntil(() => monster.isKilled, 60), "not killed");
+                Assert.True(Harness.RunUntil(() => !OnMonster(), 30), "the effect outlived its monster");
+            } finally {
+                if (monster.isEnabled && !monster.isKilled) monster.ReplaceDespawnCommand(0f);
+                // Its dropped orbs land beside the hero and are taken now, not in a later test.
+                Harness.RunUntil(() => !monster.isEnabled || monster.isDespawned, 300);
+                Harness.Frames(60);
             }
         }
 
@@ -282,6 +331,37 @@ namespace Tests
             }
         }
 
+        /// <summary>A shooter firing a cone of three shots over 60 degrees fires them at -30, 0 and 30 degrees from its aim.</summary>
+        [Fact]
+        public void AShootersConeSpreadsItsShotsEvenlyAroundTheAim()
+        {
+            CombatWorld.SpawnHeroes();
+            GameEntity hero = Hero;
+            ProjectileFiringPattern pattern = CombatWorld.Shooter.projectileFiringPattern;
+            CombatWorld.Shooter.projectileFiringPattern = new ProjectileFiringPattern { type = ProjectileFiringPattern.PatternType.Cone, numberOfProjectiles = 3, coneAngle = 60f };
+            GameEntity shooter = CombatWorld.SpawnMonster(hero.position.value - new Vector3(2f, 0f), CombatWorld.Shooter);
+            // Each shot's angle from the shooter's aim as it leaves.
+            var angles = new List<float>();
+            IGroup<GameEntity> shots = Contexts.sharedInstance.game.GetGroup(GameMatcher.AllOf(GameMatcher.Projectile, GameMatcher.MoveDirection));
+            GroupChanged<GameEntity> fired = (g, e, i, c) => { if (e.owner.value == shooter && angles.Count < 3) angles.Add(SignedAngle(shooter.facing.value, e.moveDirection.value)); };
+            shots.OnEntityAdded += fired;
+            shooter.aIState.target = hero;
+            shooter.ReplaceAttackCommand(Vector2.right, Time.time);
+            try {
+                Assert.True(Harness.RunUntil(() => angles.Count == 3, 60), $"{angles.Count} shots");
+                angles.Sort();
+                Assert.Equal(new[] { -30f, 0f, 30f }, angles.ConvertAll(a => Mathf.Round(a)));
+            } finally {
+                shots.OnEntityAdded -= fired;
+                CombatWorld.Shooter.projectileFiringPattern = pattern;
+                shooter.isDespawned = true;
+                Harness.Frames(30);
+                hero.ReplaceHealth(Utils.GetMaxHealth(hero));
+            }
+        }
+
+        static float SignedAngle(Vector2 from, Vector2 to) => Vector2.Angle(from, to) * Mathf.Sign(from.x * to.y - from.y * to.x);
+
         /// <summary>J23: a scene's turret, Ruins or any other type (the tomb's), fires its type's shot from the config, which takes the config's share of a hero's health.</summary>
         [Theory]
         [InlineData(TurretTrapType.Ruins)]
@@ -323,6 +403,34 @@ namespace Tests
             Contexts.sharedInstance.combat.CreateDamage(monster, monster.health.value, DamageType.Neutral, ElementalType.Physical);
             Assert.True(Harness.RunUntil(() => !monster.isEnabled || monster.isDespawned, 300), "monster not destroyed");
             Assert.True(Harness.RunUntil(() => Contexts.sharedInstance.gameState.gold.value > gold, 600));
+        }
+
+        /// <summary>Gold that both heroes' collectors reach at once, in a two-player game, is counted once, with the gold passive applied once.</summary>
+        [Fact]
+        public void GoldReachedByBothCollectorsCountsOnce()
+        {
+            var (p1, p2) = CombatWorld.SpawnHeroes();
+            var gameState = Contexts.sharedInstance.gameState;
+            GameMode mode = gameState.gameMode.value;
+            // Armour that doubles the gold collected.
+            var armour = WearArmour(Owner.Cat, PassiveType.IncreaseGoldCollected);
+            gameState.ReplaceGameMode(GameMode.TwoPlayer);
+            // Both collectors on; any orb already in their reach is taken before the count.
+            Harness.Frames(30);
+            int gold = gameState.gold.value;
+            try {
+                // Between the heroes, in reach of both collectors.
+                Contexts.sharedInstance.game.CreateCollectibleDrop(Collectible.CollectibleType.GOLD, (p1.position.value + p2.position.value) / 2f, 10, false);
+                Assert.True(Harness.RunUntil(() => gameState.gold.value > gold, 60), "not collected");
+                Harness.Frames(30);
+                Assert.Equal(gold + 20, gameState.gold.value);
+            } finally {
+                gameState.ReplaceGold(gold);
+                gameState.ReplaceGameMode(mode);
+                gameState.CreateUnequipItemCommand(Owner.Cat, armour.partType);
+                gameState.CreateRemoveEquipmentCommand(armour, 1);
+                Harness.Frames(2);
+            }
         }
 
         /// <summary>J55: a monster wears its data's skin; in the overworld a gold orb wears its area's skin, grassland below y 0, desert above.</summary>

@@ -1,4 +1,5 @@
 // Start-up, scenes and the front end (jobs J1-J11), each from its own entry point.
+using System.Collections.Generic;
 using System.IO;
 using CatQuest.Data;
 using CatQuest.Game.Meowdifier.UI;
@@ -204,6 +205,45 @@ namespace Tests
             }
         }
 
+        // Under touch input the title's menus select nothing: a UI action on the game-mode menu, the game menu and the save-slot screen throws nothing.
+        [Fact]
+        public void UnderTouchInputTheTitleMenusTakeAUIActionWithoutAnException()
+        {
+            Harness.Boot();
+            bool started = Bootstrap.AreGameSystemsStarted();
+            if (started) Bootstrap.StopGameSystems();
+            InputContext input = Contexts.sharedInstance.input;
+            var thrown = new List<string>();
+            Application.LogCallback onLog = (message, stack, type) => { if (type == LogType.Exception) thrown.Add(message); };
+            try {
+                OnLoad("Title", TitleScene);
+                Assert.True(GoTo("Title"));
+                input.ReplaceInputSystemType(InputSystemType.Touch);
+                Harness.Frames(5);
+                Application.logMessageReceived += onLog;
+                Press(Gardaro.Platforms.PS4Utility.GetSubmitActionId());
+                Object.FindObjectOfType<TitleSceneCanvasAnimator>().gameObject.SendMessage("AnimationEvent_OnMenuBecameVisible");
+                Harness.Frames(30);
+                var menu = Field<TitleSceneMenuViewController>(Object.FindObjectOfType<TitleScene>(), "menu");
+                UIInput(UIInputActions.Down);
+                EventSystem.current.Click(Field<Button>(Field<TitleSceneMenuItemView>(Field<TitleSceneGameModeMenu>(menu, "gameModeMenu"), "soloMenuItem"), "button").gameObject);
+                Harness.Frames(30);
+                UIInput(UIInputActions.Down);
+                EventSystem.current.Click(Field<Button>(Field<TitleSceneMenuItemView>(Field<TitleSceneGameMenu>(menu, "gameMenu"), "newGameMenuItem"), "button").gameObject);
+                Harness.Frames(30);
+                UIInput(UIInputActions.Down);
+                Assert.Empty(thrown);
+            } finally {
+                Application.logMessageReceived -= onLog;
+                input.ReplaceInputSystemType(InputSystemType.Console);
+                Harness.Frames(1);
+                if (started && !Bootstrap.AreGameSystemsStarted()) {
+                    Bootstrap.StartGameSystems();
+                    CombatWorld.SpawnHeroes();
+                }
+            }
+        }
+
         static void StartANewGameFromTheTitle()
         {
             ClickOnTheTitle("newGameMenuItem");
@@ -304,6 +344,9 @@ namespace Tests
             foreach (var slots in root.GetComponentsInChildren<SavedGameSlotSelectViewController>(true))
                 Set(slots, "savedGameSlotViews", Enumerable.Range(1, 6)
                     .Select(i => Add<SaveFileInfoPanel_SavedGame>(Child(slots.gameObject, "Slot" + i))).ToList());
+            // A slot's delete button is drawn by its image.
+            foreach (Button delete in root.GetComponentsInChildren<DeleteButton>(true).Select(d => Field<Button>(d, "button")))
+                delete.image = delete.gameObject.AddComponent<Image>();
             Prefab<LanguageSelectViewController, LanguageSelectListItem>(root);
             Prefab<ButtonBindingsViewController, ButtonBindingsListItem>(root);
             Prefab<MeowdifierSelectPanelViewController, MeowdifiersSelectListItem>(root);

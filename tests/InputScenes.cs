@@ -50,6 +50,16 @@ namespace Tests
             open = false;
         }
 
+        /// <summary>The remap prompt's back button, clicked.</summary>
+        public void ClosePrompt()
+        {
+            Click(Harness.Field<Button>(Harness.Field<TextMenuItem>(Harness.Field<BackButton>(bindings.bindingsPrompt, "backButton"), "menuItem"), "menuItemButton"));
+            Harness.Frames(2);
+        }
+
+        /// <summary>Whether the bindings screen is on screen.</summary>
+        public bool BindingsShown => Harness.Field<Canvas>(bindings, "canvas").enabled;
+
         /// <summary>Clicks the row of the bindings screen named as the screen names it ("SPELL4", "DEFAULTS"...).</summary>
         public void ClickRow(string name)
         {

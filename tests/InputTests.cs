@@ -9,6 +9,8 @@ using Entitas;
 using Rewired;
 using TMPro;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 using static Tests.Harness;
 using Object = UnityEngine.Object;
@@ -308,6 +310,22 @@ namespace Tests
             Assert.Equal(closed, screen.Changes == 1);
         }
 
+        /// <summary>The prompt's back button stops the listening and gives the screen its input back, as Escape does, so it can be left.</summary>
+        [Fact]
+        public void J13_TheRemapPromptsBackButtonStopsListeningAndTheScreenCanBeLeft()
+        {
+            using var screen = new BindingsScreen();
+            KeyCode[] defaults = BindingsScreen.Keys(GameActions.Attack);
+            screen.OpenBindings();
+            screen.ClickRow("ATTACK");
+            screen.ClosePrompt();
+            Assert.Equal(1, screen.Changes);
+            BindingsScreen.Key(KeyCode.K);
+            Assert.Equal(defaults, BindingsScreen.Keys(GameActions.Attack));
+            screen.CloseBindings();
+            Assert.False(screen.BindingsShown);
+        }
+
         [Fact]
         public void J14_SubmitOnTheKeyboardClaimsTheFirstFreeSlotForKeyboardAndMouse()
         {
@@ -320,6 +338,16 @@ namespace Tests
             var view = FrontEndScenes.Add<ControllerSelectViewController>(root, ("controllerSelectWidgets", widgets));
             root.SetActive(true);
             Player system = ReInput.players.GetSystemPlayer();
+            Joystick pad = null;
+            var thrown = new List<string>();
+            Application.LogCallback onLog = (message, stack, type) => { if (type == LogType.Exception) thrown.Add(message); };
+            void Submit()
+            {
+                system.SetButton((int)ActionId.SubmitUI, false);
+                Harness.Frames(1);
+                system.SetButton((int)ActionId.SubmitUI, true);
+                Harness.Frames(2);
+            }
             try {
                 view.Initialize(2);
                 view.Show();
@@ -328,8 +356,24 @@ namespace Tests
                 Assert.Equal(ControllerSelectControllerType.KeyboardAndMouse, widgets[0].controllerType);
                 Assert.Equal(ControllerSelectControllerType.None, widgets[1].controllerType);
                 Assert.True(ReInput.players.GetPlayer(0).controllers.excludeFromControllerAutoAssignment);
+
+                // The keyboard's second Submit leaves slot 2 to a pad; with both slots taken, a Submit changes and throws nothing.
+                Application.logMessageReceived += onLog;
+                Submit();
+                Assert.Equal(ControllerSelectControllerType.None, widgets[1].controllerType);
+                pad = ReInput.controllers.AddJoystick("Pad", Guid.Empty);
+                system.controllers.lastActiveController = pad;
+                Submit();
+                Assert.Equal(ControllerSelectControllerType.Gamepad, widgets[1].controllerType);
+                system.controllers.lastActiveController = null;
+                Submit();
+                Assert.Equal(ControllerSelectControllerType.KeyboardAndMouse, widgets[0].controllerType);
+                Assert.Empty(thrown);
             } finally {
+                Application.logMessageReceived -= onLog;
                 system.SetButton((int)ActionId.SubmitUI, false);
+                system.controllers.lastActiveController = null;
+                if (pad != null) ReInput.controllers.RemoveJoystick(pad);
                 Object.Destroy(root);
                 Harness.Frames(1);
             }
@@ -339,14 +383,16 @@ namespace Tests
         /// Title ▸ Co-op opens the controller prompt: with two pads a button on the second gives it to
         /// player 2, Cancel leaves the game solo; with one pad the warning shows until Submit, in the
         /// game's language. A pad plugged in after the first was unplugged has an id of its own and is
-        /// given alone.
+        /// given alone. The prompt's back button pressed during its pop-in cancels it for good; pressed
+        /// once the prompt has closed, it does nothing.
         /// </summary>
         [Theory]
         [InlineData(2, RewiredConsts.Action.UISubmit, true)]
         [InlineData(2, RewiredConsts.Action.UIExit, false)]
         [InlineData(1, RewiredConsts.Action.UISubmit, false)]
         [InlineData(2, RewiredConsts.Action.UISubmit, true, true)]
-        public void J14_CoopGivesPlayer2ThePadThatPressesAButton(int pads, int actionId, bool joined, bool replugged = false)
+        [InlineData(2, RewiredConsts.Action.UISubmit, false, false, true)]
+        public void J14_CoopGivesPlayer2ThePadThatPressesAButton(int pads, int actionId, bool joined, bool replugged = false, bool backInPopIn = false)
         {
             Heroes();
             var gameState = Contexts.sharedInstance.gameState;
@@ -360,8 +406,10 @@ namespace Tests
             string language = I2.Loc.LocalizationManager.CurrentLanguage;
             GameObject root = FrontEndScenes.Root("GameModeMenu");
             var menu = FrontEndScenes.Add<TitleSceneGameModeMenu>(root);
+            FrontEndScenes.Add<EventSystem>(FrontEndScenes.Child(root, "EventSystem"));
             root.SetActive(true);
             bool gameMenuShown = false;
+            Button back = Field<Button>(Field<TextMenuItem>(Field<BackButton>(prompt.GetComponent<ControllerPrompt>(), "backButton"), "menuItem"), "menuItemButton");
             try {
                 for (int i = 0; i < pads; i++) joysticks.Add(ReInput.controllers.AddJoystick("Pad" + i, Guid.Empty));
                 if (replugged) {
@@ -377,11 +425,19 @@ namespace Tests
                 // As the title menu hands on the UI input: down to Co-op, then submit.
                 menu.HandleInput(0, UIInputActions.Down);
                 menu.HandleInput(0, UIInputActions.Submit);
+                if (backInPopIn) {
+                    // The back button, pressed while the prompt pops in.
+                    Harness.Frames(5);
+                    EventSystem.current.Click(back.gameObject);
+                }
                 Harness.Frames(30);
-                Assert.True(prompt.enabled);
+                Assert.Equal(!backInPopIn, prompt.enabled);
                 // The button is pressed on the last pad.
                 system.controllers.lastActiveController = joysticks[pads - 1];
                 system.SetButton(actionId, true);
+                Harness.Frames(2);
+                // The back button, pressed once the prompt has closed, does nothing.
+                EventSystem.current.Click(back.gameObject);
                 Assert.True(Harness.RunUntil(() => !prompt.enabled, 60));
                 Assert.Equal(joined ? new[] { joysticks[1] } : new Joystick[0], player2.controllers.Joysticks);
                 Assert.Equal(joined, player2.isPlaying);

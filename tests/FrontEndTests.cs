@@ -1,5 +1,4 @@
 // Start-up, scenes and the front end (jobs J1-J11), each from its own entry point.
-using System.Collections.Generic;
 using System.IO;
 using CatQuest.Data;
 using CatQuest.Game.Meowdifier.UI;
@@ -213,28 +212,25 @@ namespace Tests
             bool started = Bootstrap.AreGameSystemsStarted();
             if (started) Bootstrap.StopGameSystems();
             InputContext input = Contexts.sharedInstance.input;
-            var thrown = new List<string>();
-            Application.LogCallback onLog = (message, stack, type) => { if (type == LogType.Exception) thrown.Add(message); };
             try {
                 OnLoad("Title", TitleScene);
                 Assert.True(GoTo("Title"));
                 input.ReplaceInputSystemType(InputSystemType.Touch);
                 Harness.Frames(5);
-                Application.logMessageReceived += onLog;
-                Press(Gardaro.Platforms.PS4Utility.GetSubmitActionId());
-                Object.FindObjectOfType<TitleSceneCanvasAnimator>().gameObject.SendMessage("AnimationEvent_OnMenuBecameVisible");
-                Harness.Frames(30);
-                var menu = Field<TitleSceneMenuViewController>(Object.FindObjectOfType<TitleScene>(), "menu");
-                UIInput(UIInputActions.Down);
-                EventSystem.current.Click(Field<Button>(Field<TitleSceneMenuItemView>(Field<TitleSceneGameModeMenu>(menu, "gameModeMenu"), "soloMenuItem"), "button").gameObject);
-                Harness.Frames(30);
-                UIInput(UIInputActions.Down);
-                EventSystem.current.Click(Field<Button>(Field<TitleSceneMenuItemView>(Field<TitleSceneGameMenu>(menu, "gameMenu"), "newGameMenuItem"), "button").gameObject);
-                Harness.Frames(30);
-                UIInput(UIInputActions.Down);
-                Assert.Empty(thrown);
+                Assert.Empty(Harness.ExceptionsOf(() => {
+                    Press(Gardaro.Platforms.PS4Utility.GetSubmitActionId());
+                    Object.FindObjectOfType<TitleSceneCanvasAnimator>().gameObject.SendMessage("AnimationEvent_OnMenuBecameVisible");
+                    Harness.Frames(30);
+                    var menu = Field<TitleSceneMenuViewController>(Object.FindObjectOfType<TitleScene>(), "menu");
+                    UIInput(UIInputActions.Down);
+                    EventSystem.current.Click(Field<Button>(Field<TitleSceneMenuItemView>(Field<TitleSceneGameModeMenu>(menu, "gameModeMenu"), "soloMenuItem"), "button").gameObject);
+                    Harness.Frames(30);
+                    UIInput(UIInputActions.Down);
+                    EventSystem.current.Click(Field<Button>(Field<TitleSceneMenuItemView>(Field<TitleSceneGameMenu>(menu, "gameMenu"), "newGameMenuItem"), "button").gameObject);
+                    Harness.Frames(30);
+                    UIInput(UIInputActions.Down);
+                }));
             } finally {
-                Application.logMessageReceived -= onLog;
                 input.ReplaceInputSystemType(InputSystemType.Console);
                 Harness.Frames(1);
                 if (started && !Bootstrap.AreGameSystemsStarted()) {

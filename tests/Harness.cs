@@ -70,6 +70,16 @@ namespace Tests
             Frames(framesAfter);
         }
 
+        /// <summary>The exceptions that the game logs while the action runs.</summary>
+        public static System.Collections.Generic.List<string> ExceptionsOf(Action action)
+        {
+            var thrown = new System.Collections.Generic.List<string>();
+            Application.LogCallback onLog = (message, stack, type) => { if (type == LogType.Exception) thrown.Add(message); };
+            Application.logMessageReceived += onLog;
+            try { action(); } finally { Application.logMessageReceived -= onLog; }
+            return thrown;
+        }
+
         /// <summary>Runs frames until the condition holds; false if it does not within the limit.</summary>
         public static bool RunUntil(Func<bool> condition, int maxFrames = 1200)
         {

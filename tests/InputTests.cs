@@ -339,8 +339,6 @@ namespace Tests
             root.SetActive(true);
             Player system = ReInput.players.GetSystemPlayer();
             Joystick pad = null;
-            var thrown = new List<string>();
-            Application.LogCallback onLog = (message, stack, type) => { if (type == LogType.Exception) thrown.Add(message); };
             void Submit()
             {
                 system.SetButton((int)ActionId.SubmitUI, false);
@@ -358,7 +356,6 @@ namespace Tests
                 Assert.True(ReInput.players.GetPlayer(0).controllers.excludeFromControllerAutoAssignment);
 
                 // The keyboard's second Submit leaves slot 2 to a pad; with both slots taken, a Submit changes and throws nothing.
-                Application.logMessageReceived += onLog;
                 Submit();
                 Assert.Equal(ControllerSelectControllerType.None, widgets[1].controllerType);
                 pad = ReInput.controllers.AddJoystick("Pad", Guid.Empty);
@@ -366,11 +363,9 @@ namespace Tests
                 Submit();
                 Assert.Equal(ControllerSelectControllerType.Gamepad, widgets[1].controllerType);
                 system.controllers.lastActiveController = null;
-                Submit();
+                Assert.Empty(ExceptionsOf(Submit));
                 Assert.Equal(ControllerSelectControllerType.KeyboardAndMouse, widgets[0].controllerType);
-                Assert.Empty(thrown);
             } finally {
-                Application.logMessageReceived -= onLog;
                 system.SetButton((int)ActionId.SubmitUI, false);
                 system.controllers.lastActiveController = null;
                 if (pad != null) ReInput.controllers.RemoveJoystick(pad);
@@ -538,11 +533,7 @@ namespace Tests
                 Camera camera = ProCamera2D.Instance.GameCamera;
                 ray = camera.ScreenPointToRay(new Vector2(Screen.width * 0.75f, Screen.height * 0.5f));
                 monster = CombatWorld.SpawnMonster(ray.GetPoint(-ray.origin.z / ray.direction.z));
-                var thrown = new List<string>();
-                Application.LogCallback onLog = (message, stack, type) => { if (type == LogType.Exception) thrown.Add(message); };
-                Application.logMessageReceived += onLog;
-                Tap(camera.WorldToScreenPoint(monster.position.value));
-                Application.logMessageReceived -= onLog;
+                List<string> thrown = ExceptionsOf(() => Tap(camera.WorldToScreenPoint(monster.position.value)));
                 Assert.Same(monster, InputCtx.inputSelectedGameEntity.value);
                 Assert.Empty(thrown);
             } finally {

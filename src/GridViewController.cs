@@ -43,10 +43,10 @@ public class GridViewController : InventorySubViewController, IEquippedItemsList
 
     public void Activate()
     {
-        GameStateContext gameContext                = Contexts.sharedInstance.gameState;
+        GameStateContext gameStateContext           = Contexts.sharedInstance.gameState;
 
-        gameContext.equippedItemsEntity.AddEquippedItemsListener(this);
-        gameContext.equippedSpellsEntity.AddEquippedSpellsListener(this);
+        gameStateContext.equippedItemsEntity.AddEquippedItemsListener(this);
+        gameStateContext.equippedSpellsEntity.AddEquippedSpellsListener(this);
 
         for (int i = 0; i < gridCellViewControllers.Length; ++i)
         {
@@ -142,18 +142,18 @@ public class GridViewController : InventorySubViewController, IEquippedItemsList
 
     public void Deactivate()
     {
-        GameStateContext gameContext                = Contexts.sharedInstance.gameState;
+        GameStateContext gameStateContext           = Contexts.sharedInstance.gameState;
 
         // Guarded, because removing a listener the entity does not hold is not allowed for these
         // generated components.
-        if (gameContext.equippedItemsEntity.hasEquippedItemsListener)
+        if (gameStateContext.equippedItemsEntity.hasEquippedItemsListener)
         {
-            gameContext.equippedItemsEntity.RemoveEquippedItemsListener(this);
+            gameStateContext.equippedItemsEntity.RemoveEquippedItemsListener(this);
         }
 
-        if (gameContext.equippedSpellsEntity.hasEquippedSpellsListener)
+        if (gameStateContext.equippedSpellsEntity.hasEquippedSpellsListener)
         {
-            gameContext.equippedSpellsEntity.RemoveEquippedSpellsListener(this);
+            gameStateContext.equippedSpellsEntity.RemoveEquippedSpellsListener(this);
         }
 
         for (int i = 0; i < gridCellViewControllers.Length; ++i)

@@ -22,11 +22,11 @@ public sealed class PlayerKilledSystem : ReactiveSystem<GameEntity>
             var cat2 = gameContext.GetEntityWithPlayerId(1);
             var isAIGame = gameStateContext.isMewGame &&
                            gameStateContext.mewGameFlags.value.HasFlag(MewGameFlags.FureverAlone);
-            var isPvpGame = gameStateContext.gameMode.value == GameMode.TwoPlayer;
+            var isTwoPlayerGame = gameStateContext.gameMode.value == GameMode.TwoPlayer;
 
             // Both cats need views; two-player, game over and solo mew games keep their
             // ids.
-            if (!isPvpGame && !gameStateContext.gameOver.value && player.hasUnitViewController && cat2.hasUnitViewController && !isAIGame)
+            if (!isTwoPlayerGame && !gameStateContext.gameOver.value && player.hasUnitViewController && cat2.hasUnitViewController && !isAIGame)
             {
                 if (player.isKilled && !cat2.isKilled)
                 {

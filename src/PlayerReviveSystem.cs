@@ -143,8 +143,8 @@ public class PlayerReviveSystem : IExecuteSystem {
                     //invul time
                     gameContext.CreateTimedSetUnitFlagCommand(
                         playerEntity, UnitFlags.CannotTakeDamage, configContext.gameConfig.value.reviveInvulDuration);
-                    int value1 = Mathf.Max(1, Mathf.FloorToInt(healthPercentage * Utils.GetMaxHealth(playerEntity)));
-                    playerEntity.ReplaceHealth(value1);
+                    int revivedHealth = Mathf.Max(1, Mathf.FloorToInt(healthPercentage * Utils.GetMaxHealth(playerEntity)));
+                    playerEntity.ReplaceHealth(revivedHealth);
                     playerEntity.RemoveReviveCount();
                     
                     //Revert the revive visual effect to normal state

@@ -194,8 +194,8 @@ public sealed class ProcessConsoleInputSystem : IExecuteSystem
                                     if (gameStateContext.isMewGame && gameStateContext.mewGameFlags.value.HasFlag(MewGameFlags.PurreMagic))
                                         break;
 
-                                    GameEntity entity0 = gameContext.GetEntityWithPlayerId(entity.playerId.value);
-                                    float attackSpeedMultiplier = Formula.GetAttackSpeedMultiplier(entity0.stats.attackSpeed.Value, entity0.stats.increasedAttackSpeed.Value);
+                                    GameEntity playerEntity = gameContext.GetEntityWithPlayerId(entity.playerId.value);
+                                    float attackSpeedMultiplier = Formula.GetAttackSpeedMultiplier(playerEntity.stats.attackSpeed.Value, playerEntity.stats.increasedAttackSpeed.Value);
 
                                     float attackDelayTime = 0.25f/attackSpeedMultiplier;
 

@@ -604,33 +604,33 @@ public class TitleSceneGameMenu : MonoBehaviour, IInputHandler
 			mewGamePlusMenuItem.SetState(doesMewGameExist ? ButtonState.Default : ButtonState.Disabled);
 		}
 		newGamePlusMenuItem.SetState(mewGamePlusState ? ButtonState.Default : ButtonState.Disabled);
-		Platform value = Contexts.sharedInstance.config.platform.value;
-		if (value == Platform.MacOS)
+		Platform platform = Contexts.sharedInstance.config.platform.value;
+		if (platform == Platform.MacOS)
 		{
 			// The menu gets a taller panel on macOS when the three extra entries are shown: 650
 			// with them, 550 without.
 			rectTransform.sizeDelta = new Vector2(rectTransform.sizeDelta.x, doesNewGameExist ? 650 : 550);
 		}
-		if (value == Platform.Switch || value == Platform.PS4 || value == Platform.XboxOne || value == Platform.tvOS)
+		if (platform == Platform.Switch || platform == Platform.PS4 || platform == Platform.XboxOne || platform == Platform.tvOS)
 		{
 			followMenuItem.gameObject.SetActive(value: false);
 			menuItems.Remove(followMenuItem);
 		}
-		if (value != Platform.iOS && value != Platform.MacOS && value != Platform.tvOS)
+		if (platform != Platform.iOS && platform != Platform.MacOS && platform != Platform.tvOS)
 		{
 			syncMenuItem.gameObject.SetActive(value: false);
 			menuItems.Remove(syncMenuItem);
 		}
 		// Windows keeps Quit unless gameConfig marks this as an exhibition build.
-		if (value == Platform.PS4 || value == Platform.Switch || value == Platform.XboxOne || value == Platform.iOS || value == Platform.tvOS || (value == Platform.Windows && Contexts.sharedInstance.config.gameConfig.value.isExhibitionBuild))
+		if (platform == Platform.PS4 || platform == Platform.Switch || platform == Platform.XboxOne || platform == Platform.iOS || platform == Platform.tvOS || (platform == Platform.Windows && Contexts.sharedInstance.config.gameConfig.value.isExhibitionBuild))
 		{
 			quitMenuItem.gameObject.SetActive(value: false);
 			menuItems.Remove(quitMenuItem);
 		}
-		SavedSettings value3 = Contexts.sharedInstance.framework.savedSettings.value;
+		SavedSettings savedSettings = Contexts.sharedInstance.framework.savedSettings.value;
 		// Without a new game, the key art index is reset to 0.
-		value3.keyartIndex = (doesNewGameExist ? value3.keyartIndex : 0);
-		value3.Save();
+		savedSettings.keyartIndex = (doesNewGameExist ? savedSettings.keyartIndex : 0);
+		savedSettings.Save();
 	}
 
 	private void Instance_OnReconcileComplete()
@@ -672,11 +672,11 @@ public class TitleSceneGameMenu : MonoBehaviour, IInputHandler
 			TitleSceneMenuItemView currentMenuItem = menuItems[selectionIndex];
 			RefreshMenu();
 			// Compares by reference. If the item was just removed, for example Continue after the
-			// last save was deleted, num is -1 and the selection falls back to the first entry.
-			int num = menuItems.FindIndex((TitleSceneMenuItemView x) => x == currentMenuItem);
-			if (num != -1)
+			// last save was deleted, newIndex is -1 and the selection falls back to the first entry.
+			int newIndex = menuItems.FindIndex((TitleSceneMenuItemView x) => x == currentMenuItem);
+			if (newIndex != -1)
 			{
-				selectionIndex = num;
+				selectionIndex = newIndex;
 			}
 			else
 			{

@@ -24,19 +24,19 @@ namespace CatQuest.Game.MewGame
 		/// </summary>
 		private static EquipmentItemData SelectItemReward(LootTableItem[] lootTable)
 		{
-			int num = 0;
+			int weightSum = 0;
 			foreach (LootTableItem lootTableItem in lootTable)
 			{
-				num += lootTableItem.weight;
+				weightSum += lootTableItem.weight;
 			}
-			int num2 = Random.Range(0, num);
-			num = 0;
-			foreach (LootTableItem lootTableItem2 in lootTable)
+			int roll = Random.Range(0, weightSum);
+			weightSum = 0;
+			foreach (LootTableItem lootTableItem in lootTable)
 			{
-				num += lootTableItem2.weight;
-				if (num2 < num)
+				weightSum += lootTableItem.weight;
+				if (roll < weightSum)
 				{
-					return lootTableItem2.item;
+					return lootTableItem.item;
 				}
 			}
 			return null;
@@ -67,15 +67,15 @@ namespace CatQuest.Game.MewGame
 		/// </summary>
 		public static MewGameReward GetRewardObject(MewGameFlags flags, int mewGamePlusLevel = 0)
 		{
-			int num = 0;
-			for (int num2 = (int)flags; num2 != 0; num2 >>= 1)
+			int modCount = 0;
+			for (int remainingFlags = (int)flags; remainingFlags != 0; remainingFlags >>= 1)
 			{
-				if ((num2 & 1) != 0)
+				if ((remainingFlags & 1) != 0)
 				{
-					num++;
+					modCount++;
 				}
 			}
-			return GetRewardObject(num, mewGamePlusLevel);
+			return GetRewardObject(modCount, mewGamePlusLevel);
 		}
 
 		public static MewGameReward GetRewardObject(int modCount, int mewGamePlusLevel)

@@ -134,8 +134,8 @@ namespace CatQuest.Game.Meowdifier.UI
 					// it is added.
 					currentItem.OnMenuItemSubmit.RemoveListener(listItem_OnMenuItemSubmit);
 					currentItem.OnMenuItemSubmit.AddListener(listItem_OnMenuItemSubmit);
-					Platform value = Contexts.sharedInstance.config.platform.value;
-					if (value == Platform.MacOS || value == Platform.Windows)
+					Platform platform = Contexts.sharedInstance.config.platform.value;
+					if (platform == Platform.MacOS || platform == Platform.Windows)
 					{
 						// Clears the hover listener before adding it, so a reused item never holds
 						// more than one. The lambda captures currentItem, so each row writes its
@@ -226,10 +226,9 @@ namespace CatQuest.Game.Meowdifier.UI
 
 		private void buttonHints_UpdateView()
 		{
-			ButtonHint[] array = buttonHints;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < buttonHints.Length; i++)
 			{
-				array[i].UpdateView();
+				buttonHints[i].UpdateView();
 			}
 		}
 
@@ -367,8 +366,8 @@ namespace CatQuest.Game.Meowdifier.UI
 
 		private void InitializeScrollRect()
 		{
-			Platform value = Contexts.sharedInstance.config.platform.value;
-			if (value == Platform.MacOS || value == Platform.Windows)
+			Platform platform = Contexts.sharedInstance.config.platform.value;
+			if (platform == Platform.MacOS || platform == Platform.Windows)
 			{
 				scrollRect.movementType = ScrollRect.MovementType.Clamped;
 				scrollRect.scrollSensitivity = 100f;

@@ -299,7 +299,7 @@ namespace CatQuest.Data
             {
                 char c = str[i];
 
-                //SFA2-1962 - push colon, exclaimation, question mark and semi-colon into a non-breaking space if preceded by a space
+                // Push colon, exclaimation, question mark and semi-colon into a non-breaking space if preceded by a space
                 if(c == ' ' && i + 1 < str.Length)
                 {
                     char nc = str[i + 1];

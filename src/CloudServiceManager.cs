@@ -319,7 +319,7 @@ public class CloudServiceManager : SingletonMonoBehaviour<CloudServiceManager>
         {
             if (eq.itemData.Guid == "DEADBEEF")
             {
-                saved.metadata.version = 1337;
+                saved.metadata.version = SaveFileVersion.ERROR;
                 return true;
             }
         }
@@ -329,7 +329,7 @@ public class CloudServiceManager : SingletonMonoBehaviour<CloudServiceManager>
             Debug.Log(eq.Guid);
             if (eq.Guid == "DEADBEEF")
             {
-                saved.metadata.version = 1337;
+                saved.metadata.version = SaveFileVersion.ERROR;
                 return true;
             }
         }

@@ -48,7 +48,7 @@ public class ControllerManager : SingletonMonoBehaviour<ControllerManager>
         foreach (Joystick joystick in ReInput.controllers.Joysticks)
         {
             systemPlayer.controllers.AddController(joystick, false);
-            systemPlayer.controllers.maps.LoadMap(ControllerType.Joystick, joystick.id, 2, 0);
+            systemPlayer.controllers.maps.LoadMap(ControllerType.Joystick, joystick.id, RewiredConsts.Category.UI, 0);
         }
     }
 

@@ -341,7 +341,7 @@ public class NewGamePlusConfirmationPanelViewController : BasePanelViewControlle
     /// Takes effect on the next Show, which resets the level to min. Min is expected to be no
     /// greater than max.
     /// </summary>
-    public void SetLevelData(int min, int max = 18)
+    public void SetLevelData(int min, int max = Constants.Caps.NewGamePlusLevels)
     {
         this.minLevel = min;
         this.maxLevel = max;

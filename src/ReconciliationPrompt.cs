@@ -212,7 +212,7 @@ public class ReconciliationPrompt : BaseViewController, IUIInputListener
         // Version 1337 is the value the cloud manager stamps on a save holding a flagged key or
         // equipment. Such a copy cannot be chosen, so submitting it plays the negative feedback
         // and no confirmation opens.
-        if (savedGame != null && savedGame.metadata.version == 1337)
+        if (savedGame != null && savedGame.metadata.version == SaveFileVersion.ERROR)
         {
             obj.PlayNegativeSubmit();
         }

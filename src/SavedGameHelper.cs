@@ -371,7 +371,7 @@ static public class SavedGameHelper
     {
         // Every save is stamped with the current version, so a file written here is never patched
         // again on load.
-        savedGame.metadata.version = 6;
+        savedGame.metadata.version = SavedGame.Version;
         // The start time is set only on the first save; later saves keep it, so play time grows
         // from that first moment.
         if (!savedGame.metadata.startTime.HasValue)

@@ -41,8 +41,7 @@ namespace DG.Tweening
 
         public static Tweener To(DOSetter<float> setter, float startValue, float endValue, float duration)
         {
-            var t = Make(() => startValue, v => setter(v), endValue, duration, Lerp.Float, null);
-            return t;
+            return Make(() => startValue, v => setter(v), endValue, duration, Lerp.Float, null);
         }
 
         /// <summary>Kills the tweens whose target or id is the given object; returns how many.</summary>

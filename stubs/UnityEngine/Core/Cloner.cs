@@ -114,7 +114,7 @@ namespace UnityEngine
             foreach (var pair in map) {
                 if (pair.Key is Component src) {
                     if (src is Transform t) ((Transform)pair.Value).CopyLocal(t);
-                    CopyFields(src, (Object)pair.Value, map);
+                    CopyFields(src, pair.Value, map);
                 }
             }
             root.name = original.name + "(Clone)";

@@ -1,4 +1,4 @@
-// Core gameplay (jobs J19-J27, J29, and the skins of J55): heroes and monsters spawned as a gameplay
+// Core gameplay, with monster and gold skins: heroes and monsters spawned as a gameplay
 // scene does, driven by the commands that input and the behaviour trees give, through the game's
 // systems and animator states.
 using System.Collections.Generic;
@@ -13,7 +13,7 @@ namespace Tests
     {
         static GameEntity Hero => Contexts.sharedInstance.game.GetEntityWithPlayerId(0);
 
-        /// <summary>J19: the move stick in world input gives the hero a direction and speed; physics moves it.</summary>
+        /// <summary>The move stick in world input gives the hero a direction and speed; physics moves it.</summary>
         [Fact]
         public void HeroWalksWithTheMoveStick()
         {
@@ -35,7 +35,7 @@ namespace Tests
             }
         }
 
-        /// <summary>J20: a roll command plays the Roll state: the hero rolls its distance, cannot be hit meanwhile, then can move again.</summary>
+        /// <summary>A roll command plays the Roll state: the hero rolls its distance, cannot be hit meanwhile, then can move again.</summary>
         [Fact]
         public void RollCarriesTheHeroAndEnds()
         {
@@ -50,7 +50,7 @@ namespace Tests
             Assert.True(hero.position.value.y > y + 1f, $"{y} -> {hero.position.value.y}");
         }
 
-        /// <summary>J21: a swap command plays both heroes' Swap state, then their player ids and places change.</summary>
+        /// <summary>A swap command plays both heroes' Swap state, then their player ids and places change.</summary>
         [Fact]
         public void SwapHandsControlToTheOtherHero()
         {
@@ -66,7 +66,7 @@ namespace Tests
             Assert.True(Harness.RunUntil(() => Hero == first, 120));
         }
 
-        /// <summary>J21/J26: when the controlled hero dies, control passes to its partner, and the fallen hero is revived over time.</summary>
+        /// <summary>When the controlled hero dies, control passes to its partner, and the fallen hero is revived over time.</summary>
         [Fact]
         public void FallenHeroHandsControlToPartnerAndRevives()
         {
@@ -83,7 +83,7 @@ namespace Tests
             Harness.Frames(30);
         }
 
-        /// <summary>J22: an attack command plays the Attack state, whose swing event makes an attack that lowers the monster's health.</summary>
+        /// <summary>An attack command plays the Attack state, whose swing event makes an attack that lowers the monster's health.</summary>
         [Fact]
         public void HeroAttackLowersMonsterHealth()
         {
@@ -102,7 +102,7 @@ namespace Tests
             }
         }
 
-        /// <summary>J40 rule: a hero wearing the sword, and after taking it off, still swings at a monster and hurts it.</summary>
+        /// <summary>A hero wearing the sword, and after taking it off, still swings at a monster and hurts it.</summary>
         [Fact]
         public void AHeroSwingsWithTheSwordOnAndAfterTakingItOff()
         {
@@ -149,7 +149,7 @@ namespace Tests
             return armour;
         }
 
-        /// <summary>J22 rule: a critical hit (a sure one, by the passive of the hero's armour) deals the hero's attack times the config's critical multiplier.</summary>
+        /// <summary>A critical hit (a sure one, by the passive of the hero's armour) deals the hero's attack times the config's critical multiplier.</summary>
         [Fact]
         public void ACriticalHitDealsTheMultipliersDamage()
         {
@@ -174,7 +174,7 @@ namespace Tests
             }
         }
 
-        /// <summary>J22 rule: a smash strike (a sure one, by the passive of the hero's armour) casts the config's dark smash, which hurts the monster it lands on.</summary>
+        /// <summary>A smash strike (a sure one, by the passive of the hero's armour) casts the config's dark smash, which hurts the monster it lands on.</summary>
         [Fact]
         public void ASmashStrikeCastsTheDarkSmashThatHurtsTheMonsterStruck()
         {
@@ -253,7 +253,7 @@ namespace Tests
             }
         }
 
-        /// <summary>J22 rule: the Attack button held on the pad plays the combo's states in turn, swings 1, 2, 3, and with no passive crit only third swings crit.</summary>
+        /// <summary>The Attack button held on the pad plays the combo's states in turn, swings 1, 2, 3, and with no passive crit only third swings crit.</summary>
         [Fact]
         public void HeldAttackSwingsTheComboAndOnlyTheThirdSwingCrits()
         {
@@ -291,7 +291,7 @@ namespace Tests
             }
         }
 
-        /// <summary>J21/J30 rule: a monster near the companion is its sensor's target once, and a despawned one leaves the sensor at once.</summary>
+        /// <summary>A monster near the companion is its sensor's target once, and a despawned one leaves the sensor at once.</summary>
         [Fact]
         public void ADespawnedMonsterLeavesTheCompanionsSensorAtOnce()
         {
@@ -306,7 +306,7 @@ namespace Tests
             Assert.DoesNotContain(monster, sensor.targets);
         }
 
-        /// <summary>J23: a shooter's attack fires its weapon's projectile, which flies through the sensors to the hero's hitbox and hurts it.</summary>
+        /// <summary>A shooter's attack fires its weapon's projectile, which flies through the sensors to the hero's hitbox and hurts it.</summary>
         [Fact]
         public void ShooterProjectileHitsTheHero()
         {
@@ -362,7 +362,7 @@ namespace Tests
 
         static float SignedAngle(Vector2 from, Vector2 to) => Vector2.Angle(from, to) * Mathf.Sign(from.x * to.y - from.y * to.x);
 
-        /// <summary>J23: a scene's turret, Ruins or any other type (the tomb's), fires its type's shot from the config, which takes the config's share of a hero's health.</summary>
+        /// <summary>A scene's turret, Ruins or any other type (the tomb's), fires its type's shot from the config, which takes the config's share of a hero's health.</summary>
         [Theory]
         [InlineData(TurretTrapType.Ruins)]
         [InlineData((TurretTrapType)1)]
@@ -391,7 +391,7 @@ namespace Tests
             }
         }
 
-        /// <summary>J24: a killed monster plays its death, drops gold, and the hero picking it up raises the game's gold.</summary>
+        /// <summary>A killed monster plays its death, drops gold, and the hero picking it up raises the game's gold.</summary>
         [Fact]
         public void KilledMonsterDropsGoldThatTheHeroCollects()
         {
@@ -433,7 +433,7 @@ namespace Tests
             }
         }
 
-        /// <summary>J55: a monster wears its data's skin; in the overworld a gold orb wears its area's skin, grassland below y 0, desert above.</summary>
+        /// <summary>A monster wears its data's skin; in the overworld a gold orb wears its area's skin, grassland below y 0, desert above.</summary>
         [Fact]
         public void AMonsterWearsItsSkinAndGoldWearsItsAreasSkin()
         {
@@ -460,7 +460,7 @@ namespace Tests
             }
         }
 
-        /// <summary>J25: experience past the next level's need raises the level and the heroes' stats; exactly the need does not.</summary>
+        /// <summary>Experience past the next level's need raises the level and the heroes' stats; exactly the need does not.</summary>
         [Theory]
         [InlineData(1, 1)]
         [InlineData(0, 0)]
@@ -482,7 +482,7 @@ namespace Tests
             gameState.ReplaceExperience(0);
         }
 
-        /// <summary>J22 rule: a hero's defence absorbs damage before health; a unit that cannot take damage loses nothing.</summary>
+        /// <summary>A hero's defence absorbs damage before health; a unit that cannot take damage loses nothing.</summary>
         [Theory]
         [InlineData(4, 10, UnitFlags.None, 0, 6)]
         [InlineData(20, 10, UnitFlags.None, 10, 0)]
@@ -505,7 +505,7 @@ namespace Tests
             }
         }
 
-        /// <summary>J22 rule: on Story difficulty a hero's full health and the damage it takes are scaled by the story modifiers.</summary>
+        /// <summary>On Story difficulty a hero's full health and the damage it takes are scaled by the story modifiers.</summary>
         [Fact]
         public void StoryDifficultyScalesHeroHealthAndDamageTaken()
         {
@@ -529,7 +529,7 @@ namespace Tests
             }
         }
 
-        /// <summary>J26: both heroes killed (as the F5 cheat does) end the game; the game-over sequence resets and revives them at the checkpoint.</summary>
+        /// <summary>Both heroes killed (as the F5 cheat does) end the game; the game-over sequence resets and revives them at the checkpoint.</summary>
         [Fact]
         public void BothHeroesKilledIsGameOverThenRevivedAtCheckpoint()
         {
@@ -556,7 +556,7 @@ namespace Tests
             }
         }
 
-        /// <summary>J26: a game over in a Nine Lives Mew Game with no life left, as the last death leaves it, changes to the config's restart scene, which is handed the saved game.</summary>
+        /// <summary>A game over in a Nine Lives Mew Game with no life left, as the last death leaves it, changes to the config's restart scene, which is handed the saved game.</summary>
         [Fact]
         public void AGameOverWithNoNineLivesLeftChangesToTheRestartScene()
         {
@@ -593,7 +593,7 @@ namespace Tests
             }
         }
 
-        /// <summary>J26 rule: a Nine Lives death's game-over panel shows the lives before the death, then the deduct clip's event shows those left.</summary>
+        /// <summary>A Nine Lives death's game-over panel shows the lives before the death, then the deduct clip's event shows those left.</summary>
         [Fact]
         public void NineLivesGameOverPanelCountsDownTheLifeLost()
         {
@@ -630,7 +630,7 @@ namespace Tests
             }
         }
 
-        /// <summary>J27: interacting at a checkpoint stores it, saves, and the cat nap heals both heroes.</summary>
+        /// <summary>Interacting at a checkpoint stores it, saves, and the cat nap heals both heroes.</summary>
         [Fact]
         public void CheckpointInteractionSavesAndCatNapHeals()
         {
@@ -651,7 +651,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// J29: the start's monster tree brings a monster that senses the hero into attack range, and it
+        /// The start's monster tree brings a monster that senses the hero into attack range, and it
         /// attacks each time its can-attack check passes, so the hero is hurt once per attack interval. In a two-player game, so that no companion fights the monster.
         /// </summary>
         [Fact]
@@ -684,7 +684,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// J21: in combat, the companion tree picks the nearest of the monsters in its sensor (a task
+        /// In combat, the companion tree picks the nearest of the monsters in its sensor (a task
         /// reading another task of its own copy of the tree) and attacks it, in bursts of the config's
         /// size, once the human has hit it.
         /// </summary>

@@ -1,4 +1,4 @@
-// Start-up, scenes and the front end (jobs J1-J11), each from its own entry point.
+// Start-up, scenes and the front end, each from its own entry point.
 using System.IO;
 using CatQuest.Data;
 using CatQuest.Game.Meowdifier.UI;
@@ -19,7 +19,6 @@ namespace Tests
     {
         static FrameworkContext Framework => Contexts.sharedInstance.framework;
 
-        // J1
         [Fact]
         public void RuntimeInitialisationRegistersTheFileSystemAndKeepsTheInputManagerAcrossLoads()
         {
@@ -32,7 +31,6 @@ namespace Tests
             Assert.Equal("DontDestroyOnLoad", inputManager.scene.name);
         }
 
-        // J3
         [Fact]
         public void StoppingAndStartingTheGameSystemsTearsDownAndRecreatesBothHeroes()
         {
@@ -53,7 +51,6 @@ namespace Tests
             }
         }
 
-        // J4
         [Fact]
         public void PushLoadsASceneOverTheCurrentOneAndPopReturnsToIt()
         {
@@ -74,7 +71,6 @@ namespace Tests
             Assert.False(SceneManager.GetSceneByName("Cave_001").IsValid());
         }
 
-        // J5
         [Fact]
         public void ChoosingALanguageSavesItForTheNextLaunchAndGoesToTheTitle()
         {
@@ -109,7 +105,6 @@ namespace Tests
             return root;
         }
 
-        // J6
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
@@ -156,7 +151,6 @@ namespace Tests
             Assert.True(RunUntilIn("MainOverworld"));
         }
 
-        // J10
         [Fact]
         public void TheDemoEndMenuReturnsToTheTitle()
         {
@@ -181,7 +175,6 @@ namespace Tests
             }
         }
 
-        // J7 and J8
         [Fact]
         public void OnTheTitleAnyButtonThenSoloNewGameInTheFirstSlotStartsTheIntro()
         {
@@ -268,7 +261,7 @@ namespace Tests
             return gameMenu;
         }
 
-        // J44: the save-slot screen's Mew Game, with the pad: the first (empty) slot opens the modifier
+        // The save-slot screen's Mew Game, with the pad: the first (empty) slot opens the modifier
         // panel listing the eight modifiers; Down and Sort pick the second, Submit confirms the pick and then
         // the confirmation, and a Mew Game with that one modifier starts in the slot.
         [Fact]
@@ -359,7 +352,7 @@ namespace Tests
             return root;
         }
 
-        // J9, and the end of J11: leaving the overworld stops the game systems.
+        // Leaving the overworld stops the game systems.
         [Fact]
         public void EnteringTheOverworldStartsTheGameLoadsTheSaveAndSpawnsBothHeroesAtTheCheckpoint()
         {
@@ -399,7 +392,6 @@ namespace Tests
             }
         }
 
-        // J10
         [Fact]
         public void TheDemoEndsTwoSecondsAfterItsTargetQuestIsCompleted()
         {
@@ -427,7 +419,7 @@ namespace Tests
             }
         }
 
-        // Rules of J4: a reset (game over in a pushed scene) pops at once; with nothing pushed it does nothing.
+        // A reset (game over in a pushed scene) pops at once; with nothing pushed it does nothing.
         [Fact]
         public void ResetPopsAPushedSceneWithoutATransitionAndIsIgnoredOtherwise()
         {
@@ -445,7 +437,7 @@ namespace Tests
             Assert.True(SceneManager.GetActiveScene().isLoaded);
         }
 
-        // Error path of J5: a settings file that cannot be read gives its backup copy, or with none the
+        // A settings file that cannot be read gives its backup copy, or with none the
         // defaults (no language: the next launch asks for it again).
         [Theory]
         [InlineData(true, "Arabic")]

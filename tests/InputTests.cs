@@ -37,7 +37,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J15_AttackButtonOfPlayer0ReachesTheHeroAsInteractThenAttackCommand()
+        public void AttackButtonOfPlayer0ReachesTheHeroAsInteractThenAttackCommand()
         {
             var (p1, _) = Heroes();
             Player player = ReInput.players.GetPlayer(0);
@@ -55,7 +55,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J15_MoveAxesSteerTheHeroOnlyInWorldState()
+        public void MoveAxesSteerTheHeroOnlyInWorldState()
         {
             var (p1, _) = Heroes();
             Player player = ReInput.players.GetPlayer(0);
@@ -78,7 +78,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J15_PurreMagicMewGameKeepsTheHeldAttackFromAttacking()
+        public void PurreMagicMewGameKeepsTheHeldAttackFromAttacking()
         {
             var (p1, _) = Heroes();
             var gameState = Contexts.sharedInstance.gameState;
@@ -103,7 +103,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J16_APressPendingWhenTheModeChangesIsDropped()
+        public void APressPendingWhenTheModeChangesIsDropped()
         {
             var (p1, _) = Heroes();
             Player player = ReInput.players.GetPlayer(0);
@@ -123,7 +123,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J16_PushedStatesStackAndPopReturnsToTheOneBelow()
+        public void PushedStatesStackAndPopReturnsToTheOneBelow()
         {
             Harness.Boot();
             var maps = ReInput.players.GetPlayer(0).controllers.maps;
@@ -150,7 +150,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J16_SetReplacesTheWholeStackAndPoppingPastTheBottomKeepsTheMode()
+        public void SetReplacesTheWholeStackAndPoppingPastTheBottomKeepsTheMode()
         {
             Harness.Boot();
             try {
@@ -170,7 +170,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J16_ShowAndHideCursorFreeAndLockTheMouse()
+        public void ShowAndHideCursorFreeAndLockTheMouse()
         {
             Harness.Boot();
             bool before = Cursor.visible;
@@ -191,7 +191,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J17_SwitchingToTouchAndBackSwapsTheInputFeatureAndThePlayerBehaviour()
+        public void SwitchingToTouchAndBackSwapsTheInputFeatureAndThePlayerBehaviour()
         {
             var (p1, _) = Heroes();
             try {
@@ -219,7 +219,7 @@ namespace Tests
         static void Hold(GameActions action) => Harness.Hold((int)action, 2);
 
         [Fact]
-        public void J12_OptionsMenuStepsTheMusicVolumeAndSavesItOnClose()
+        public void OptionsMenuStepsTheMusicVolumeAndSavesItOnClose()
         {
             // Heroes in play: the direction holds of the pad arrive as menu moves of player 0.
             Heroes();
@@ -251,7 +251,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J13_Spell4RowRefusesAReservedKeyTakesKThatCastsKeepsItAndDefaultsPutsItBack()
+        public void Spell4RowRefusesAReservedKeyTakesKThatCastsKeepsItAndDefaultsPutsItBack()
         {
             var (p1, _) = Heroes();
             KeyCode[] defaults = BindingsScreen.Keys(GameActions.Spell4);
@@ -299,7 +299,7 @@ namespace Tests
         [InlineData("LEFT", KeyCode.LeftArrow, GameActions.GlobalMoveHorizontal, Pole.Negative, true, true)]
         [InlineData("RIGHT", KeyCode.LeftArrow, GameActions.GlobalMoveHorizontal, Pole.Positive, false, false)]
         [InlineData("ATTACK", KeyCode.Escape, GameActions.Attack, Pole.Positive, false, true)]
-        public void J13_ReservedKeysAndEscapeInTheRemapPrompt(string row, KeyCode key, GameActions action, Pole pole, bool bound, bool closed)
+        public void ReservedKeysAndEscapeInTheRemapPrompt(string row, KeyCode key, GameActions action, Pole pole, bool bound, bool closed)
         {
             using var screen = new BindingsScreen();
             screen.OpenBindings();
@@ -312,7 +312,7 @@ namespace Tests
 
         /// <summary>The prompt's back button stops the listening and gives the screen its input back, as Escape does, so it can be left.</summary>
         [Fact]
-        public void J13_TheRemapPromptsBackButtonStopsListeningAndTheScreenCanBeLeft()
+        public void TheRemapPromptsBackButtonStopsListeningAndTheScreenCanBeLeft()
         {
             using var screen = new BindingsScreen();
             KeyCode[] defaults = BindingsScreen.Keys(GameActions.Attack);
@@ -327,7 +327,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J14_SubmitOnTheKeyboardClaimsTheFirstFreeSlotForKeyboardAndMouse()
+        public void SubmitOnTheKeyboardClaimsTheFirstFreeSlotForKeyboardAndMouse()
         {
             Harness.Boot();
             GameObject root = FrontEndScenes.Root("ControllerSelect");
@@ -387,7 +387,7 @@ namespace Tests
         [InlineData(1, RewiredConsts.Action.UISubmit, false)]
         [InlineData(2, RewiredConsts.Action.UISubmit, true, true)]
         [InlineData(2, RewiredConsts.Action.UISubmit, false, false, true)]
-        public void J14_CoopGivesPlayer2ThePadThatPressesAButton(int pads, int actionId, bool joined, bool replugged = false, bool backInPopIn = false)
+        public void CoopGivesPlayer2ThePadThatPressesAButton(int pads, int actionId, bool joined, bool replugged = false, bool backInPopIn = false)
         {
             Heroes();
             var gameState = Contexts.sharedInstance.gameState;
@@ -486,7 +486,7 @@ namespace Tests
         [Theory]
         [InlineData(InputState.Menu, 0.5f)]
         [InlineData(InputState.World, 0.99f)]
-        public void J18_TouchesOutsideWorldOrOnTheBarSetNoMoveTarget(InputState state, float heightFraction)
+        public void TouchesOutsideWorldOrOnTheBarSetNoMoveTarget(InputState state, float heightFraction)
         {
             Heroes();
             try {
@@ -505,7 +505,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J18_TapOnGroundSetsTheMoveTargetDoubleTapRollsPlayer0AndTapOnAMonsterSelectsIt()
+        public void TapOnGroundSetsTheMoveTargetDoubleTapRollsPlayer0AndTapOnAMonsterSelectsIt()
         {
             var (p1, _) = Heroes();
             GameEntity monster = null;
@@ -544,9 +544,9 @@ namespace Tests
             }
         }
 
-        /// <summary>J17/J18: under touch input the start's player tree walks the hero to a tapped point of the ground.</summary>
+        /// <summary>Under touch input the start's player tree walks the hero to a tapped point of the ground.</summary>
         [Fact]
-        public void J18_ATappedGroundPointBringsTheHeroThere()
+        public void ATappedGroundPointBringsTheHeroThere()
         {
             var (p1, p2) = Heroes();
             try {
@@ -568,7 +568,7 @@ namespace Tests
 
         /// <summary>A hold on player 1 opens the skill ring; sliding out to the right and letting go casts the right slot's spell.</summary>
         [Fact]
-        public void J18_HoldOnPlayer1OpensTheSkillRingAndASlideCastsThatDirectionsSpell()
+        public void HoldOnPlayer1OpensTheSkillRingAndASlideCastsThatDirectionsSpell()
         {
             var (p1, _) = Heroes();
             var gameState = Contexts.sharedInstance.gameState;

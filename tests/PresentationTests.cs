@@ -54,7 +54,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// J53: a half pause keeps time running, takes the heroes out of combat and stops the monster tree: a
+        /// A half pause keeps time running, takes the heroes out of combat and stops the monster tree: a
         /// biter near the hero neither moves nor hits until the unpause. In a two-player game, so that no
         /// companion fights the biter.
         /// </summary>
@@ -91,7 +91,7 @@ namespace Tests
             }
         }
 
-        // J50: entering the overworld plays its preset's particle systems; entering a cave, whose preset names none, stops them.
+        // Entering the overworld plays its preset's particle systems; entering a cave, whose preset names none, stops them.
         [Fact]
         public void EnteringTheOverworldPlaysItsParticlesAndACaveStopsThem()
         {
@@ -188,7 +188,7 @@ namespace Tests
             Assert.Contains(log, line => line.Contains("UnlockAchievement(ps4-index=7,"));
         }
 
-        // J58: F10 adds its thousand gold in a development build, and nothing in a release player.
+        // F10 adds its thousand gold in a development build, and nothing in a release player.
         [Theory]
         [InlineData(true, 1000)]
         [InlineData(false, 0)]
@@ -209,7 +209,7 @@ namespace Tests
             }
         }
 
-        // J58: a line typed into the cloud test scene's console runs its command, and the console shows the output.
+        // A line typed into the cloud test scene's console runs its command, and the console shows the output.
         [Fact]
         public void TheCloudTestConsoleRunsATypedCommandAndShowsItsOutput()
         {
@@ -230,7 +230,7 @@ namespace Tests
             UnityEngine.Object.Destroy(root);
         }
 
-        // J54: the Map button opens the map tab: the camera zooms out, and a pad's stick pans the map.
+        // The Map button opens the map tab: the camera zooms out, and a pad's stick pans the map.
         [Fact]
         public void TheMapButtonZoomsOutAndThePadStickPansTheMap()
         {

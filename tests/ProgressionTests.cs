@@ -111,7 +111,7 @@ namespace Tests
             }
         }
 
-        // J42: at Kit Kat's, Submit on the worn armour, Right twice and Submit on the confirmation buy three
+        // At Kit Kat's, Submit on the worn armour, Right twice and Submit on the confirmation buy three
         // levels for their cost in gold, and the wearer's attack grows by the equipment growth; the
         // Submit that closes the item reveal opens no new confirmation, though the gold would buy a level.
         [Fact]

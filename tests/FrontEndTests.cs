@@ -331,7 +331,7 @@ namespace Tests
             var menu = Add<TitleSceneMenuViewController>(Child(root, "Menu"), ("titleScene", title));
             // What the scene's lists and prefabs hold: six save slots, the language, binding and modifier list items.
             foreach (var slots in root.GetComponentsInChildren<SavedGameSlotSelectViewController>(true))
-                Set(slots, "savedGameSlotViews", Enumerable.Range(1, 6)
+                Set(slots, "savedGameSlotViews", Enumerable.Range(1, Constants.Caps.NumSaveFiles)
                     .Select(i => Add<SaveFileInfoPanel_SavedGame>(Child(slots.gameObject, "Slot" + i))).ToList());
             // A slot's delete button is drawn by its image.
             foreach (Button delete in root.GetComponentsInChildren<DeleteButton>(true).Select(d => Field<Button>(d, "button")))
@@ -402,7 +402,7 @@ namespace Tests
             foreach (QuestEntity q in quests.GetEntities().Where(q => q.hasQuestID)) q.Destroy();
             OnLoad("Demo", () => {
                 GameObject root = Root("Demo");
-                Add<DemoScript>(root, ("targetQuestId", (object)target), ("demoEndSceneData", Scene("DemoEnd")), ("sceneTransitionData", Transition));
+                Add<DemoScript>(root, ("targetQuestId", target), ("demoEndSceneData", Scene("DemoEnd")), ("sceneTransitionData", Transition));
                 root.AddComponent<QuestSystemsRunner>();
                 return root;
             });

@@ -19,6 +19,7 @@ namespace CQ2.Scripting.PlayMakerActions
         public FsmBool removePlayerControl;
 
         private bool isDespawning;
+        private bool controlRemoved;
 
         private int pathIndex;
         private GameEntity entity;
@@ -51,6 +52,7 @@ namespace CQ2.Scripting.PlayMakerActions
 
             if (removePlayerControl.Value)
             {
+                controlRemoved = true;
                 Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Push, InputState.None);
                 Contexts.sharedInstance.gameState.CreatePauseCommand(PauseFlags.Half);
             }
@@ -65,15 +67,22 @@ namespace CQ2.Scripting.PlayMakerActions
                 entity.RemoveAIBehavior();
             }
 
-            // Mirrors the check in OnEnter: control was taken only when waiting and
-            // removePlayerControl are both set.
-            if (!nowait.Value && removePlayerControl.Value) 
-            {
-                Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Pop, InputState.None);
-                Contexts.sharedInstance.gameState.CreateUnpauseCommand();
-            }
+            RestorePlayerControl();
             
             Finish(); 
+        }
+
+        /// <summary>
+        /// Gives back the control taken in OnEnter, once: when the path is done, or when the state
+        /// ends or is cancelled first.
+        /// </summary>
+        private void RestorePlayerControl()
+        {
+            if (!controlRemoved)
+                return;
+            controlRemoved = false;
+            Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Pop, InputState.None);
+            Contexts.sharedInstance.gameState.CreateUnpauseCommand();
         }
 
         public override void OnLoad()
@@ -90,11 +99,13 @@ namespace CQ2.Scripting.PlayMakerActions
         public override void OnEnd()
         {
             DespawnUnit();
+            RestorePlayerControl();
         }
 
         public override void OnCancel()
         {
             DespawnUnit();
+            RestorePlayerControl();
         }
 
         private void DespawnUnit()

@@ -56,6 +56,10 @@ namespace Tests
         public static T Field<T>(object target, string name) =>
             (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(target);
 
+        /// <summary>The uGUI button that a back button's menu item is clicked through.</summary>
+        public static UnityEngine.UI.Button ButtonOf(BackButton back) =>
+            Field<UnityEngine.UI.Button>(Field<TextMenuItem>(back, "menuItem"), "menuItemButton");
+
         /// <summary>Holds a button of player 0 until its long press (a menu's press) has gone once, lets it go, then runs the given frames.</summary>
         public static void Hold(int actionId, int framesAfter)
         {

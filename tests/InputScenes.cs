@@ -45,7 +45,7 @@ namespace Tests
         /// <summary>The bindings screen's back button, clicked: back to the options.</summary>
         public void CloseBindings()
         {
-            Click(Harness.Field<Button>(Harness.Field<TextMenuItem>(bindings.backButton, "menuItem"), "menuItemButton"));
+            Click(Harness.ButtonOf(bindings.backButton));
             Harness.Frames(30);
             open = false;
         }
@@ -53,7 +53,7 @@ namespace Tests
         /// <summary>The remap prompt's back button, clicked.</summary>
         public void ClosePrompt()
         {
-            Click(Harness.Field<Button>(Harness.Field<TextMenuItem>(Harness.Field<BackButton>(bindings.bindingsPrompt, "backButton"), "menuItem"), "menuItemButton"));
+            Click(Harness.ButtonOf(Harness.Field<BackButton>(bindings.bindingsPrompt, "backButton")));
             Harness.Frames(2);
         }
 

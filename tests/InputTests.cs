@@ -404,7 +404,7 @@ namespace Tests
             FrontEndScenes.Add<EventSystem>(FrontEndScenes.Child(root, "EventSystem"));
             root.SetActive(true);
             bool gameMenuShown = false;
-            Button back = Field<Button>(Field<TextMenuItem>(Field<BackButton>(prompt.GetComponent<ControllerPrompt>(), "backButton"), "menuItem"), "menuItemButton");
+            Button back = ButtonOf(Field<BackButton>(prompt.GetComponent<ControllerPrompt>(), "backButton"));
             try {
                 for (int i = 0; i < pads; i++) joysticks.Add(ReInput.controllers.AddJoystick("Pad" + i, Guid.Empty));
                 if (replugged) {

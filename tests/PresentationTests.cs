@@ -368,7 +368,7 @@ namespace Tests
                 EventSystem.current.Click(Field<Button>(Field<ImageMenuItem>(social, "discord"), "menuItemButton").gameObject);
                 Harness.Frames(10);
             });
-            EventSystem.current.Click(Field<Button>(Field<TextMenuItem>(Field<BackButton>(social, "backButton"), "menuItem"), "menuItemButton").gameObject);
+            EventSystem.current.Click(ButtonOf(Field<BackButton>(social, "backButton")).gameObject);
             Harness.Frames(30);
 
             Assert.Contains(log, line => line.Contains("OpenURL: " + Constants.Strings.DiscordURL));

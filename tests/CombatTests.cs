@@ -326,7 +326,7 @@ namespace Tests
                 Assert.True(Vector2.Distance(projectile.projectileState.currentPosition, hero.position.value) < 1f);
             } finally {
                 // Nothing ends the attack command it was given, so the shooter would keep firing: it leaves the world.
-                shooter.isDespawned = true;
+                shooter.ReplaceDespawnCommand(0f);
                 Harness.Frames(30);
             }
         }
@@ -354,7 +354,7 @@ namespace Tests
             } finally {
                 shots.OnEntityAdded -= fired;
                 CombatWorld.Shooter.projectileFiringPattern = pattern;
-                shooter.isDespawned = true;
+                shooter.ReplaceDespawnCommand(0f);
                 Harness.Frames(30);
                 hero.ReplaceHealth(Utils.GetMaxHealth(hero));
             }

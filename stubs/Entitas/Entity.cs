@@ -61,6 +61,9 @@ namespace Entitas {
         public int creationIndex { get; private set; }
         public bool isEnabled { get; private set; }
 
+        /// <summary>The creation index, as Entitas' own entity comparer hashes, so groups and collectors keep one order from run to run.</summary>
+        public override int GetHashCode() => creationIndex;
+
         internal void Initialize(int creationIndex, int totalComponents, Stack<IComponent>[] componentPools, ContextInfo contextInfo, IAERC aerc) {
             this.creationIndex = creationIndex;
             _components = new IComponent[totalComponents];

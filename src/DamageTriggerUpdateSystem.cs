@@ -20,9 +20,8 @@ public class DamageTriggerUpdateSystem : IExecuteSystem
 
     public void Execute()
     {
-        // Only an exact Half pause value skips updates. Any other pause flags combination still
-        // runs them.
-        if(gameState.pause.flags == PauseFlags.Half)
+        // Any pause that holds Half, a full pause too, skips updates.
+        if(gameState.HasPauseFlag(PauseFlags.Half))
         {
             return;
         }

@@ -150,8 +150,7 @@ public class GameDifficultySelectPanelViewController : BasePanelViewController
     //========================================================================//
     private void UpdateView()
     {
-        // Mouse and keyboard input clears the selection, so no item glows until hover sets one
-        // again.
+        // Touch input clears the selection, so no item glows under touch.
         if( Contexts.sharedInstance.input.inputSystemType.value == InputSystemType.Touch )
         {
             selectionIndex = -1;

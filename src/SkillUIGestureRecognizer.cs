@@ -63,10 +63,10 @@ public abstract class SkillUIGestureRecognizer
         // Each direction covers 80 degrees; 10-degree gaps between them return None so
         // near-diagonal slides do not cast.
         if (theta >= 50  &&  theta <= 130) {
-            slideDirection = SlideDirections.Left;
+            slideDirection = SlideDirections.Down;
         }
         else if (theta >= 140  &&  theta <= 220) {
-            slideDirection = SlideDirections.Down;
+            slideDirection = SlideDirections.Left;
         }
         else if (theta >= 230  &&  theta <= 310) {
             slideDirection = SlideDirections.Up;

@@ -11,7 +11,7 @@ public class SkinnedProjectile_Basic: Skin<ProjectileSkinData_Basic>
     /// </summary>
     protected override void OnSkinChanged()
     {
-        if (Contexts.sharedInstance.gameState.environment.value == CQ2.Environment.Village)
+        if (Contexts.sharedInstance.gameState.environment.value == CQ2.Environment.Grassland)
         {
             spriteRenderer.sprite       = skinData.projectile;
             shadowRenderer.sprite       = skinData.shadow;

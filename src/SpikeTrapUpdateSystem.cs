@@ -17,9 +17,8 @@ public class SpikeTrapUpdateSystem : IExecuteSystem
     public void Execute()
     {
         
-        // Only the exact Half value stops traps; any other pause value, including a combination
-        // with Half, still lets them update.
-        if (gameState.pause.flags == PauseFlags.Half)
+        // Any pause that holds Half, a full pause too, stops traps.
+        if (gameState.HasPauseFlag(PauseFlags.Half))
         {
             return;
         }

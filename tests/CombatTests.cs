@@ -306,12 +306,20 @@ namespace Tests
             Assert.DoesNotContain(monster, sensor.targets);
         }
 
-        /// <summary>A shooter's attack fires its weapon's projectile, which flies through the sensors to the hero's hitbox and hurts it.</summary>
+        /// <summary>A shooter's attack fires its weapon's projectile, which flies through the sensors to the hero's hitbox and hurts it;
+        /// in the grassland it wears its skin's own sprite and shadow.</summary>
         [Fact]
         public void ShooterProjectileHitsTheHero()
         {
             CombatWorld.SpawnHeroes();
             GameEntity hero = Hero;
+            var gameState = Contexts.sharedInstance.gameState;
+            CQ2.Environment environment = gameState.environment.value;
+            gameState.ReplaceEnvironment(CQ2.Environment.Grassland);
+            CatQuest.Data.ProjectileSkinData_Basic skin = Contexts.sharedInstance.config.gameConfig.value.weaponSettings.logicalRangedWeapon.projectileLaunchParams.projectileSkinData;
+            Sprite Blank() => Sprite.Create(new Texture2D(8, 8), new Rect(0, 0, 8, 8), Vector2.zero);
+            var sprites = (skin.projectile, skin.shadow, skin.dungeonProjectile, skin.dungeonShadow);
+            (skin.projectile, skin.shadow, skin.dungeonProjectile, skin.dungeonShadow) = (Blank(), Blank(), Blank(), Blank());
             // On the side away from the companion, which would take the shot.
             GameEntity shooter = CombatWorld.SpawnMonster(hero.position.value - new Vector3(2f, 0f), CombatWorld.Shooter);
             int before = hero.health.value;
@@ -321,6 +329,8 @@ namespace Tests
             try {
                 Assert.True(Harness.RunUntil(() => Contexts.sharedInstance.game.GetEntities(GameMatcher.Projectile).Length > 0, 60), "no projectile");
                 GameEntity projectile = Contexts.sharedInstance.game.GetEntities(GameMatcher.Projectile)[0];
+                SkinnedProjectile_Basic skinned = Harness.Field<ProjectileView>(projectile.projectileViewController.value, "view").skin;
+                Assert.Equal((skin.projectile, skin.shadow), (skinned.spriteRenderer.sprite, skinned.shadowRenderer.sprite));
                 Assert.True(Harness.RunUntil(() => hero.health.value < before, 60));
                 // It hits at the hitbox, not where it first enters the hero's collector.
                 Assert.True(Vector2.Distance(projectile.projectileState.currentPosition, hero.position.value) < 1f);
@@ -328,6 +338,8 @@ namespace Tests
                 // Nothing ends the attack command it was given, so the shooter would keep firing: it leaves the world.
                 shooter.ReplaceDespawnCommand(0f);
                 Harness.Frames(30);
+                (skin.projectile, skin.shadow, skin.dungeonProjectile, skin.dungeonShadow) = sprites;
+                gameState.ReplaceEnvironment(environment);
             }
         }
 

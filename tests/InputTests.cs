@@ -566,9 +566,12 @@ namespace Tests
             }
         }
 
-        /// <summary>A hold on player 1 opens the skill ring; sliding out to the right and letting go casts the right slot's spell.</summary>
-        [Fact]
-        public void HoldOnPlayer1OpensTheSkillRingAndASlideCastsThatDirectionsSpell()
+        /// <summary>A hold on player 1 opens the skill ring; sliding out to a side (right, down, left) and letting go casts that side's slot's spell.</summary>
+        [Theory]
+        [InlineData(1, 1f, 0f)]
+        [InlineData(2, 0f, -1f)]
+        [InlineData(3, -1f, 0f)]
+        public void HoldOnPlayer1OpensTheSkillRingAndASlideCastsThatDirectionsSpell(int slot, float x, float y)
         {
             var (p1, _) = Heroes();
             var gameState = Contexts.sharedInstance.gameState;
@@ -585,17 +588,17 @@ namespace Tests
             try {
                 gameState.CreateAddSpellCommand(spell, 1);
                 Harness.Frames(1);
-                // Slot 1 is the ring's right.
-                gameState.CreateEquipSpellCommand(spell, owner, 1);
+                // Slots 1 to 3 are the ring's right, bottom and left.
+                gameState.CreateEquipSpellCommand(spell, owner, slot);
                 InputCtx.ReplaceInputSystemType(InputSystemType.Touch);
                 SetState(InputState.World);
                 spellCommands.OnEntityAdded += onCast;
                 TouchKit.SetTouch(0, center, TouchPhase.Began);
                 Assert.True(Harness.RunUntil(() => gui.skillUIShowing, 60));
-                Vector2 right = center + new Vector2(Screen.width / 4f, 0f);
-                TouchKit.SetTouch(0, right, TouchPhase.Moved);
+                Vector2 side = center + new Vector2(x, y) * Screen.width / 4f;
+                TouchKit.SetTouch(0, side, TouchPhase.Moved);
                 Harness.Frames(1);
-                TouchKit.SetTouch(0, right, TouchPhase.Ended);
+                TouchKit.SetTouch(0, side, TouchPhase.Ended);
                 Harness.Frames(1);
                 Assert.Equal(new[] { spell }, cast);
                 Assert.False(gui.skillUIShowing);
@@ -603,7 +606,7 @@ namespace Tests
                 spellCommands.OnEntityAdded -= onCast;
                 TouchKit.SetTouch(0, center, TouchPhase.Ended);
                 Harness.Frames(1);
-                gameState.CreateUnequipSpellCommand(owner, 1);
+                gameState.CreateUnequipSpellCommand(owner, slot);
                 gameState.CreateRemoveSpellCommand(spell, 1);
                 SetState(InputState.None);
                 InputCtx.ReplaceInputSystemType(InputSystemType.Console);

@@ -36,6 +36,7 @@ namespace CQ2.Scripting.PlayMakerActions
 		public override void OnEnter()
 		{
 			controller = Fsm.GameObject.GetComponent<QuestController>();
+			controller.TrackObjective(spawner.transform);
 			// The kill counter resets to zero on every entry of the state.
 			counted.Value = 0;
 			spawner.OnMonsterKilled.AddListener(Spawner_OnMonsterKilled);

@@ -55,7 +55,7 @@ namespace CQ2.Scripting.PlayMakerActions
                 case PlayerIntStatEnum.PhysicalBuff:
                     return entity.stats.physicalElementBuff.Value;
                 case PlayerIntStatEnum.MagicalBuff:
-                    return entity.stats.physicalElementResistance.Value;
+                    return entity.stats.magicBuff.Value;
                 // An enum value without a case throws, so stats added to PlayerIntStatEnum need a
                 // case here.
                 default:
